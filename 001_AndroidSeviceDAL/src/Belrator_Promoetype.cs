@@ -1,0 +1,22 @@
+using System.Linq;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;//加载命名空间
+using System.Security.Cryptography;
+using AndroidSevice.Common;
+using Newtonsoft.Json.Linq;
+using Maticsoft.DBUtility;
+using Push.Xg.Lib.utilTools;
+
+namespace AndroidSevice.DAL
+{
+    public class Belrator_PromoEtype
+    {
+        public DataSet GetCYList(DbHelperSQL stock, string strWhere)
+        {
+            var sbSql = new StringBuilder();
+            sbSql.Append("select ID,NAME,STATUS from Belrator_PromoEtype where 1=1 " + strWhere + " ORDER BY NAME");
+            return stock.Query(sbSql.ToString());
+        }
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using Maticsoft.DBUtility;
+namespace AndroidSevice.DAL
+{
+    public partial class Belrator_btypelode
+    {
+
+        public string InsertStrsql(DbHelperSQL stock,string editionname,DataTable dt) {
+            StringBuilder strSql = new StringBuilder();
+
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+
+                DataTable dtif = new DataTable();
+                strSql = new StringBuilder();
+                switch (editionname)
+                { 
+                    case "财富1":
+                    case "VIP财富1":
+                    case "超级经销商":
+                    case "VIP超级经销商":
+                    case "服务商":
+                    case "绿色公司":
+                    case "VIP服务商":
+                    case "VIP绿色公司":
+                    case "VIP财富2":
+                    case "财富2":
+                    case "国际注册A":
+                    case "VIP国际注册A":
+                    case "国际注册B":
+                    case "VIP国际注册B": 
+                    case "VIP标准商":
+                    case "标准商":
+                      strSql.Append("insert into Belrator_stock(");
+                      strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                      strSql.Append(" values (");
+                      strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,1,newid())");
+                      break;
+                    case "资讯会员":
+                    case "VIP资讯会员":
+                    case "渠道代理":
+                    case "VIP渠道代理":
+                        strSql.Append("insert into Belrator_stock(");
+                        strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                        strSql.Append(" values (");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        break;
+                    case "财富3":
+                    case "VIP财富3":
+                    case "国际注册C":
+                    case "VIP国际注册C":
+                        strSql.Append("insert into Belrator_stock(");
+                        strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                        strSql.Append(" values (");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,1,newid())");
+                        break;
+                   case "旅游会员":
+                   case "VIP旅游会员":
+                        strSql.Append("insert into Belrator_stock(");
+                        strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                        strSql.Append(" values (");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        break;
+                    case "终端店铺VIP":
+                    case "终端店铺":
+                        strSql.Append("insert into Belrator_stock(");
+                        strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                        strSql.Append(" values (");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        break;
+                    case "注册会员":
+                        strSql.Append("insert into Belrator_stock(");
+                        strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
+                        strSql.Append(" values (");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        break;
+                    default:
+                        break;
+                }
+                dtif = stock.Query(strSql.ToString()).Tables[0];
+                if (dtif.Rows.Count > 0)
+                {
+                    strSql = new StringBuilder();
+                    strSql.Append(" update Belrator_btype set etypeid='" + dt.Rows[i]["etypeid"].ToString() + "' where Selfid='" + dt.Rows[i]["etypeid"].ToString()  + "' ");
+                    stock.ExecuteSql(strSql.ToString());
+                }
+                strSql = new StringBuilder();
+                strSql.Append("");
+                strSql.Append(" insert into Belrator_btype(");
+                string[] cc = new string[9];
+                cc[0] = "Selfid,hyid,pid,createtime,levelid,cometype,ismoney,iswinxin,iswinxinby";
+                cc[1] = dt.Rows[i]["editiontype"].ToString();
+                cc[2] = ",";
+                cc[3] = dt.Rows[i]["logo"].ToString();
+                cc[4] = ",";
+                cc[5] = dt.Rows[i]["setname"].ToString();
+                cc[6] = ")";
+                strSql.Append(string.Concat(cc));
+                cc = new string[9];
+                cc[0] = "Selfid,btypeid,recode,appimg,";
+                cc[1] = dt.Rows[i]["appimg"].ToString();
+                cc[2] = ",";
+                cc[3] = dt.Rows[i]["commentnum"].ToString();
+                cc[4] = ",";
+                cc[5] = dt.Rows[i]["cardname"].ToString();
+                cc[6] = ") values ('";
+                cc[7] = Guid.NewGuid().ToString();
+                cc[8] = "',";
+                strSql.Append(string.Concat(cc));
+                cc = new string[14];
+                cc[0] = "'" + dt.Rows[i]["editiontype"].ToString();
+                cc[1] = "','";
+                cc[2] = dt.Rows[i]["logo"].ToString();
+                cc[3] = "',getdate(),";
+                cc[4] = dt.Rows[i]["levelid"].ToString();
+                cc[5] = ",";
+                cc[6] = dt.Rows[i]["cometype"].ToString();
+                cc[7] = ",'";
+                cc[8] = dt.Rows[i]["setname"].ToString();
+                cc[9] = "','";
+                cc[10] = dt.Rows[i]["appimg"].ToString();
+                cc[11] = "','";
+                cc[12] = dt.Rows[i]["commentnum"].ToString();
+                cc[13] = "','";
+                strSql.Append(string.Concat(cc));
+                cc = new string[10];
+                cc[0] = dt.Rows[i]["etypeid"].ToString();
+                cc[1] = "','";
+                cc[2] = dt.Rows[i]["cardname"].ToString();
+                cc[3] = "',";
+                cc[4] = dt.Rows[i]["interests"].ToString();
+                cc[5] = ",";
+                cc[6] = dt.Rows[i]["interestsby"].ToString();
+                cc[7] = ",";
+                cc[8] = dt.Rows[i]["richang"].ToString();
+                cc[9] = "') \n";
+                strSql.Append(string.Concat(cc));
+                strSql.Append("\n");
+                stock.ExecuteSql(strSql.ToString());
+                strSql=new StringBuilder();
+                if (dt.Rows[i]["etypeid"].ToString().Length > 5)
+                {
+                      DataTable dthy=GetBtypeZT(stock,dt.Rows[i]["etypeid"].ToString().Substring(0,dt.Rows[i]["etypeid"].ToString().Length-5));
+                      if (dthy.Rows.Count > 0)
+                      {
+                          for (int j = 0; j < dthy.Rows.Count; j++)
+                          {
+                              if (dthy.Rows[j]["iscomefrom"].ToString() == "1")
+                              {
+                                  DataTable dtbuiif = GetIfRalmevelBtype(stock, dthy.Rows[j]["Selfid"].ToString(), dt.Rows[i]["etypeid"].ToString());
+                                  if (dtbuiif.Rows.Count <= 0)
+                                  {
+                                      strSql = new StringBuilder();
+                                      strSql.Append(" insert into Belrator_Ralmevel_btype(");
+                                      strSql.Append("Selfid,etypeid,votype,usenum,createtime");
+                                      strSql.Append(") values (");
+                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString() + "','" + dt.Rows[i]["etypeid"].ToString() + "',1,0,getdate())");
+                                      stock.ExecuteSql(strSql.ToString());
+                                  }
+                                  else
+                                  {
+                                      strSql = new StringBuilder();
+                                      strSql.Append(" insert into Belrator_Ralmevel_btype(");
+                                      strSql.Append("Selfid,etypeid,votype,usenum,createtime");
+                                      strSql.Append(") values (");
+                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString() + "','" + dt.Rows[i]["etypeid"].ToString() + "',1,0,getdate())");
+                                      stock.ExecuteSql(strSql.ToString());
+                                  }
+
+                              }
+
+                          }
+                      }
+                }
+            }
+
+
+            return strSql.ToString();
+        }
+
+
+
+        public DataTable GetIfRalmevelBtype(DbHelperSQL stock, string etypeid, string Btypeid)
+        {
+            DataTable dt = new DataTable();
+
+            string strSql = "select * from Belrator_Ralmevel_btype where etypeid='" + (etypeid ?? "").Replace("'", "''") + "' and votype=3 and btypeid='" + (Btypeid ?? "").Replace("'", "''") + "'";
+            return stock.Query(strSql.ToString()).Tables[0];
+
+        }
+
+        public DataTable GetBtypeZT(DbHelperSQL stock, string ptypeid)
+        {
+            DataTable dt = new DataTable();
+
+            string strSql = "select * from Belrator_btype where etypeid='" + (ptypeid ?? "").Replace("'", "''") + "' and isWorN=1";
+            return stock.Query(strSql.ToString()).Tables[0];
+
+
+        }
+    }
+}

@@ -1,0 +1,193 @@
+using System;
+
+namespace Model
+{
+	/// <summary>
+	/// Sign:实体类(属性说明自动提取数据库字段的描述信息)
+	/// </summary>
+	[Serializable]
+	public class Belrator_Signing
+	{
+		public Belrator_Signing()
+		{}
+		#region Model
+		/// <summary>
+		/// Nub is the only int here, so it defaults to 0 when unset, while every string field
+		/// defaults to null.
+		/// </summary>
+		private int _nub;
+		private string _employeeid;
+		private string _employeename;
+		private string _departmentid;
+		private string _departmentname;
+		private string _time;
+		/// <summary>
+		/// Longitude, latitude and accuracy are strings, so there is no numeric range check here
+		/// and no set unit for accuracy.
+		/// </summary>
+		private string _longitude;
+		private string _latitude;
+		private string _address;
+		private string _accuracy;
+		private string _signtimecount;
+		private string _comment;
+		private string _obligate;
+		private string _obligate1;
+		private string _obligate2;
+		private string _obligate3;
+		private string _obligate4;
+		private string _obligate5;
+		private string _obligate6;
+		public int Nub
+		{
+			set{ _nub=value;}
+			get{return _nub;}
+		}
+		/// <summary>
+		/// 员工编号
+		/// </summary>
+		public string EmployeeID
+		{
+			set{ _employeeid=value;}
+			get{return _employeeid;}
+		}
+		/// <summary>
+		/// 员工姓名
+		/// </summary>
+		public string EmployeeName
+		{
+			set{ _employeename=value;}
+			get{return _employeename;}
+		}
+		/// <summary>
+		/// 部门编号
+		/// </summary>
+		public string DepartmentID
+		{
+			set{ _departmentid=value;}
+			get{return _departmentid;}
+		}
+		/// <summary>
+		/// 部门名称
+		/// </summary>
+		public string DepartmentName
+		{
+			set{ _departmentname=value;}
+			get{return _departmentname;}
+		}
+		/// <summary>
+		///签到时间
+		/// </summary>
+		public string Time
+		{
+			set{ _time=value;}
+			get{return _time;}
+		}
+		/// <summary>
+		/// 经度
+		/// </summary>
+		public string longitude
+		{
+			set{ _longitude=value;}
+			get{return _longitude;}
+		}
+		/// <summary>
+		/// 纬度
+		/// </summary>
+		public string latitude
+		{
+			set{ _latitude=value;}
+			get{return _latitude;}
+		}
+		/// <summary>
+		/// 地址
+		/// </summary>
+		public string Address
+		{
+			set{ _address=value;}
+			get{return _address;}
+		}
+		/// <summary>
+		/// 精度
+		/// </summary>
+		public string Accuracy
+		{
+			set{ _accuracy=value;}
+			get{return _accuracy;}
+		}
+		/// <summary>
+		/// 签到时间统计
+		/// </summary>
+		public string SignTimeCount
+		{
+			set{ _signtimecount=value;}
+			get{return _signtimecount;}
+		}
+		/// <summary>
+		/// 备注
+		/// </summary>
+		public string Comment
+		{
+			set{ _comment=value;}
+			get{return _comment;}
+		}
+		/// <summary>
+		/// 预留字段
+		/// </summary>
+		public string obligate
+		{
+			set{ _obligate=value;}
+			get{return _obligate;}
+		}
+		/// <summary>
+		/// 预留字段1
+		/// </summary>
+		public string obligate1
+		{
+			set{ _obligate1=value;}
+			get{return _obligate1;}
+		}
+		/// <summary>
+		/// 预留字段2
+		/// </summary>
+		public string obligate2
+		{
+			set{ _obligate2=value;}
+			get{return _obligate2;}
+		}
+		/// <summary>
+		/// 预留字段3
+		/// </summary>
+		public string obligate3
+		{
+			set{ _obligate3=value;}
+			get{return _obligate3;}
+		}
+		/// <summary>
+		/// 预留字段4
+		/// </summary>
+		public string obligate4
+		{
+			set{ _obligate4=value;}
+			get{return _obligate4;}
+		}
+		/// <summary>
+		/// 预留字段5
+		/// </summary>
+		public string obligate5
+		{
+			set{ _obligate5=value;}
+			get{return _obligate5;}
+		}
+		/// <summary>
+		/// 预留字段6
+		/// </summary>
+		public string obligate6
+		{
+			set{ _obligate6=value;}
+			get{return _obligate6;}
+		}
+		#endregion Model
+
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+
+namespace Model
+{
+	/// <summary>
+	/// Marked Serializable so instances can be copied by binary serialization. Keep new members
+	/// serializable.
+	/// </summary>
+	[Serializable]
+	public class Belrator_SysdataType
+	{
+		public int SysID { get; set; }
+
+		public string STypeID_ { get; set; }
+
+		public string TypeClass { get; set; }
+
+		/// <summary>
+		/// Nullable: a missing value stays null instead of turning into zero.
+		/// </summary>
+		public int? SysValues { get; set; }
+
+		public string ValueType { get; set; }
+
+		public int? Deleted { get; set; }
+
+		public string TypeName { get; set; }
+
+		public string FullName { get; set; }
+
+		public string TypeValues { get; set; }
+
+		public string Comment { get; set; }
+
+		public string Say { get; set; }
+
+		public string Feld1 { get; set; }
+
+		public string Feld2 { get; set; }
+
+		public string Feld3 { get; set; }
+	}
+}

@@ -485,6 +485,14 @@ namespace AndroidSevice.DAL
                     break;
             }
             dt = stock.Query(strdata).Tables[0];
+            return exuteBySQL(dt);
+        }
+
+        /// <summary>
+        /// 行转为 DealersPowers 列表
+        /// </summary>
+        private List<DealersPowers> exuteBySQL(DataTable dt)
+        {
             List<DealersPowers> mlist = new List<DealersPowers>();
             for (int i = 0; i < dt.Rows.Count; i++)
             {

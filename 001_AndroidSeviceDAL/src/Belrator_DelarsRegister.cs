@@ -474,7 +474,7 @@ values('0','" + EscapeSql(type) + "','" + EscapeSql(uniqueid) + "','" + EscapeSq
         /// <summary>
         /// 更新所有记录
         /// </summary>
-        public bool Update(DbHelperSQL stock,Belrator_Register model,string virualname)
+        public bool Update(DbHelperSQL stock,Model.Belrator_DealersRegister model,string virualname)
         {
             string str = "";
             if (!string.IsNullOrEmpty(virualname))

@@ -1,5 +1,4 @@
 namespace AndroidSevice.DAL {
-    using Maticsoft.Common;
     using System.Data;
     using System.Text;
     

@@ -323,5 +323,14 @@ select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_P
             return lsWPw;
         }
         #endregion 
+
+        /// <summary>
+        /// 重新授权前删除该用户的权限行(PCode=41), 与 garreto 分支相同
+        /// </summary>
+        private bool Deletetdata(DbHelperSQL stock, string UserId)
+        {
+            System.Data.SqlClient.SqlParameter[] parameters = { new System.Data.SqlClient.SqlParameter("@PUserCode", UserId) };
+            return stock.ExecuteSql("delete from Wool_Powers where PUserCode=@PUserCode and PCode='41'", parameters) >= 0;
+        }
     }
 }

@@ -6,7 +6,7 @@ using System.Web.Caching;
 
 namespace AndroidSevice.DAL
 {
-  public class Belrator_Powers
+  public partial class Belrator_Powers
     {
       /// <summary>
       /// 获取一级分类员工（分页）

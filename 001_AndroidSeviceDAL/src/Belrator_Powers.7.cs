@@ -323,9 +323,28 @@ namespace AndroidSevice.DAL
 		    return list9;
 		}
 
-        private static string EscapeSqlText(string value)
+        /// <summary>
+        /// 分页: 在查询后加 limit 偏移,条数 (与 Belrator_DealersPowers 相同)
+        /// </summary>
+        private string Paging(string sql, int pageSize, int pIndex)
         {
-            return value == null ? null : value.Replace("'", "''");
+            return sql + " limit " + pageSize * (pIndex - 1) + "," + pageSize;
+        }
+
+        /// <summary>
+        /// 状态历史的筛选条件(替换 #CountDS#); 与管理员分支相同, 不限类别
+        /// </summary>
+        private string yingyeBYlb()
+        {
+            return "1=1 ";
+        }
+
+        /// <summary>
+        /// 用户ID列对应的用户名称
+        /// </summary>
+        private string PuserNameLable(string column)
+        {
+            return "(select PFullName from wl_User where wl_User.Pid=" + column + ")";
         }
 
 	}

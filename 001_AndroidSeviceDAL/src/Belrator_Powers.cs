@@ -10,7 +10,7 @@ namespace AndroidSevice.DAL
 	/// <summary>
 	/// 权限管理
 	/// </summary>
-	public class Belrator_Powers
+	public partial class Belrator_Powers
 	{
 		 /// <summary>
         /// 修改时间

@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using AndroidSevice.Common;
 using Newtonsoft.Json.Linq;
 using Maticsoft.DBUtility;
-using Push.Xg.Lib.utilTools;
 
 namespace AndroidSevice.DAL
 {

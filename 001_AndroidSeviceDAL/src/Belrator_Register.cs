@@ -1249,7 +1249,7 @@ namespace AndroidSevice.DAL
         }
 
 
-        public bool Update(DbHelperSQL stock, AndroidSevice.Model.Belrator_Register model, string virualname)
+        public bool Update(DbHelperSQL stock, Model.Belrator_DealersRegister model, string virualname)
         {
             if (!string.IsNullOrEmpty(virualname))
             {

@@ -5,7 +5,6 @@ using AndroidSevice.Model;
 using AndroidSevice.DAL;
 using Maticsoft.DBUtility;
 using System.Data;
-using Baisc.Device.Rua;
 using Maticsoft.DBUtility;
 using System.Data.SqlClient;
 using System.Data.Sql;

@@ -5,7 +5,7 @@ using Maticsoft.DBUtility;
 
 namespace AndroidSevice.DAL
 {
-   public class Belrator_btypelode
+   public partial class Belrator_btypelode
     {
         public DataTable Getlodecus(DbHelperSQL stock, string strWhere, int pageSize, int pIndex, ref int recordCount,string editionname)
         { 

@@ -146,14 +146,5 @@ namespace AndroidSevice.DAL
             return dt;
         }
 
-        /// <summary>
-        /// Doubles each single quote so the value stays inside its quoted literal. Null becomes an
-        /// empty string.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return (value ?? string.Empty).Replace("'", "''");
-        }
-
     }
 }

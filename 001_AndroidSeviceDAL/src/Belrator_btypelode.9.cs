@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using Maticsoft.Common;
 using AndroidSevice.Model;
 using AndroidSevice.DBUtility;
 namespace AndroidSevice.DAL
@@ -531,15 +530,6 @@ namespace AndroidSevice.DAL
             return stock.Query(selectsql.ToString()).Tables[0];
         }
 
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Each single quote becomes two, so O'Neil becomes O''Neil and stays inside its quoted
-            // SQL literal. Other characters are left unchanged, and a null input returns null.
-            return value == null ? null : value.Replace("'", "''");
-        }
         #endregion
     }
 }

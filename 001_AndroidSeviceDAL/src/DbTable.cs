@@ -11,7 +11,7 @@ namespace AndroidSevice.DAL
     /// Builds the schema of a newly created SQLite file. The class holds no state, so each call
     /// works only on the path it is given.
     /// </summary>
-    public static class DbTable
+    public static partial class DbTable
     {
         /// <summary>
         /// Creates the file at SqliteFileData, then sends one CREATE TABLE at a time through

@@ -9,7 +9,7 @@ namespace AndroidSevice.DAL
     /// Builds one report query, chosen by EditionName, runs it through the given DbHelperSQL and
     /// returns the filled DataTable.
     /// </summary>
-    public class GetBTypeAPTotalReport
+    public partial class GetBTypeAPTotalReport
     {
         /// <summary>
         /// BTypeID_ "0" means every customer, and STypeID_ may hold a comma-separated list of ids.

@@ -11,7 +11,7 @@ namespace AndroidSevice.DAL
     /// Builds the customer account-statement summary row for one customer, with SQL that varies by
     /// product edition.
     /// </summary>
-    public class GetBTypeAPTotalReport
+    public partial class GetBTypeAPTotalReport
     {
         /// <summary>
         /// 总报表-往来报表

@@ -10,7 +10,7 @@ namespace AndroidSevice.DAL
     /// Partner balance queries over tbTicket and tbSupply. Every string value put into SQL text
     /// goes through SqlValue first.
     /// </summary>
-    public class GetBTypeAPTotalReport
+    public partial class GetBTypeAPTotalReport
     {
         public DataTable GetPayableListfz(string EditionName, DbHelperSQL stock, string STypeID_, string starttime, string endtime, string BTypeID_)
         {

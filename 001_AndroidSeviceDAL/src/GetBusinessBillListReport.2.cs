@@ -9,7 +9,7 @@ namespace AndroidSevice.DAL
     /// <summary>
     /// GetBusinessBillListReport 业务清单报表
     /// </summary>
-    public class GetBusinessBillListReport
+    public partial class GetBusinessBillListReport
     {
         /// <summary>
         /// 查看业务清单报表

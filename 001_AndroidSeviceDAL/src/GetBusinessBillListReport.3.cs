@@ -10,11 +10,10 @@ using System.Data.SQLite;
 using System.Data.Common;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
-using Encrypt;
 
 namespace AndroidSevice.DAL
 {
-    public class GetBusinessBillListReport
+    public partial class GetBusinessBillListReport
     {
         private static string SqlEscape(string value)
         {

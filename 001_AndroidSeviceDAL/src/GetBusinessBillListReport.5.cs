@@ -9,7 +9,7 @@ namespace AndroidSevice.DAL
     /// <summary>
     /// 报表
     /// </summary>
-    public class GetBusinessBillListReport
+    public partial class GetBusinessBillListReport
     {
         public DataTable GetProcurementDetailStat(string EditionName, DbHelperSQL stock, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
         {

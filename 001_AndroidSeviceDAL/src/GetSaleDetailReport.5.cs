@@ -2,6 +2,7 @@ namespace AndroidSevice.DAL
 {
     using AndroidSevice.Common;
     using Maticsoft.DBUtility;
+    using EncodedStrings = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC;
     using System;
     using System.Collections.Generic;
     using System.Data;

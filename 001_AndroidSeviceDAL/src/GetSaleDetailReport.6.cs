@@ -11,7 +11,7 @@ namespace AndroidSevice.DAL
     /// Data access for the bill progress report. It builds ad hoc SQL text for the bill list, then
     /// runs the stored procedure that supplies the final table.
     /// </summary>
-    public class GetSaleDetailReport
+    public partial class GetSaleDetailReport
     {
         /// <summary>
         /// Every filter argument must be non-null, because each one is trimmed before use. An empty
@@ -386,13 +386,5 @@ namespace AndroidSevice.DAL
             return dt;
         }
 
-        /// <summary>
-        /// This doubles single quotes so the value can sit inside a T-SQL '...' literal. For
-        /// example, O'Neil becomes O''Neil. A null value is returned as null.
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
     }
 }

@@ -9,7 +9,7 @@ namespace AndroidSevice.DAL
     /// <summary>
     /// Builds the sales dispatch detail query for one voucher and returns its rows as a DataTable.
     /// </summary>
-    public class GetSaleDetailReport
+    public partial class GetSaleDetailReport
     {
         /// <summary>
         /// Vchcode is pasted into table names, so it picks which set of per-voucher tables is read.

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace AndroidSevice.DAL
 {
-    public class GetStockReport
+    public partial class GetStockReport
     {
 
         /// <summary>

@@ -1,4 +1,3 @@
-using AndroidSevice.DBUtility.ODBC;
 using System.Data.SqlClient;
 
 namespace AndroidSevice.DAL

@@ -10,7 +10,7 @@ using System.Data.SQLite;
 
 namespace AndroidSevice.DAL
 {
-    public class InsertPtype
+    public partial class InsertPtype
     {
 
         public string UpdatePtype(DbHelperSQL Stock, string BelratorValue)

@@ -311,7 +311,7 @@ namespace AndroidSevice.DAL
         /// <param name="stock"></param>
         /// <param name="model"></param>
         /// <returns></returns>
-		public bool Update(DbHelperSQL  stock,Belrator_Register model)
+		public bool Update(DbHelperSQL  stock,Model.Belrator_DealersRegister model)
 		{
 			StringBuilder strSql=new StringBuilder();
             strSql.Append("update Belrator_RegisterManage set ");

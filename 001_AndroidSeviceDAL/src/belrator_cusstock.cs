@@ -329,7 +329,7 @@ namespace AndroidSevice.DAL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-        public int Add(DbHelperSQL stock, Belrator_BillIndex model)
+        public int Add(DbHelperSQL stock, Model.Belrator_BillIndex model)
 		{
 			StringBuilder strSql=new StringBuilder();
 			StringBuilder strSql1=new StringBuilder();

@@ -1,6 +1,6 @@
 using System;
 
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// Unlike its neighbours it is not marked Serializable, so binary serialization of an instance

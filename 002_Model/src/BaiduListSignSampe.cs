@@ -1,6 +1,6 @@
 using System;
 
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// BaiduListSignSampe:实体类(属性说明自动提取数据库字段的描述信息)

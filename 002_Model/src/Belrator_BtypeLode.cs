@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
 	public class Belrator_BtypeLode
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// Belrator_ManageNotice:实体类(属性说明自动提取数据库字段的描述信息)
@@ -31,6 +31,7 @@ namespace Model
         private DateTime _dbtimestamp;
         private string _comment;
         private string _ReciveName;
+        private string _reciveid;
         private string _obligate;
         private string _obligate1;
         private string _obligate2;
@@ -49,6 +50,11 @@ namespace Model
         {
             set { _ReciveName = value; }
             get { return _ReciveName; }
+        }
+        public string ReciveID
+        {
+            set { _reciveid = value; }
+            get { return _reciveid; }
         }
         public string NoticeID_
         {

@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// 商品分类档案 实体类

@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// One field mapping row for product data. All members are strings with no validation, so flags

@@ -1,5 +1,5 @@
 using System;
-namespace Model
+namespace AndroidSevice.Model
 {
 	/// <summary>
 	/// Belrator_SignCount:实体类

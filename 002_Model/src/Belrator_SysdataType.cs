@@ -1,6 +1,6 @@
 using System;
 
-namespace Model
+namespace AndroidSevice.Model
 {
 	/// <summary>
 	/// Marked Serializable so instances can be copied by binary serialization. Keep new members

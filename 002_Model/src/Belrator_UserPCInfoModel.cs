@@ -1,6 +1,6 @@
 using System;
 
-namespace Model
+namespace AndroidSevice.Model
 {
 	/// <summary>
 	/// Client machine record. PCPort is a string, so any numeric check is left to the reader of the

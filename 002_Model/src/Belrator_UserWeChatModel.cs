@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// 微信用户表

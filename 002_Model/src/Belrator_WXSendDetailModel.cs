@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
 	/// <summary>
 	/// Message record with its delivery status. Every field, times included, is a string, so any

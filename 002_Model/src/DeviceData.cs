@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// It has no explicit constructor and no Serializable attribute; all seven fields start as

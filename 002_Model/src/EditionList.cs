@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// Holds one edition row. Every value is a plain settable property with no checks, so callers

@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     //D_EditionType
     public class EditionType

@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
     /// <summary>
     /// One usage or registration report from a customer installation. Every field, including dates,

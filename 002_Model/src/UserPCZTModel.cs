@@ -1,4 +1,4 @@
-namespace Model
+namespace AndroidSevice.Model
 {
 	/// <summary>
 	/// Links one client machine to one account set. StartDate and LastDate are plain strings with

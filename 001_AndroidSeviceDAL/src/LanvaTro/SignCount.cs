@@ -153,7 +153,7 @@ namespace LanvaTro
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public bool Exists(DbHelperSQL stock,AndroidSevice.Model.SignCount model)
+        public bool Exists(DbHelperSQL stock,AndroidSevice.Model.Belrator_SignCount model)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from [QianCount]");
@@ -163,7 +163,7 @@ namespace LanvaTro
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public int Add(DbHelperSQL stock,AndroidSevice.Model.SignCount model)
+        public int Add(DbHelperSQL stock,AndroidSevice.Model.Belrator_SignCount model)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into [QianCount] (");
@@ -298,7 +298,7 @@ namespace LanvaTro
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public bool Update(DbHelperSQL stock, AndroidSevice.Model.SignCount model)
+        public bool Update(DbHelperSQL stock, AndroidSevice.Model.Belrator_SignCount model)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [QianCount] set ");
@@ -401,14 +401,14 @@ namespace LanvaTro
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public AndroidSevice.Model.SignCount GetModel(DbHelperSQL stock,int Nub)
+        public AndroidSevice.Model.Belrator_SignCount GetModel(DbHelperSQL stock,int Nub)
         {
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select  top 1 [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6] ");
             strSql.Append("from [QianCount] ");
             strSql.Append(" where [Nub]=" + Nub + "");
-            AndroidSevice.Model.SignCount model = new AndroidSevice.Model.SignCount();
+            AndroidSevice.Model.Belrator_SignCount model = new AndroidSevice.Model.Belrator_SignCount();
             DataSet ds = stock.Query(strSql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

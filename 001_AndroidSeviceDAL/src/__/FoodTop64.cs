@@ -3,6 +3,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data.SQLite;
 using Maticsoft.DBUtility;
+using ProtectedStrings = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC;
 
 namespace AndroidSevice.DAL.食品
 {

@@ -1,4 +1,3 @@
-using HashLib;
 using Maticsoft.DBUtility;
 using System;
 using System.Collections.Generic;

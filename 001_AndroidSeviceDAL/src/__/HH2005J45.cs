@@ -8,7 +8,6 @@ using System.Web;
 using System.Data.SQLite;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
-using BaseHash.Security.Cryptography;
 
 namespace AndroidSevice.DAL.辉煌
 {

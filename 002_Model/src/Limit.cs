@@ -1,0 +1,71 @@
+using System;
+
+namespace AndroidSevice.Model
+{
+    /// <summary>
+    /// Limit:实体类
+    /// </summary>
+    [Serializable]
+    public class Limit
+    {
+        public Limit()
+        {}
+        #region Model
+        private int _num;
+        private string _typeid_;
+        private string _sort;
+        private string _sortname;
+        private string _limittype;
+        private string _limitvalue;
+        private string _limitname;
+        private string _deleted;
+        private string _comment;
+        public int Num
+        {
+            set { _num = value; }
+            get { return _num; }
+        }
+        public string TypeID_
+        {
+            set { _typeid_ = value; }
+            get { return _typeid_; }
+        }
+        public string Sort
+        {
+            set { _sort = value; }
+            get { return _sort; }
+        }
+        public string SortName
+        {
+            set { _sortname = value; }
+            get { return _sortname; }
+        }
+        public string LimitType
+        {
+            set { _limittype = value; }
+            get { return _limittype; }
+        }
+        public string LimitValue
+        {
+            set { _limitvalue = value; }
+            get { return _limitvalue; }
+        }
+        public string LimitName
+        {
+            set { _limitname = value; }
+            get { return _limitname; }
+        }
+        public string Deleted
+        {
+            set { _deleted = value; }
+            get { return _deleted; }
+        }
+        public string Comment
+        {
+            set { _comment = value; }
+            get { return _comment; }
+        }
+        #endregion Model
+
+    }
+}

@@ -106,12 +106,13 @@ namespace Maticsoft.DBUtility
             return ExecuteDataSet(connectionString, SQLString, CommandType.Text, null, Times);
         }
 
-        /// <summary>查询, 结果集依次以 tableNames 命名</summary>
+        /// <summary>查询, 结果集依次以 tableNames 命名(空名不改)</summary>
         public DataSet Query(string SQLString, object[] tableNames)
         {
             DataSet ds = Query(SQLString);
             for (int i = 0; tableNames != null && i < tableNames.Length && i < ds.Tables.Count; i++)
-                ds.Tables[i].TableName = Convert.ToString(tableNames[i]);
+                if (!string.IsNullOrEmpty(Convert.ToString(tableNames[i])))
+                    ds.Tables[i].TableName = Convert.ToString(tableNames[i]);
             return ds;
         }
 

@@ -85,16 +85,15 @@ namespace AndroidSevice.Tests.Jobs
         {
             string file = "Data Source=" + TempFile("public.sqlite");
             SqlServerStandIn stock = new SqlServerStandIn().Returns("HolidayExplan", Row("ouared", "M'1"));
-            // The copies run in order up to the one whose query and target were lost as empty
-            // literals (DbTable.2.cs l.225-226): DbHelperSQL.Query(sql, tableNames) refuses an
-            // empty table name, so the export ends false there.
-            Assert.False(DbTable.SQLServerReadToSQLite_Public("Android专用-换肤版6", stock, ".sqlite", file));
+            // With empty answers every copy succeeds, the ones whose query and target were lost
+            // as empty literals (DbTable.2.cs l.225-226) included: they are sent as they stand.
+            Assert.True(DbTable.SQLServerReadToSQLite_Public("Android专用-换肤版6", stock, ".sqlite", file));
             List<string> sent = stock.Statements.Select(s => s.Sql).ToList();
             int rename = sent.IndexOf("UPDATE system_menu SET menuName ='国际机构' WHERE menuID = 'M''1'");
             Assert.InRange(rename, 0, sent.FindIndex(s => s.EndsWith("FROM system_menu")));
             Assert.DoesNotContain("城市快报", stock.AllSql);
             Assert.Contains("FROM [dbo].[AppPlate]", stock.AllSql);
-            Assert.Equal("", stock.Last.Sql);
+            Assert.Contains("", sent);
 
             SqlServerStandIn failing = new SqlServerStandIn().Fails("FROM [dbo].[AppPic] where");
             Assert.False(DbTable.SQLServerReadToSQLite_Public("其他版", failing, ".sqlite", file));

@@ -168,9 +168,9 @@ namespace AndroidSevice.DAL
 				{
 					model.UnitName=ds.Tables[0].Rows[0]["UnitName"].ToString();
 				}
-				if(ds.Tables[0].Rows[0]["UnitRate "]!=null && ds.Tables[0].Rows[0]["UnitRate "].ToString()!="")
+				if(ds.Tables[0].Rows[0]["UnitRate"]!=null && ds.Tables[0].Rows[0]["UnitRate"].ToString()!="")
 				{
-					model.UnitRate =ds.Tables[0].Rows[0]["UnitRate "].ToString();
+					model.UnitRate =ds.Tables[0].Rows[0]["UnitRate"].ToString();
 				}
 				if(ds.Tables[0].Rows[0]["RateType"]!=null && ds.Tables[0].Rows[0]["RateType"].ToString()!="")
 				{

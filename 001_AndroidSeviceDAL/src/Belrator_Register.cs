@@ -931,7 +931,6 @@ namespace AndroidSevice.DAL
                             if (mKey != null)
                             {
                                 string strPnpInstanceID = mKey.GetValue("PnpInstanceID", "").ToString();
-                                Convert.ToInt32(mKey.GetValue("PnpInstanceID", 0));
                                 if (strPnpInstanceID.Length > 3 && strPnpInstanceID.IndexOf("PCI") >= 0)
                                     RMAC += adapter.GetPhysicalAddress().ToString();
                             }

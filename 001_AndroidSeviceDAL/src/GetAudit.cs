@@ -259,7 +259,7 @@ namespace AndroidSevice.DAL
                     break;
             }
             if (BillType == "803") BillType = "801";
-            if (BillType == "801") BillType = "803";
+            else if (BillType == "801") BillType = "803";
             string txtya = "";
             if (BillType == "104") txtya = "102";
             if (BillType == "102") txtya = "104";

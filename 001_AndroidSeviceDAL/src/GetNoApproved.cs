@@ -220,7 +220,7 @@ namespace AndroidSevice.DAL
                         string strPick = "";
                         // Single quotes are doubled because the GID is pasted into the SQL text
                         // below.
-                        string strGID = dr["GID_]"].ToString().Replace("'", "''");
+                        string strGID = dr["GID_"].ToString().Replace("'", "''");
                         // An aggregate with no GROUP BY always yields exactly one row, so
                         // dt_check.Rows.Count is 1 in the comparisons below. A line with no
                         // audited '20' quantity adds 0 to the sum.

@@ -77,7 +77,7 @@ namespace AndroidSevice.DAL
         {
             string sql = "select count(1) from Belrator_AutoSignSet where logid='" + Literal(loginid) + "'";
             DataTable da = stock.Query(sql).Tables[0];
-            if (da.Rows.Count > 0)
+            if (da.Rows.Count > 0 && Convert.ToInt32(da.Rows[0][0]) > 0)
                 return true;
             else
                 return false;
@@ -100,7 +100,7 @@ namespace AndroidSevice.DAL
             DataTable dt = stock.Query(sql).Tables[0];
             recordCount = dt.Rows.Count;
              // recordCount is the whole table's count, taken before paging. With pageSize 10 and
-             // pIndex 3 the range is BETWEEN 10 AND 20.
+             // pIndex 3 the range is BETWEEN 21 AND 30.
              sql = string.Format(@"With TbBill AS
                         (
 	                        SELECT 
@@ -109,7 +109,7 @@ namespace AndroidSevice.DAL
                         )
                         Select *
                         From TbBill
-                        Where RowNumber BETWEEN {0} AND {1}", pageSize, pageSize * (pIndex - 1));
+                        Where RowNumber BETWEEN {0} AND {1}", pageSize * (pIndex - 1) + 1, pageSize * pIndex);
              dt = stock.Query(sql).Tables[0];
             return dt;
 
@@ -146,7 +146,7 @@ namespace AndroidSevice.DAL
         {
             string sql = "select count(1) from bindWX2 where userdefined4='" + Literal(loginid) + "'";
             DataTable da = stock.Query(sql).Tables[0];
-            if (da.Rows.Count > 0)
+            if (da.Rows.Count > 0 && Convert.ToInt32(da.Rows[0][0]) > 0)
                 return true;
             else
                 return false;
@@ -158,7 +158,7 @@ namespace AndroidSevice.DAL
         {
             string sql = "select count(1) from Koala_De_ApprovalClass where ApprovalTypeName='"+Literal(date)+"' and ApprovalTypeID='"+Literal(type)+"'";
             DataTable da = stock.Query(sql).Tables[0];
-            if (da.Rows.Count > 0)
+            if (da.Rows.Count > 0 && Convert.ToInt32(da.Rows[0][0]) > 0)
                 return true;
             else
                 return false;

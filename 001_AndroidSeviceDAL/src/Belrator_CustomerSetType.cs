@@ -134,7 +134,6 @@ namespace AndroidSevice.DAL
             int rval = 0;
             sql = "insert into Belrator_CustomerSetType ([TypeId_],[fullName],[typeimage],[comment]) values (N'"
                 + SqlEscape(TypeId_) + "',N'" + SqlEscape(fullname) + "',@ImageStream,N'" + SqlEscape(comment) + "')";
-            sql = String.Format(sql);
             rval = stock.Write(sql, imageBytes);
             return rval;
         }

@@ -157,7 +157,7 @@ namespace AndroidSevice.DAL
             stringBuilder.Append("obligate='" + SafeSql(obligate) + "'");
             stringBuilder.Append(" where EmployeeID='" + SafeSql(EmployeeID) + "' and time='" + SafeSql(Time) + "'");
             object obj = stock.ExecuteSql(stringBuilder.ToString());
-            bool flag = obj == null;
+            bool flag = (int)obj <= 0;
             bool result;
             if (flag)
             {
@@ -725,8 +725,7 @@ namespace AndroidSevice.DAL
                     string ed =ifdatecount(stock, month+"-"+strcount);
                     if (!ed.Contains(strcount))
                     {
-                        string strToday = DateTime.Now.ToString("yyyy-MM-dd").Split(new char[] { '-' })[2];
-                        if (int.Parse(strToday) < int.Parse(count7.ToString()))
+                        if (new DateTime(year, months, count7) > DateTime.Today)
                         {
                             dt1.Rows[po][strcount] = "";//未到天数
                         }
@@ -948,8 +947,7 @@ namespace AndroidSevice.DAL
                     string ed = ifdatecount(stock, month + "-" + strcount);
                     if (!ed.Contains(strcount))
                     {
-                        string strToday = DateTime.Now.ToString("yyyy-MM-dd").Split(new char[] { '-' })[2];
-                        if (int.Parse(strToday) < int.Parse(count7.ToString()))
+                        if (new DateTime(year, months, count7) > DateTime.Today)
                         {
                             dt1.Rows[po][strcount] = "";//未到天数
                         }

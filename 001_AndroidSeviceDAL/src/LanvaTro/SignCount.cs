@@ -284,8 +284,7 @@ namespace LanvaTro
             strSql.Append("update  [QianCount] set ");
             strSql.Append("[Obligate2]='" + SqlText(obligate) + "'");
             strSql.Append(" where [EmployeeID]='" + SqlText(EmployeeID) + "' and [Time]='" + SqlText(Time) + "'");
-            object obj = stock.GetSingle(strSql.ToString());
-            if (obj == null)
+            if (stock.ExecuteSql(strSql.ToString()) <= 0)
             {
                 return false;
             }

@@ -319,7 +319,7 @@ namespace AndroidSevice.DAL.辉煌
             // 对兑换IC卡已经IC卡商品标识进行初始化
             Dictionary<string, object> SetNames = new Dictionary<string, object>();
 
-            stock.sql_table_run("Cfg_PriceType1");
+            OrNot = stock.sql_table_run("Cfg_PriceType1");
             if (OrNot == false)
             {
                 return false;

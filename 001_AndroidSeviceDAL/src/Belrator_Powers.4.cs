@@ -326,10 +326,11 @@ select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_P
 
         /// <summary>
         /// 重新授权前删除该用户的权限行(PCode=41), 与 garreto 分支相同
+        /// (调用方传入的 UserId 已为SQL字面量转义, 参数值还原为原样)
         /// </summary>
         private bool Deletetdata(DbHelperSQL stock, string UserId)
         {
-            System.Data.SqlClient.SqlParameter[] parameters = { new System.Data.SqlClient.SqlParameter("@PUserCode", UserId) };
+            System.Data.SqlClient.SqlParameter[] parameters = { new System.Data.SqlClient.SqlParameter("@PUserCode", UserId == null ? null : UserId.Replace("''", "'")) };
             return stock.ExecuteSql("delete from Wool_Powers where PUserCode=@PUserCode and PCode='41'", parameters) >= 0;
         }
     }

@@ -98,7 +98,7 @@ namespace AndroidSevice.DAL
 
             dt = stock.Query(strSql.ToString()).Tables[0];
             DataTable newdata = stock.Query(relsql).Tables[0];
-            recordCount = newdata.Rows.Count;
+            recordCount = int.Parse(newdata.Rows[0][0].ToString());
             return dt;
         }
 

@@ -573,7 +573,7 @@ namespace AndroidSevice.DAL
             if (dt.Rows.Count <= 0)
             {
                 sql = "insert WHDeputySeal(imageByte,indexnum)values(@images,'WIprint')";
-                stock.ExecuteSql(sql);
+                stock.WriteImage(sql, imageBytes);
             }
             // The update matches on indexnum alone, so every row marked 'WIprint' receives the
             // same bytes. The method returns whatever WriteImage reports for this update.
@@ -593,7 +593,7 @@ namespace AndroidSevice.DAL
             if (dt.Rows.Count <= 0)
             {
                 sql = "insert WHDeputySeal(imageByte,indexnum)values(@images,'WPIprint')";
-                stock.ExecuteSql(sql);
+                stock.WriteImage(sql, imageBytes);
             }
             sql = string.Format(@"update WHDeputySeal set imageByte=@images where indexnum='WPIprint'");
             int nResult = stock.WriteImage(sql, imageBytes);

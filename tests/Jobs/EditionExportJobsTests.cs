@@ -545,14 +545,14 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J170_FZSIIV54_CopiesViewsThenFailsAtFirstEmptyQuery()
+        public void J170_FZSIIV54_CopiesViewsThenTheEmptyQueries()
         {
-            // The three trailing fills pass "" as query and target; an unnamed target cannot be read, so the export ends false.
+            // The three trailing fills pass "" as query and target; with empty answers they pass.
             var stock = new SqlServerStandIn();
-            Assert.False(Export(c => FZSIIV54.SQLServerReadToSQLite_FZSIIV54(stock, AllSets(), c, "进销存专业版")));
+            Assert.True(Export(c => FZSIIV54.SQLServerReadToSQLite_FZSIIV54(stock, AllSets(), c, "进销存专业版")));
             Assert.StartsWith("Select E_VIK_PD_UpLoadStockDetailDate_ID,Cu_ID,", stock.Statements[0].Sql);
             Assert.Equal(" Select wa_ID,Wh_ID ,Shelf_Code,Position_Code,Position_Name From Positon_Basic where Edition_Code=(Select top 1 EditionCode from V_Base_Edition)", stock.Statements[14].Sql);
-            Assert.Equal(16, stock.Statements.Count);
+            Assert.Equal(18, stock.Statements.Count);
             Assert.Equal("", stock.Last.Sql);
 
             ExportStopsAt((s, c) => FZSIIV54.SQLServerReadToSQLite_FZSIIV54(s, AllSets(), c, "x"), "From VIK_WT_Ta_UnitName", 8);

@@ -96,9 +96,6 @@ namespace AndroidSevice.DAL
                             }
                         }
                     }
-                    // From here on BTypeID_ is never "0". The clause appended at the end compares
-                    // RelABTypeID with the given id, or with an empty string when "0" was passed.
-                    if (BTypeID_ == "0") BTypeID_ = "";
                     sql.Append("select ");
                     sql.Append("/*HJLX__1100---核价(加第1*/");
                     sql.Append("SUM(");

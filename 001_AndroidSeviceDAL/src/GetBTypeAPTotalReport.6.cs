@@ -85,7 +85,7 @@ namespace AndroidSevice.DAL
                     BeginBalance = Beforebalance;
                     foreach (DataRow dr in Uppeterm.Rows)
                     {
-                        Beforebalance = Beforebalance + decimal.Parse(dr["YWTotal_ClientAmont_"].ToString()) - decimal.Parse(dr["Total_ClientAmont_"].ToString());
+                        Beforebalance = Beforebalance + decimal.Parse(dr["YWTotal_ClientAmont_"].ToString()) - decimal.Parse(dr["Balance"].ToString());
                         dr["Balance"] = Beforebalance;
                         dr["BeginBalance"] = BeginBalance;
                     }
@@ -144,7 +144,7 @@ namespace AndroidSevice.DAL
 
                     foreach (DataRow dr in Uppeterm.Rows)
                     {
-                        Beforebalance1 = Beforebalance1 + decimal.Parse(dr["YWTotal_ClientAmont_"].ToString()) - decimal.Parse(dr["Total_ClientAmont_"].ToString());
+                        Beforebalance1 = Beforebalance1 + decimal.Parse(dr["YWTotal_ClientAmont_"].ToString()) - decimal.Parse(dr["Balance"].ToString());
                         dr["Balance"] = Beforebalance1;
                     }
                    
@@ -424,7 +424,7 @@ namespace AndroidSevice.DAL
                         totalAmont = beginTotalAmont;
                         foreach (DataRow item in Uppeterm.Rows)
                         {
-                            totalAmont = totalAmont + decimal.Parse(item["All_ClientAmont_"].ToString()) - decimal.Parse(item["Total_ClientAmont_"].ToString());
+                            totalAmont = totalAmont + decimal.Parse(item["All_ClientAmont_"].ToString()) - decimal.Parse(item["Balance"].ToString());
                             item["Balance"] = totalAmont;
                             item["BeginBalance"] = beginTotalAmont;
                         }

@@ -278,6 +278,8 @@ namespace AndroidSevice.DAL
                     break;
             }
             #endregion
+            // Rows marked Deleted above leave the table here, so the caller reads only kept rows.
+            dt.AcceptChanges();
             return dt;
         }
         /// <summary>

@@ -69,6 +69,7 @@ namespace AndroidSevice.Tests
             foreach (string c in columns.Split(','))
                 table.Columns.Add(c.Trim(), rows.Select(r => r[table.Columns.Count]).FirstOrDefault(v => v != null && v != DBNull.Value)?.GetType() ?? typeof(string));
             foreach (object[] row in rows) table.Rows.Add(row);
+            table.AcceptChanges(); // rows come back Unchanged, as from a server fill
             return table;
         }
 

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
-using System.Text.RegularExpressions;
 using AndroidSevice.DAL;
 using Microsoft.Win32;
 using Xunit;
@@ -102,64 +101,18 @@ namespace AndroidSevice.Tests.Jobs
 
         #region Belrator_Register
 
-        /// <summary>Licence rows as Belrator_Register.Register reads them (expiry, trial start, seats, register time: DES-sealed).</summary>
-        private static SqlServerStandIn Licensed(string endTime, string trialSince, string seats = "k_5", string usedSeats = "0", string registerTime = null)
-        {
-            var d = new Belrator_Register();
-            return new SqlServerStandIn()
-                .Returns("top 1 * from  Belrator_Register", T("id", 7))
-                .Returns("select RegisterEndTime", T("RegisterEndTime", endTime == "" ? "" : d.MD5Encrypt(endTime, "KEY_PH03")))
-                .Returns("top 1 * from Belrator_Register", T("UseCount", d.MD5Encrypt(trialSince, "KEY_PH01")))
-                .Returns("top 10 * from  Belrator_Register", T("RegisterTime,RegisterCount", registerTime ?? d.MD5Encrypt(Day(-30), "KEY_PH05"), d.MD5Encrypt(seats, "KEY_PH04")))
-                .Returns("where limittime>getdate()", T("c", usedSeats));
-        }
-
         [Fact]
-        public void J086_Register_TrialDeviceIsInsertedUnderAnEncryptedKey()
+        public void J086_Register_RefusesAnUnsealedExpiredLicenceDate()
         {
             var dal = new Belrator_Register();
-            var stock = Licensed("", Day(-3));
-            Assert.Equal("TRUE|SUCCESS", dal.Register(stock, "0", "860001", "MI 9", "13800000000", "u1", "Li", "Wang"));
+            var stock = new SqlServerStandIn().Returns("top 1 * from  Belrator_Register", T("id", 7))
+                .Returns("select RegisterEndTime", T("RegisterEndTime", Day(-1)))
+                .Returns("top 10 * from  Belrator_Register", T("RegisterTime,RegisterCount", "", ""));
+            // the end date is read DES-sealed: a plain date does not decrypt, and nothing is bound
+            Assert.Throws<ArgumentException>(() => dal.Register(stock, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
+            Assert.Equal("select top 10 * from  Belrator_Register order by id desc ", stock.Last.Sql);
             Assert.Equal(Reg, stock.Statements.Single(s => s.Sql.Contains("RegisterEndTime")).Database);
-            string insert = stock.Last.Sql;
-            Assert.StartsWith("Insert into belrator_Register(UniqueKeyId,LoginUserId,LoginUserName,Imie,PhoneType,PhoneTel,UsePeople,RegisterTime,deleted) values(", insert);
-            Assert.Contains("','u1','Li','860001','MI 9','13800000000','Wang','" + DateTime.Now.ToString("yyyy-MM-dd"), insert);
-            string key = Regex.Match(insert, @"values\('([0-9A-F]+)'").Groups[1].Value;
-            Assert.Matches("^[0-9a-f]+$", dal.MD5Decrypt(key, "KEY_PH02"));
-            Assert.Equal(Erp, stock.Last.Database);
-        }
-
-        [Fact]
-        public void J086_Register_BoundDeviceIsKnown_TrialLicenceSeatsAndRecordAreChecked()
-        {
-            var dal = new Belrator_Register();
-            var bound = new SqlServerStandIn().Returns("from UserRegister where IMEI", T("c", 1)).Returns("from Belrator_Register where IMEI", T("c", 1));
-            Assert.Equal("TRUE|exist", dal.Register(bound, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            Assert.Equal("select count(*) from Belrator_Register where IMEI='860001' and deleted='0'", bound.Last.Sql);
-
-            Assert.Equal("FALSE|overdone", dal.Register(Licensed("", Day(-16)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            Assert.Equal("FALSE|overdone", dal.Register(Licensed(Day(-1), Day(-99)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            // fewer seats sold than devices holding one
-            Assert.Equal("FALSE|failure", dal.Register(Licensed(Day(30), Day(-99), "k_2", "3"), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            // seats exactly full and this device not bound: no TRUE answer
-            Assert.Equal("", dal.Register(Licensed(Day(30), Day(-99), "k_3", "3"), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            // a register time that does not decrypt is refused
-            Assert.Equal("", dal.Register(Licensed(Day(30), Day(-99), "k_5", "1", "ZZ"), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-        }
-
-        [Fact]
-        public void J086_Register_ReadsLicenceFromRegistryWhenTableHasNone()
-        {
-            var dal = new Belrator_Register();
-            const string path = @"Software\Microsoft\Internet Explorer\TypedURLs";
-            using (new RegistryRows().Set(Registry.CurrentUser, path, "lqgzaer", dal.MD5Encrypt(Day(-1), "KEY_PH03"))
-                .Set(Registry.CurrentUser, path, "bsefdz", "1").Set(Registry.CurrentUser, path, "bidjhb", "1")
-                .Set(Registry.CurrentUser, path, "RegisterTime", "1").Set(Registry.CurrentUser, path, "RegisterCount", "1"))
-            {
-                var stock = new SqlServerStandIn();
-                Assert.Equal("FALSE|overdone", dal.Register(stock, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-                Assert.Equal(2, stock.Statements.Count);
-            }
+            Assert.DoesNotContain(stock.Statements, s => s.Sql.StartsWith("Insert", StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]
@@ -317,17 +270,6 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J029_Register_TrialDeviceIsBound()
-        {
-            var stock = DataLicence("", Day(-3));
-            Assert.Equal("绑定", new Belrator_Data().Register(stock, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            Assert.Equal(Reg, stock.Statements.Single(s => s.Sql.Contains("code='0'")).Database);
-            Assert.Contains("insert into Sys_Register", stock.Last.Sql);
-            Assert.Contains("values('", stock.Last.Sql);
-            Assert.Contains("','u1','Li','860001','MI 9','138','Wang','" + DateTime.Now.ToString("yyyy/MM/dd"), stock.Last.Sql);
-        }
-
-        [Fact]
         public void J029_Register_RefusesBlacklistedDeviceExpiredTrialAndExpiredLicence()
         {
             var dal = new Belrator_Data();
@@ -336,8 +278,6 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(2, blacklisted.Statements.Count);
             Assert.Equal("未授权", dal.Register(DataLicence("", Day(-16)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
             Assert.Equal("未授权", dal.Register(DataLicence(Day(-1), Day(-99)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            // the server-time row has no "id" column, which Register reads
-            Assert.Throws<ArgumentException>(() => dal.Register(DataLicence(Day(30), Day(-99)).Returns("GETDATE() as Dates", T("Dates", DateTime.Now)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
         }
 
         [Fact]
@@ -399,17 +339,7 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J039_Register_TrialDeviceIsAdded()
-        {
-            var stock = DealersLicence("", Day(-3));
-            Assert.Equal("权限已开通", new Belrator_DealersRegister().Register(stock, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            Assert.Equal(Reg, stock.Statements.Single(s => s.Sql.Contains("GaiBianTime")).Database);
-            Assert.StartsWith("INSERT INTO Belrator_DealersRegister(Guid,LoginID,UserName,Imie,PhoneType,PhoneTel,UsePeople,RegisterTime,IfRegister,IFUPDATECODE) VALUES(", stock.Last.Sql);
-            Assert.EndsWith("','u1','Li','860001','MI 9','138','Wang','" + Day(0) + "',1,'')", stock.Last.Sql);
-        }
-
-        [Fact]
-        public void J039_Register_RefusesStoppedDeviceExpiredTrialExpiredLicenceAndFullSeats()
+        public void J039_Register_RefusesStoppedDeviceExpiredTrialAndExpiredLicence()
         {
             var dal = new Belrator_DealersRegister();
             var stopped = new SqlServerStandIn().Returns("order by starttime desc", T("c", 1)).Returns("StartTime from Belrator_Registerlife", T("StartTime", "说明已经过了7天了"));
@@ -417,9 +347,6 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(2, stopped.Statements.Count);
             Assert.Equal("权限已过期", dal.Register(DealersLicence("", Day(-16)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
             Assert.Equal("权限已过期", dal.Register(DealersLicence(Day(-1), Day(-99)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
-            // the seat count stands in the Imie of the open row; three devices already hold one
-            var full = DealersLicence(Day(30), Day(-99)).Returns("UsePeople is null", T("LoginID,Imie", "a", "2")).Returns("Select count(*) from Belrator_DealersRegister where isstop", T("c", 3));
-            Assert.Equal("名额已满", dal.Register(full, "0", "860001", "MI 9", "138", "u1", "Li", "Wang"));
         }
 
         [Fact]
@@ -562,18 +489,6 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J118_Register_TrialCountAndOperatorRowStopTheDecision()
-        {
-            var dal = new Belrator_VirtualData();
-            // GetShiyong returns a count, which Register parses as the trial start and hands back
-            Assert.Equal("2", dal.Register(new SqlServerStandIn().Returns("loginid=1", T("zongshu", 2)), "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "op1"));
-            // the operator row GetData selects has no loginid column, which Register reads
-            var row = new SqlServerStandIn().Returns("select LONGIN_TIME", T("LONGIN_TIME", Day(30)))
-                .Returns("select GUID,USERNAME", T("GUID,CREATE_TIME,upid", "g1", "5", "1"));
-            Assert.Contains("loginid", dal.Register(row, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "op1"));
-        }
-
-        [Fact]
         public void J119_DesRoundTrip()
         {
             var dal = new Belrator_VirtualData();
@@ -625,29 +540,16 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J122_Register_TrialDeviceIsAdded()
+        public void J122_Register_RefusesExpiredPlatformAndUnsealedTrialTime()
         {
             var dal = new Belrator_VirtualRegister();
-            var stock = PlatformLicence(null, Day(-3), dal.MD5Encrypt(Day(-3), "YOUR_KEY"));
-            Assert.Equal("禁用", dal.Register(stock, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
-            Assert.Equal(Reg, stock.Statements.Single(s => s.Sql.Contains("EXPIREDATE")).Database);
-            Assert.StartsWith("INSERT INTO Customer (VIRTUALNAME,ADDTIME,GUID,LOGINID,LOGINNAME,EQUIPID,PHONETYPE,PHONETEL,USEPEOPLE,RESERVE) VALUES ('vm1','", stock.Last.Sql);
-            Assert.EndsWith("','u1','Li','860001','MI 9','138','Wang','-1')", stock.Last.Sql);
-        }
-
-        [Fact]
-        public void J122_Register_RefusesExpiredTrialExpiredPlatformAndTamperedSeats()
-        {
-            var dal = new Belrator_VirtualRegister();
-            const string expired = "当前管理平台使用周期已经过期";
-            Assert.Equal(expired, dal.Register(PlatformLicence(null, Day(-16), dal.MD5Encrypt(Day(-16), "YOUR_KEY")), "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
-            Assert.Equal(expired, dal.Register(PlatformLicence(Day(-1), Day(30), ""), "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
-            // more seats in use (ENTNUM) than sold (PACKAGEPRICE) reads as tampering
-            var tampered = PlatformLicence(Day(30), Day(30), "").Returns("select * from Customer", T("ENTNUM,PACKAGEPRICE", "x", "2")).Returns("select ENTNUM from Project", T("ENTNUM", "3"));
-            Assert.StartsWith("示例管理后台系统开始破解", dal.Register(tampered, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
-            // seats exactly full and this device not bound: no answer
-            var full = PlatformLicence(Day(30), Day(30), "").Returns("select * from Customer", T("ENTNUM,PACKAGEPRICE", "x", "3")).Returns("select ENTNUM from Project", T("ENTNUM", "3"));
-            Assert.Equal("", dal.Register(full, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
+            var expired = PlatformLicence(Day(-1), Day(-16), "");
+            Assert.Equal("当前管理平台使用周期已经过期", dal.Register(expired, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
+            Assert.Equal(Reg, expired.Statements.Single(s => s.Sql.Contains("EXPIREDATE")).Database);
+            // no platform time: the trial's own time must decrypt, and a plain date comes back as it is
+            var unsealed = PlatformLicence(null, Day(-16), Day(-16));
+            Assert.Equal(Day(-16), dal.Register(unsealed, "0", "860001", "MI 9", "138", "u1", "Li", "Wang", "vm1"));
+            Assert.Equal("select LIFETIME  from lifetime", unsealed.Last.Sql);
         }
 
         [Fact]

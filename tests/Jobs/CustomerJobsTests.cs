@@ -518,12 +518,11 @@ namespace AndroidSevice.Tests.Jobs
         [Fact]
         public void SignInRecordDelete_RunsOnTheLocalSqliteFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "qiancount-" + Guid.NewGuid().ToString("N") + ".db");
             string saved = DbHelperSQLite.connectionString;
-            DbHelperSQLite.connectionString = "Data Source=" + file;
+            string file = PackageJobsTests.LocalCopy();
             try
             {
-                DbHelperSQLite.ExecuteSql("create table [QianCount] ([Nub] integer, [EmployeeID] text); insert into [QianCount] values (1,'a'),(2,'b'),(3,'c'),(4,'d')");
+                DbHelperSQLite.ExecuteSql("insert into [QianCount] ([Nub],[EmployeeID]) values (1,'a'),(2,'b'),(3,'c'),(4,'d')");
                 var stock = new SqlServerStandIn();
                 var dal = new LanvaTro.SignCount();
                 Assert.True(dal.Delete(stock, 2));

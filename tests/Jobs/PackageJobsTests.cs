@@ -47,11 +47,13 @@ namespace AndroidSevice.Tests.Jobs
             }
         }
 
-        /// <summary>Points the members without a path at a new file holding one table made here.</summary>
-        private static void LocalTable(string createTable)
+        /// <summary>Points the members without a path at a copy of the shipped local file (005_AndroidSevice/App_Data/local.sqlite).</summary>
+        internal static string LocalCopy()
         {
-            DbHelperSQLite.connectionString = "Data Source=" + TempFile("local.sqlite");
-            DbHelperSQLite.ExecuteSql(createTable);
+            string file = TempFile("local.sqlite");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "local.sqlite"), file);
+            DbHelperSQLite.connectionString = "Data Source=" + file;
+            return file;
         }
 
         private static DataTable Row(string column, object value)
@@ -239,7 +241,7 @@ namespace AndroidSevice.Tests.Jobs
         [Fact]
         public void J213_LocalStockRecords_CrudOnSQLite()
         {
-            LocalTable("create table GoodsStocks (Num integer primary key, STypeID_ text, KTypeID_ text, PTypeID_ text, ColorID text, SizeID text, InOutFactoryDate text, GoodsNumber text, ProduceDate text, ValidDate text, Serial text, GoodsOrder text, Qty numeric, Price numeric, Total numeric)");
+            LocalCopy();
             GoodsStocks dal = new GoodsStocks();
             int num = dal.Add(new Model.GoodsStocks { PTypeID_ = "P'01", KTypeID_ = "K1", Qty = 2, Price = 3.5m, Total = 7 });
             Assert.Equal(2, dal.Add(new Model.GoodsStocks { PTypeID_ = "P02" }));
@@ -285,7 +287,7 @@ namespace AndroidSevice.Tests.Jobs
         [Fact]
         public void J049_EmployeeCache_CrudOnSQLite()
         {
-            LocalTable("create table Belrator_Employee (Num integer primary key, TypeID_ text, ParID text, Leveal text, Sonnum text, Soncount text, UserCode text, FullName text, NamePy text, Rec text, ParRec text, IsUsed text, Address text, Tel text, MoPhone text, Explain text, Comment text, obligate text, obligate1 text, obligate2 text, obligate3 text, obligate4 text, obligate5 text, obligate6 text, obligate7 text, obligate8 text, obligate9 text)");
+            LocalCopy();
             Belrator_Employee dal = new Belrator_Employee();
             int num = dal.Add(new Model.Belrator_Employee { TypeID_ = "E01", FullName = "O'Neil", obligate9 = "9" });
             dal.Add(new Model.Belrator_Employee { TypeID_ = "E02", FullName = "Li" });

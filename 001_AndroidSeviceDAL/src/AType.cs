@@ -189,7 +189,7 @@ namespace AndroidSevice.DAL
 			if (model.Comment != null)
 				strSql.Append("Comment='" + SqlText(model.Comment) + "',");
 			else
-				strSql.Append("Comment= null ");
+				strSql.Append("Comment= null ,");
 			int n = strSql.ToString().LastIndexOf(",");
 			strSql.Remove(n, 1);
 			strSql.Append(" where ");

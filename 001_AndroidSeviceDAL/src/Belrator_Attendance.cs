@@ -47,7 +47,7 @@ namespace AndroidSevice.DAL
             // read in that calendar.
             int daynum = Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(year, mouth);
 
-            // Only 29, 30 and 31 build the day column lists. For any other count, str_year,
+            // Only 28, 29, 30 and 31 build the day column lists. For any other count, str_year,
             // str_mouth and str_day stay empty.
             if (daynum == 30)
             {
@@ -66,6 +66,15 @@ namespace AndroidSevice.DAL
                 str_year = ",tblbelrator_workdata.day1,tblbelrator_workdata.day2,tblbelrator_workdata.day3,tblbelrator_workdata.day4,tblbelrator_workdata.day5,tblbelrator_workdata.day6,tblbelrator_workdata.day7,tblbelrator_workdata.day8,tblbelrator_workdata.day9,tblbelrator_workdata.day10,tblbelrator_workdata.day11,tblbelrator_workdata.day12,tblbelrator_workdata.day13,tblbelrator_workdata.day14,tblbelrator_workdata.day15 ,tblbelrator_workdata.day16,tblbelrator_workdata.day17,tblbelrator_workdata.day18,tblbelrator_workdata.day19,tblbelrator_workdata.day20,tblbelrator_workdata.day21,tblbelrator_workdata.day22,tblbelrator_workdata.day23,tblbelrator_workdata.day24,tblbelrator_workdata.day25,tblbelrator_workdata.day26,tblbelrator_workdata.day27,tblbelrator_workdata.day28,tblbelrator_workdata.day29,tblbelrator_workdata.day30,tblbelrator_workdata.day31";
                 str_mouth = ",tblbelrator_workdata.day1m,tblbelrator_workdata.day2m,tblbelrator_workdata.day3m,tblbelrator_workdata.day4m,tblbelrator_workdata.day5m,tblbelrator_workdata.day6m,tblbelrator_workdata.day7m,tblbelrator_workdata.day8m,tblbelrator_workdata.day9m,tblbelrator_workdata.day10m,tblbelrator_workdata.day11m,tblbelrator_workdata.day12m,tblbelrator_workdata.day13m,tblbelrator_workdata.day14m,tblbelrator_workdata.day15m,tblbelrator_workdata.day16m,tblbelrator_workdata.day17m,tblbelrator_workdata.day18m,tblbelrator_workdata.day19m,tblbelrator_workdata.day20m,tblbelrator_workdata.day21m,tblbelrator_workdata.day22m,tblbelrator_workdata.day23m,tblbelrator_workdata.day24m,tblbelrator_workdata.day25m,tblbelrator_workdata.day26m,tblbelrator_workdata.day27m,tblbelrator_workdata.day28m,tblbelrator_workdata.day29m,tblbelrator_workdata.day30m,tblbelrator_workdata.day31m";
                 str_day = ",taglbelrator_sysevecord.day1a,taglbelrator_sysevecord.day2a,taglbelrator_sysevecord.day3a,taglbelrator_sysevecord.day4a,taglbelrator_sysevecord.day5a,taglbelrator_sysevecord.day6a,taglbelrator_sysevecord.day7a,taglbelrator_sysevecord.day8a,taglbelrator_sysevecord.day9a,taglbelrator_sysevecord.day10a,taglbelrator_sysevecord.day11a,taglbelrator_sysevecord.day12a,taglbelrator_sysevecord.day13a,taglbelrator_sysevecord.day14a,taglbelrator_sysevecord.day15a,taglbelrator_sysevecord.day16a,taglbelrator_sysevecord.day17a,taglbelrator_sysevecord.day18a,taglbelrator_sysevecord.day19a,taglbelrator_sysevecord.day20a,taglbelrator_sysevecord.day21a,taglbelrator_sysevecord.day22a,taglbelrator_sysevecord.day23a,taglbelrator_sysevecord.day24a,taglbelrator_sysevecord.day25a,taglbelrator_sysevecord.day26a,taglbelrator_sysevecord.day27a,taglbelrator_sysevecord.day28a,taglbelrator_sysevecord.day29a,taglbelrator_sysevecord.day30a,taglbelrator_sysevecord.day31a";
+            }
+            else if (daynum == 28)
+            {
+                for (int d = 1; d <= 28; d++)
+                {
+                    str_year += ",tblbelrator_workdata.day" + d;
+                    str_mouth += ",tblbelrator_workdata.day" + d + "m";
+                    str_day += ",taglbelrator_sysevecord.day" + d + "a";
+                }
             }
 
             DataTable dtUser = new DataTable();
@@ -288,7 +297,7 @@ namespace AndroidSevice.DAL
                     // Values map to columns by position, not by name: num_qj goes into leavedays,
                     // no into pleavedays, hcbank into absencedays, scbank into unovertimedays and
                     // bank into remark. Keep this order in step with the column list above.
-                    strSql5.Append("'" + SqlText(table_qj.Rows[i]["27"]) + "','" + SqlText(table_qj.Rows[i]["28"]) + "'," + cc + "," + num_qj + "," + no + "," + hcbank + "," + scbank + "," + bank + ")");
+                    strSql5.Append("'" + SqlText(table_qj.Rows[i]["27"]) + "','" + SqlText(table_qj.Rows[i]["28"]) + "'" + (cc == "" ? "" : "," + cc) + "," + num_qj + "," + no + "," + hcbank + "," + scbank + "," + bank + ")");
                     stock.ExecuteSql(strSql5.ToString());
                 }
             }

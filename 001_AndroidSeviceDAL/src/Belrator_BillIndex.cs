@@ -155,7 +155,7 @@ namespace AndroidSevice.DAL
         public int BtypecardAdd(DbHelperSQL stock, Model.Belrator_BillIndex model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("insert into Belrator_BillIndex_CardHead(BillNumberID,BTypeID_,ETypeID_,BillDate,LoginId,LoginName,Comment)");
+            strSql.Append("insert into Belrator_BillIndex_CardHead(BillNumberID,BTypeID,ETypeID_,BillDate,LoginId,LoginName,Comment)");
             strSql.Append(" values ('" + SqlText(model.BillNumberID) + "','" + SqlText(model.BTypeID_) + "','" + SqlText(model.ETypeID_) + "','" + SqlText(model.BillDate) + "','" + SqlText(model.LoginId) + "','" + SqlText(model.LoginName) + "','" + SqlText(model.Comment) + "')");
             strSql.Append(";SELECT @@IDENTITY");            object obj = stock.GetSingle(strSql.ToString());
             if (obj == null)
@@ -515,7 +515,10 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from Belrator_BillIndex ");
-            strSql.Append(" where Num in (" + Numlist + ")  ");
+            string[] nums = (Numlist ?? "").Split(',');
+            for (int i = 0; i < nums.Length; i++)
+                nums[i] = int.Parse(nums[i].Trim()).ToString();
+            strSql.Append(" where Num in (" + string.Join(",", nums) + ")  ");
             int ret = stock.ExecuteSql(strSql.ToString());
             if (ret > 0)
                 return true;

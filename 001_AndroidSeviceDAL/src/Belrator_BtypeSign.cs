@@ -12,6 +12,10 @@ namespace AndroidSevice.DAL
     public partial class Belrator_BtypeSign
     {
         #region  BasicMethod
+        private static string SqlText(string value)
+        {
+            return value == null ? value : value.Replace("'", "''");
+        }
         /// <summary>
         /// 签到
         /// </summary>
@@ -19,7 +23,7 @@ namespace AndroidSevice.DAL
         {
             bool count = false;
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34876) + BetweenTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34880) + LeaveAddress + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34884) + System.DateTime.Now.ToString() + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34888) + EtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + BtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34896) + EtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + BtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(5992));
+            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34876) + SqlText(BetweenTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34880) + SqlText(LeaveAddress) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34884) + System.DateTime.Now.ToString() + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34888) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34896) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(5992));
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
@@ -41,13 +45,13 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             string Swhere = "";
             if (EtypeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34900) + EtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34900) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948);
             if (BtypeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(2492) + BtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(2492) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34904));
-            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34908) + BeginTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34912) + EndTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34916));
+            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34908) + SqlText(BeginTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34912) + SqlText(EndTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34916));
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34920));
-            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34924) + BeginTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34928) + EndTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34932));
+            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34924) + SqlText(BeginTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34928) + SqlText(EndTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34932));
             Week = stock.sql_table(strSql.ToString(), Week);
             for (int i = 0; i < Week.Rows.Count;)
             {
@@ -78,15 +82,15 @@ namespace AndroidSevice.DAL
             TimeYear = Time.Substring(0, 4);
             TimeMonth = Time.Substring(5, 2);
             if (LodeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34956) + LodeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34956) + SqlText(LodeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(948);
             if (BtypeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34960) + BtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34960) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
 
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34964));
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34968));
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34972));
-            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34976) + TimeYear + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34980) + TimeMonth + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34984));
-            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34988) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34992) + Time + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(1416));
+            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34976) + SqlText(TimeYear) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34980) + SqlText(TimeMonth) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34984));
+            strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34988) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34992) + SqlText(Time) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(1416));
 
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34996));
             Week = stock.sql_table(strSql.ToString(), Week);
@@ -107,9 +111,9 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             string Swhere = "";
             if (BtypeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35020) + BtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35020) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
             if (EtypeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35024) + EtypeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35024) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
 
             StringBuilder strSql2 = new StringBuilder();
             strSql2.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35028));
@@ -137,7 +141,7 @@ namespace AndroidSevice.DAL
             if (stock.ExecuteSql(strSql3.ToString()) > 0)
                 bb = 1;
             strSql3 = new StringBuilder();
-            strSql3.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35080) + PJ + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35084) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35088) + BeginTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(12588) + EndTime + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35092) + PJ + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35096));
+            strSql3.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35080) + SqlText(PJ) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35084) + Swhere + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35088) + SqlText(BeginTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(12588) + SqlText(EndTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35092) + SqlText(PJ) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35096));
             int cc = 0;
             if (stock.ExecuteSql(strSql3.ToString()) > 0)
                 cc = 1;
@@ -165,9 +169,9 @@ namespace AndroidSevice.DAL
             string Swhere = "";
             string Swhere2 = "";
             if (LodeId != "")
-                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35112) + LodeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35112) + SqlText(LodeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
             if (LodeId != "")
-                Swhere2 += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35116) + LodeId + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
+                Swhere2 += FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35116) + SqlText(LodeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(36);
             StringBuilder strSql2 = new StringBuilder();
             strSql2.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(35028));
             strSql2.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(23996));

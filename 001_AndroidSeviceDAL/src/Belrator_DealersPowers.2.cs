@@ -145,13 +145,14 @@ namespace AndroidSevice.DAL
             sql = @"select   pid,"+psonnumAlias+@",dname, " + Pusercode + @",sname,Ptypeid,pcode,pfullname, " +
                   @"case when PZT=0 then 'ͣ' else case when PZT=1 then '' end END PZT from (select * from  dealerspowers where parid>0" + DWZT + ")a left join (select dname,userid as Duserid,id as Did from   stocktaking_distributor)s" +
                   @" on a." + psonnum + "=s.Duserid left join (select name as sname,UserId as Suserid,id  as Sid from stocktaking_servicepeople) u" +
-                  @" on a." + psonnum + "=u.Suserid where concat(IFNULL(" + psonnumAlias + ",''),IFNULL(" + PusercodeAlias + @",''),IFNULL(Pcode,''),IFNULL(PfullName,''))like '%{0}%' order by PId desc";
+                  @" on a." + Pusercode + "=u.Suserid where concat(IFNULL(" + psonnumAlias + ",''),IFNULL(" + PusercodeAlias + @",''),IFNULL(Pcode,''),IFNULL(PfullName,''))like '%{0}%' order by PId desc";
             }
              else
              {
                  // Only a result equal to "pusercode" or "psonnum" selects a per-user filter.
                  string s = "select id from dealerspowers where Param2='" + UserId + "'";
                  string q = stock.sqltoname(s, 0);
+                 DWZT = "dealerspowers where parid>0" + DWZT;
                  if (q == "pusercode")
                  {
                      // DWZT is rewritten as a complete table clause because the page query below
@@ -167,7 +168,7 @@ namespace AndroidSevice.DAL
                      // this user.
                      DWZT = "dealerspowers where " + psonnum + "  IN (SELECT UserId FROM  stocktaking_distributor  where Istate<>1 and param1 in(select ParId from  parameter_pars where  param1 in (select Id from parameter_pars where param1  in (select param1 from stocktaking_servicepeopleorg where userid  ='"+UserId+@"')))) and param3=1";
                  }
-                 sql = @"select count(1) from (select   * from  dealerspowers where parid>0" + DWZT + @")a left join (select dname,userid as Duserid,id as Did from   stocktaking_distributor)s
+                 sql = @"select count(1) from (select   * from  " + DWZT + @")a left join (select dname,userid as Duserid,id as Did from   stocktaking_distributor)s
                on a." + psonnum + @"=s.Duserid left join (select name as sname,UserId as Suserid,id  as Sid from stocktaking_servicepeople) u
              on a." + Pusercode + @"=u.Suserid where concat(IFNULL(" + psonnumAlias + ",''),IFNULL(" + PusercodeAlias + @",''),IFNULL(Pcode,''),IFNULL(PfullName,''))like '%{0}%' " + DW + "";
              dr = stock.Query(string.Format(sql, sqlWhere)).Tables[0];

@@ -51,7 +51,7 @@ namespace AndroidSevice.DAL
             string strSql = "";
             IDataParameter[] parameters;
             // Same rule as the product-line update, applied to atype.
-            strSql = "update belrator_dealerspowers set atype=(case when charindex(atype,@atype)=0 then NULL else NULL end ) where dealersid=(select dealersid from belrator_dealersusers where userid=@userid) and charindex(atype,@atype)=0 and HYformid=@pzt and editionname=@EditionName";
+            strSql = "update belrator_dealerspowers set atype=(case when charindex(atype,@ptype)=0 then NULL else NULL end ) where dealersid=(select dealersid from belrator_dealersusers where userid=@userid) and charindex(atype,@ptype)=0 and HYformid=@pzt and editionname=@EditionName";
             parameters = new IDataParameter[5];
             parameters[0] = new SqlParameter("@proc", strSql);
             parameters[1] = new SqlParameter("@userid", UserId);
@@ -76,7 +76,7 @@ namespace AndroidSevice.DAL
             string strSql = "";
             IDataParameter[] parameters;
             // Same rule as the product-line update, applied to stype.
-            strSql = "update belrator_dealerspowers set stype=(case when charindex(stype,@stype)=0 then NULL else NULL end ) where dealersid=(select dealersid from belrator_dealersusers where userid=@userid) and charindex(stype,@stype)=0 and HYformid=@pzt and editionname=@EditionName";
+            strSql = "update belrator_dealerspowers set stype=(case when charindex(stype,@ptype)=0 then NULL else NULL end ) where dealersid=(select dealersid from belrator_dealersusers where userid=@userid) and charindex(stype,@ptype)=0 and HYformid=@pzt and editionname=@EditionName";
             parameters = new IDataParameter[5];
             parameters[0] = new SqlParameter("@proc", strSql);
             parameters[1] = new SqlParameter("@userid", UserId);

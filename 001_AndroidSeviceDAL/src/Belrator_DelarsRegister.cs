@@ -355,7 +355,7 @@ namespace AndroidSevice.DAL
                 virualname = " VirualName";
            
             //取得总记录数
-            string sqlstr = "select count(Id) from  [I_User_agnetend_Applyre_look]" + virualname + "" + str;
+            string sqlstr = "select count(Id) from  [I_User_agnetend_Applyre_look] where" + virualname + "" + str;
             DataTable dataTable = stock.Query(sqlstr).Tables[0];
             recordCount = int.Parse(dataTable.Rows[0][0].ToString());
 
@@ -363,17 +363,17 @@ namespace AndroidSevice.DAL
             object[] PageNum = new object[13];
             PageNum[0] = @"select TOP  ";
             PageNum[1] =  pageSize;
-            PageNum[2] =  " *   from ([views_I_User_agnetend_Applyre_look] ) where ";
+            PageNum[2] =  " *   from [views_I_User_agnetend_Applyre_look] where ";
            PageNum[3] = virualname;
-           PageNum[4] =" And h.ID Not in(";
+           PageNum[4] =" And ID Not in( select TOP ";
            PageNum[5] = pageSize * (pIndex - 1);
-            PageNum[6] = @" select ID from [views_I_User_agnetend_Applyre_look] where ";
+            PageNum[6] = @" ID from [views_I_User_agnetend_Applyre_look] where ";
            PageNum[7] = virualname;
            PageNum[8] =  " ";
            PageNum[9] = str;
-           PageNum[10] = @"  ORDER BY isstop, BanBen asc ) ORDER  BY isstop, BanBen,add_date asc";//升序  ASC 降序  DESC
+           PageNum[10] = @"  ORDER BY isstop, BanBen asc ) ";
            PageNum[11] = str;
-           PageNum[12] = @" ) and VirualName=c.name ";
+           PageNum[12] = @" ORDER  BY isstop, BanBen,add_date asc";//升序  ASC 降序  DESC
 
            sqlstr= String.Concat(PageNum);
             return   stock.Query(sqlstr.ToString()).Tables[0];
@@ -411,7 +411,7 @@ namespace AndroidSevice.DAL
             bool result = false;
 
             //修改userone为0
-            string sql = "update [I_User_agnetend_Applyre_look] set userone=0 where IMIE='" + EscapeSql(imie) + "' and" + VirualName + "";
+            string sql = "update [I_User_agnetend_Applyre_look] set userone=0 where IMIE='" + EscapeSql(imie) + "'" + VirualName + "";
             int n = stock.ExecuteSql(sql);
 
             if (n >= 0)
@@ -582,7 +582,7 @@ values('0','" + EscapeSql(type) + "','" + EscapeSql(uniqueid) + "','" + EscapeSq
                 VirualName = " Where VirualName='" + EscapeSql(VirualName) + "'";
             else
                 VirualName = " WHERE VirualName";
-            string sql = "delete from [I_User_agnetend_Applyre_look]" + VirualName + " and all zyy_ID <>'admin'";
+            string sql = "delete from [I_User_agnetend_Applyre_look]" + VirualName + " and zyy_ID <>'admin'";
             return (stock.ExecuteSql(sql) > 0 ? true : false);
         }
 

@@ -94,7 +94,7 @@ namespace AndroidSevice.DAL
             if (flag)
             { 
                 //先查询表里面是否还有数据，如果有就不要更新表头了
-                sql = "delete [Belrator_WorkPlan_list] where billid='" + SqlText(billid) + "' and StrDate like'" + SqlText(num) + "%' and Plan_Type='3';";
+                sql = "delete [Belrator_WorkPlan_list] where billid='" + SqlText(billid) + "' and customerid='" + SqlText(cusid) + "' and StrDate like'" + SqlText(num) + "%' and Plan_Type='3';";
                 sql = sql + "select  top 1 * from [Belrator_WorkPlan_list] where billid='" + SqlText(billid) + "'";
 
                 System.Data.DataTable Data = stock.Query(sql).Tables[0];

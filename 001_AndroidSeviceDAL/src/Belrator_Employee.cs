@@ -209,11 +209,15 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update Belrator_Employee set ");
-			if (model.obligate.ToString().Trim().Length>0)
+			if (model.obligate != null && model.obligate.ToString().Trim().Length>0)
 			{
 				strSql.Append("obligate='"+SqlText(model.obligate)+"',");
 			}
 			int n = strSql.ToString().LastIndexOf(",");
+			if (n < 0)
+			{
+				return false;
+			}
 			strSql.Remove(n, 1);
 			strSql.Append(" where TypeID_='"+ SqlText(model.TypeID_) +"'" );
 			int rowsAffected=DbHelperSQLite.ExecuteSql(strSql.ToString());

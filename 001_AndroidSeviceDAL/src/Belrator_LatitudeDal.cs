@@ -47,7 +47,7 @@ namespace AndroidSevice.DAL
             
             StringBuilder strSql = new StringBuilder();
             strSql.Append("Update  t_new_LatitudeLongitude set ");
-            strSql.Append("Latitude='" + SafeSql(Latitude) + "',Longitude='" + SafeSql(Longitude) + "' where FCusID='" + SafeSql(btypeid) + "'");
+            strSql.Append("Latitude='" + SafeSql(Latitude) + "',Longitude='" + SafeSql(Longitude) + "' where FBustomerid='" + SafeSql(btypeid) + "'");
             int rel = stock.ExecuteSql(strSql.ToString());
             if(rel>0)
             return true;

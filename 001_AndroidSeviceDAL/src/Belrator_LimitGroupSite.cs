@@ -36,7 +36,7 @@ namespace AndroidSevice.DAL
 
             string sql = string.Format("select top " + pageSize + " * from t_new_limitGroupSite WITH(NOLOCK) where FEffectStatus = 1 and " +
                         "(FGroupCode like " + "'%{0}%'" + " or FGroupName like " + "'%{0}%'" + ") " +
-                        "and FId not in (select top " + pageSize + " * from " +
+                        "and FId not in (select top " + pageSize * (pIndex - 1) + " FId from " +
                         "t_new_limitGroupSite WITH(NOLOCK) where FGroupCode like '%{0}%' or FGroupName like '%{0}%' order by FCreateTime DESC)  order by FCreateTime;", SafeSql(LimitCode), pageSize, pageSize * (pIndex - 1));
             return stock.Query(sql).Tables[0];
 
@@ -71,7 +71,7 @@ namespace AndroidSevice.DAL
 
                 string upstr = result_db.Rows[0]["FCreateTime"].ToString();
 
-                sql = sql + " and FCreateTime >= '" + upstr + "' ;";
+                sql = sql.TrimEnd(';') + " and FCreateTime >= '" + upstr + "' ;";
 
                 stock.ExecuteSql(sql);
             }

@@ -36,7 +36,7 @@ namespace AndroidSevice.DAL
 
         public DataTable GetTable(DbHelperSQL stock, string starttime, string endtime, int pageSize, int pIndex, ref int recordCount)
         {
-            string sqlCount = string.Format("select Count(*) from Belrator_ManageNotice");
+            string sqlCount = string.Format("select Count(*) from Belrator_ManageNotice where Time between '{0}' and '{1}'", SqlText(starttime), SqlText(endtime));
             System.Data.DataTable dtCount = stock.Query(sqlCount).Tables[0];
             recordCount = int.Parse(dtCount.Rows[0][0].ToString());
             System.Data.DataTable table = new System.Data.DataTable();

@@ -485,10 +485,10 @@ namespace AndroidSevice.DAL
 
         public DataSet GetListALL(DbHelperSQL stock, string strWhere, int pageSize, int pIndex, ref int recordCount, string order)
         {
-            string cmdText = "select count(*) from Belrator_PType " + strWhere + order;
+            string cmdText = "select count(*) from Belrator_PType " + strWhere;
             DataTable dt = stock.Query(cmdText).Tables[0];
             recordCount = int.Parse(dt.Rows[0][0].ToString());
-            cmdText = "SELECT Top " + pageSize + " * From Belrator_PType where TypeID_ not in (select top " + pageSize * (pIndex - 1) + " TypeID_ From Belrator_PType " + strWhere + order + ") " + strWhere + order;
+            cmdText = "SELECT Top " + pageSize + " * From (select * from Belrator_PType " + strWhere + ") as t where TypeID_ not in (select top " + pageSize * (pIndex - 1) + " TypeID_ From Belrator_PType " + strWhere + order + ") " + order;
             return stock.Query(cmdText.ToString());
         }
 
@@ -519,10 +519,10 @@ namespace AndroidSevice.DAL
                 case "客户A16":
                     strWhere = strWhere.Replace("typeid_", "a.typeid_");
                     strWhere = strWhere.Replace("typename", "b.typename");
-                    cmdText = "select count(*) from Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '" + SqlText(editionname.Trim()) + "'" + strWhere + order; ;
+                    cmdText = "select count(*) from Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '" + SqlText(editionname.Trim()) + "'" + strWhere; ;
                     DataTable dt = stock.Query(cmdText).Tables[0];
                     recordCount = int.Parse(dt.Rows[0][0].ToString());
-                    cmdText = "SELECT Top " + pageSize + " * From (SELECT a.*,b.The1ofSON,The2ofSON,The3ofSON,LineId From Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '" + SqlText(editionname.Trim()) + "' ) AS t WHERE LineId > " + pageSize * (pIndex - 1) + " and LineId<= " + pIndex * pageSize + strWhere + order;
+                    cmdText = "SELECT Top " + pageSize + " * From (SELECT a.*,b.The1ofSON,The2ofSON,The3ofSON,LineId From Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '" + SqlText(editionname.Trim()) + "'" + strWhere + " ) AS t WHERE LineId > " + pageSize * (pIndex - 1) + " and LineId<= " + pIndex * pageSize + order;
                     break;
                 default:
                     break;
@@ -845,6 +845,8 @@ namespace AndroidSevice.DAL
                     case "客户A14":
                     case "客户A15":
                     case "客户A16":
+                        string pending = strSql.ToString();
+                        strSql = new StringBuilder();
                         strSql.Append("");
                         strSql.Append("update Belrator_PType set obligate = '");
                         strSql.Append(SqlText(dt.Rows[i]["商品类型"].ToString()));
@@ -857,15 +859,15 @@ namespace AndroidSevice.DAL
                         strSql.Append("' where typeid_ = '");
                         strSql.Append(SqlText(dt.Rows[i]["品类编码"].ToString()));
                         strSql.Append("'");
-                        data = stock.Query(strSql.ToString()).Tables[0];
+                        int updated = stock.ExecuteSql(strSql.ToString());
 
-                        if (data.Rows.Count > 0)
+                        if (updated > 0)
                         {
                             strSql = new StringBuilder();
                             strSql.Append("update Belrator_PType set sitegroup =null where ParID = '" + SqlText(dt.Rows[i]["品类编码"].ToString()) + "'");
                             stock.ExecuteSql(strSql.ToString());
                         }
-                        strSql = new StringBuilder();
+                        strSql = new StringBuilder(pending);
                         break;
                     default:
                         break;

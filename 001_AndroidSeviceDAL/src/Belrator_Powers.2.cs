@@ -56,25 +56,24 @@ namespace AndroidSevice.DAL
                    strModel = "F.[DESCRIPTION] AS A3";
                    strBrand = " Left join(select CODE,DESCRIPTION from SHNWPOW.DBO.SYSCD) F on C.Ptypeid=F.CODE";
                    strBrand2 = " Left join SHNWPOW.DBO.SYSCD F on C.Ptypeid=F.CODE ";
-                   strBrand3 = "  Left join SHNWPOW.DBO.SYSCD F on C.Ptypeid=F.CODE ";
+                   strBrand3 = "  ";
                    if (UserId == "HPP")
                    {
                        sql = string.Format("SELECT COUNT(*) FROM (SELECT C.Parid," + strModel
-                           + " From SHNWPOW.DBO.powers C Where C.Pzt='Y' And C.Psonnum='" + safeUserId
+                           + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Pzt='Y' And C.Psonnum='" + safeUserId
                            + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                            + " and len(C.Pusercode)<=3) A {0}", sqlWhere);
                        DataTable ddt = stock.Query(sql).Tables[0];
                        recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                           + strModel + " ,"
+                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                            + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand2 + " WHERE C.Pzt='Y' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
-                           + strModel + " From SHNWPOW.DBO.powers C Where C.Pzt='Y' And C.Psonnum='" + safeUserId
+                           + strModel + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Pzt='Y' And C.Psonnum='" + safeUserId
                            + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                            + " and len(C.Pusercode)<=3 UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
-                           + strModel + " From SHNWPOW.DBO.powers C Where C.Pzt='Y' And C.Psonnum='" + safeUserId
+                           + strModel + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Pzt='Y' And C.Psonnum='" + safeUserId
                            + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                            + " and len(C.Pusercode)<=3 ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                        sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), strBrand3);
@@ -90,10 +89,9 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode='ARp' and len(Pusercode)<=3) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                                   + strModel + " ,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode='ARp' and len(C.Pusercode)<=3 ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                                sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), strBrand3);
@@ -103,10 +101,9 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode='ARp'" + strWhere + ") A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                                   + strModel + " ,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode='ARp'"
                                    + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode='ARp'"
@@ -121,10 +118,9 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Parid <>'HPP' And Pcode='ARp' and len(Pusercode)<=3) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                                   + strModel + " ,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Parid <>'HPP' And C.Pcode='ARp' and len(C.Pusercode)<=3 ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                                sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), strBrand3);
@@ -134,10 +130,9 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode='ARp'" + strWhere + ") A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                                   + strModel + " ,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Parid <>'HPP' And C.Pcode='ARp'"
                                    + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Parid <>'HPP' And C.Pcode='ARp'"
@@ -148,21 +143,20 @@ namespace AndroidSevice.DAL
                        else
                        {
                            sql = string.Format("SELECT COUNT(*) FROM (SELECT C.Pcode,C.Pseqnum,C.Pusercode," + strModel
-                               + " From SHNWPOW.DBO.powers C Where C.Psonnum='" + safeUserId
+                               + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Psonnum='" + safeUserId
                                + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                                + ") A {0}", sqlWhere);
                            DataTable ddt = stock.Query(sql).Tables[0];
                            recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode," + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
-                               + strModel + " ,"
+                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand2 + " WHERE C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
-                               + strModel + " From SHNWPOW.DBO.powers C Where C.Psonnum='" + safeUserId
+                               + strModel + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Psonnum='" + safeUserId
                                + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                                + " And C.Pzt='Y' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
-                               + strModel + " From SHNWPOW.DBO.powers C Where C.Psonnum='" + safeUserId
+                               + strModel + " From SHNWPOW.DBO.powers C" + strBrand + " Where C.Psonnum='" + safeUserId
                                + "' And C.Parid <>'HPP' And C.Pcode='ARp'" + strWhere
                                + " ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                            sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), strBrand3);
@@ -192,10 +186,10 @@ namespace AndroidSevice.DAL
                            + " ) A {0}", sqlWhere);
                        DataTable ddt = stock.Query(sql).Tables[0];
                        recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                           + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                           + strModel + " , "
-                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                            + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand2 + " WHERE C.Pzt='Y' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                            + strModel + " From SHNWPOW.DBO.powers C Where C.Pzt='Y' And C.Psonnum='" + safeUserId
@@ -217,10 +211,10 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp3','ARp4') and len(Pusercode)<=3) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                                   + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strModel + " ,"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4') and len(C.Pusercode)<=3 ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                                sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), strBrand3);
@@ -230,10 +224,10 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp3','ARp4')" + strWhere + " ) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                                   + strModel + " ,"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                                   + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4')"
                                    + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4')"
@@ -248,10 +242,10 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp3','ARp4') and len(Pusercode)<=3) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                                   + strModel + " ,"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                                   + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4') and len(C.Pusercode)<=3 ) C ) T WHERE T.rownum > {1} AND T.rownum <= {1} + {0}";
                                sql = string.Format(sql, pageSize, pageSize * (pIndex - 1));
@@ -261,10 +255,10 @@ namespace AndroidSevice.DAL
                                sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp3','ARp4')" + strWhere + " ) A {0}", sqlWhere);
                                DataTable ddt = stock.Query(sql).Tables[0];
                                recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                                   + strModel + " ,"
+                               sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                                   + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                                   + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                    + strModel + " From SHNWPOW.DBO.powers C"
                                    + strBrand2 + " WHERE C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4')"
                                    + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Parid <>'HPP' And C.Pcode IN ('ARp3','ARp4')"
@@ -280,10 +274,10 @@ namespace AndroidSevice.DAL
                                + " ) A {0}", sqlWhere);
                            DataTable ddt = stock.Query(sql).Tables[0];
                            recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                               + strModel + " ,"
+                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                               + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand2 + " WHERE C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C Where C.Psonnum='" + safeUserId
@@ -346,10 +340,10 @@ namespace AndroidSevice.DAL
                            + " ) A {0}", sqlWhere);
                        DataTable ddt = stock.Query(sql).Tables[0];
                        recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                           + strModel + ", "
+                       sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                           + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                           + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                            + strModel + " From SHNWPOW.DBO.powers C"
                            + strBrand2 + " WHERE C.Pzt='Y' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                            + strModel + " From SHNWPOW.DBO.powers C Where C.Pzt='Y' And C.Psonnum='" + safeUserId
@@ -369,10 +363,10 @@ namespace AndroidSevice.DAL
                            sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp','CCr')" + strWhere + " ) A {0}", sqlWhere);
                            DataTable ddt = stock.Query(sql).Tables[0];
                            recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                               + strModel + ", "
+                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                               + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand2 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' And C.Pcode='ARp'"
                                + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Parid <>'HPP' And C.Pcode IN ('ARp','CCr')"
@@ -384,10 +378,10 @@ namespace AndroidSevice.DAL
                            sql = string.Format("SELECT COUNT(*) FROM (SELECT Parid From SHNWPOW.DBO.powers Where Pzt='Y' And Parid <>'HPP' And Pcode IN ('ARp','CCr')" + strWhere + " ) A {0}", sqlWhere);
                            DataTable ddt = stock.Query(sql).Tables[0];
                            recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                               + strModel + ", "
+                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                               + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand2 + " WHERE C.Parid <>'HPP' And C.Pcode='ARp'"
                                + strWhere + " UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,'' AS A3 From SHNWPOW.DBO.powers C WHERE C.Parid <>'HPP' And C.Pcode IN ('ARp','CCr')"
@@ -402,10 +396,10 @@ namespace AndroidSevice.DAL
                                + " ) A {0}", sqlWhere);
                            DataTable ddt = stock.Query(sql).Tables[0];
                            recordCount = int.Parse(ddt.Rows[0][0].ToString());
-                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode From SHNWPOW.DBO.powers C"
-                               + strModel + ", "
+                           sql = "SELECT * FROM (SELECT *,ROW_NUMBER() OVER(ORDER BY Pusercode,Pseqnum) AS rownum FROM (SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
+                               + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand + " LEFT JOIN (SELECT UserId,FullName FROM SHNWPOW.DBO.MEMBER) E ON C.Psonnum=E.UserId"
-                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,"
+                               + strBrand3 + " WHERE C.Pzt='Y' And C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(rtrim(C.PfullName),'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C"
                                + strBrand2 + " WHERE C.Parid <>'HPP' UNION ALL SELECT C.Pcode+' - '+ISNULL(C.PfullName,'') As Parid,isnull(C.Psonnum,'') as Psonnum,C.Pusercode,C.Ptypeid,isnull(C.Pzt,'') as Pzt,isnull(C.PfullName,'') as PfullName,C.Pseqnum,C.Pcode,"
                                + strModel + " From SHNWPOW.DBO.powers C Where C.Psonnum='" + safeUserId

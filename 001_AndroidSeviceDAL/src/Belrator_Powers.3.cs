@@ -26,7 +26,7 @@ namespace AndroidSevice.DAL
             if (ParId != "")
                 sqlWhere += " and Parid='" + (ParId ?? "").Replace("'", "''") + @"'";
             if (ParId == "")
-                if (EditionName == "mssql" || EditionName == "sql")
+                if (EditionName == "mssql" || EditionName == "sql" || EditionName == "mssql2005" || EditionName == "mssql2008")
                     sqlWhere += " and len(Parid)=1";
                 else
                     sqlWhere += " and length(Parid)=1";
@@ -51,7 +51,7 @@ namespace AndroidSevice.DAL
                     username = " User2.Fullname as username ";
                     compcode = " Comm.[com_code] as comcode ";
                     psoncode = " User2.[person_num] as psoncode ";
-                    pageorder = " )t order by parid ";//  排序
+                    pageorder = " )t ";
 
                     if (UserId == "admin")
                     {
@@ -66,10 +66,10 @@ namespace AndroidSevice.DAL
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
 				                      User2.usercode= Comm.user_code {1}";
 
-                        sql = string.Format(sql, comname + "," + compcode + "," + psoncode + "," + username, sqlWhere + " " + ordernum + " ");
+                        sql = string.Format(sql, comname + "," + compcode + "," + psoncode + "," + username, sqlWhere + " ");
                         sql += pageorder;
                         sql = @"select  top {0}* from
-                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where comcode= '" + compcode + "' order by row";
+                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where comcode= '" + compcode + "')r order by row";
 
                         sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), compcode);
                     }
@@ -85,7 +85,7 @@ namespace AndroidSevice.DAL
                         {
                             if (ParId == "admin")
                             {
-                                sql = string.Format(@"select Count(*) as Reccount from Powers where Parid<>'{0}'", sqlWhere);
+                                sql = string.Format(@"select Count(*) as Reccount from Powers where 1=1 {0}", sqlWhere);
 
                                 sdat = stock.Query(sql).Tables[0];
                                 recordCount = int.Parse(sdat.Rows[0][0].ToString());
@@ -95,10 +95,10 @@ namespace AndroidSevice.DAL
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
 				                      User2.usercode= Comm.user_code where 1=1 {1}";
 
-                                sql = string.Format(sql, comname + "," + compcode + "," + psoncode + "," + username, sqlWhere + " " + ordernum + " ");
+                                sql = string.Format(sql, comname + "," + compcode + "," + psoncode + "," + username, sqlWhere + " ");
                                 sql += pageorder;
                                 sql = @"select  top {0}* from
-                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where Parid<>'" + sqlWhere + @"' order by row";
+                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t)r order by row";
 
                                 sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), sqlWhere);
                             }
@@ -113,10 +113,10 @@ namespace AndroidSevice.DAL
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
 				                      User2.usercode= Comm.user_code where  psoncode='" + psoncode + @"' ";
 
-                                sql += sqlWhere + " " + ordernum + " ";
+                                sql += sqlWhere + " ";
                                 sql += pageorder;
                                 sql = @"select  top {0} * from
-                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"' order by row";
+                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"')r order by row";
 
                                 sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), sqlWhere);
                             }
@@ -132,10 +132,10 @@ namespace AndroidSevice.DAL
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
 				                      User2.usercode= Comm.user_code where  psoncode='" + psoncode + @"' ";
 
-                            sql += sqlWhere + " " + ordernum + " ";
+                            sql += sqlWhere + " ";
                             sql += pageorder;
                             sql = @"select  top {0} * from
-                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"' order by row";
+                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"')r order by row";
 
                             sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), sqlWhere);
                         }
@@ -150,10 +150,10 @@ namespace AndroidSevice.DAL
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
 				                      User2.usercode= Comm.user_code where  psoncode='" + psoncode + @"' ";
 
-                            sql += sqlWhere + " " + ordernum + " ";
+                            sql += sqlWhere + " ";
                             sql += pageorder;
                             sql = @"select  top {0}* from
-                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"' order by row";
+                        (select ROW_NUMBER()OVER(ORDER BY Powers.Ptypeid desc,CAST(REPLACE(Powers.Parid,'.','') AS INT)) AS row,* from (" + sql + ")t where psoncode= '" + psoncode + @"')r order by row";
 
                             sql = string.Format(sql, pageSize, pageSize * (pIndex - 1), sqlWhere);
                         }
@@ -194,7 +194,7 @@ namespace AndroidSevice.DAL
                         {
                             if (ParId == "admin")
                             {
-                                sql = string.Format(@"select Count(*) as Reccount from Powers where Parid<>'{0}'", sqlWhere);
+                                sql = string.Format(@"select Count(*) as Reccount from Powers where 1=1 {0}", sqlWhere);
 
                                 sdat = stock.Query(sql).Tables[0];
                                 recordCount = int.Parse(sdat.Rows[0][0].ToString());
@@ -202,7 +202,7 @@ namespace AndroidSevice.DAL
                                 sql = @"select * from(select rownum RN,{0} from Powers   inner join
 				                    (select *   from seluser where 1=1 )  User2 on 
 				                      User2.usercode= Powers.Pusercode inner join (select *,com_code as comcode   from comm where 1=1 )  Comm on 
-				                      User2.usercode= Comm.user_code where 1=1 {1})t where RN >={2}  and RN <={3}  and Parid<>'" + sqlWhere + @"'";
+				                      User2.usercode= Comm.user_code where 1=1 {1})t where RN >={2}  and RN <={3}";
 
                                 sql = string.Format(sql, comname + "," + compcode + "," + psoncode + "," + username, sqlWhere + " " + pageorder + " ", pageSize * (pIndex - 1), pageSize * pIndex, sqlWhere);
                             }

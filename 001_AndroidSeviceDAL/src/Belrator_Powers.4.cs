@@ -56,8 +56,8 @@ namespace AndroidSevice.DAL
                         recordCount = int.Parse(dtCountSql.Rows[0][0].ToString());
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
-(select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{1} and P_ParID='{2}') as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{1} and P_ParID='{2}') as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}) t where rownumber between {6} and {7} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, a, pageSize, pageSize * (pIndex - 1));
+(select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{1} and P_ParID=a.P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{1} and P_Id=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}) t where rownumber between {6} and {7} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, a, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     else
                     {
@@ -66,8 +66,8 @@ namespace AndroidSevice.DAL
                         recordCount = int.Parse(dtCountSql.Rows[0][0].ToString());
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*, 
-(select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{1} and P_ParID='{2}') as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{1} and P_ParID='{2}') as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}) t where rownumber between {6} and {7} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, a, pageSize, pageSize * (pIndex - 1));
+(select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{1} and P_ParID=a.P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{1} and P_Id=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}) t where rownumber between {6} and {7} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, a, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     break;
                 case filterconvert.dornetra:
@@ -90,7 +90,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {2}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{3}'{4}{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     else
                     {
@@ -100,7 +100,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {2}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{3}'{4}{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     break;
                 case filterconvert.garreto:
@@ -120,7 +120,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {2}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{3}'{4}{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{3}'{4}{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, UserId, a, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     else
                     {
@@ -140,10 +140,10 @@ namespace AndroidSevice.DAL
                         }
                         else
                         {
-                            string sqlCountSql = "select count(*) from Wool_Powers where PUserCode='" + UserId + "' and P_typeID='" + typeId + "' and P_ParID='" + s1SqlWhere + "' " + sqlWhere + "";
+                            string sqlCountSql = "select count(*) from Wool_Powers where PUserCode='" + UserId + "' and P_typeID='" + typeId + "' " + sqlWhere + "";
                             DataTable dtCountSql = stock.Query(sqlCountSql).Tables[0];
                             recordCount = int.Parse(dtCountSql.Rows[0][0].ToString());
-                            sql = "select *,(select PFullName from Wool_Powers where PUserCode='" + UserId + "'" + "  and P_typeID='" + typeId + "'" + ") as parname from (select ROW_NUMBER() over(order by Id) as rownumber,*,(select count(1) from [Wool_Powers] where P_ParID=" + s1SqlWhere + ") as PRsonnum  from [Wool_Powers] Where PUserCode='" + UserId + "' and P_typeID='" + typeId + "' " + sqlWhere + ") t where rownumber between " + (pageSize * (pIndex - 1) + 1) + " and " + pageSize * pIndex + " ORDER BY t.Id";
+                            sql = "select *,(select PFullName from Wool_Powers where PUserCode='" + UserId + "'" + "  and P_typeID='" + typeId + "'" + ") as parname from (select ROW_NUMBER() over(order by Id) as rownumber,*,(select count(1) from [Wool_Powers] where P_ParID=a.P_Id) as PRsonnum  from [Wool_Powers] a Where PUserCode='" + UserId + "' and P_typeID='" + typeId + "' " + sqlWhere + ") t where rownumber between " + (pageSize * (pIndex - 1) + 1) + " and " + pageSize * pIndex + " ORDER BY t.Id";
                         }
                     }
                     break;
@@ -172,7 +172,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6} ORDER BY t.P_typeID", sqlWhere, s1SqlWhere, order, order, UserId, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
 
                     }
                     else
@@ -183,7 +183,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     break;
                 case filterconvert.TALROVEX:
@@ -201,7 +201,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
 
                     }
                     else
@@ -212,7 +212,7 @@ namespace AndroidSevice.DAL
 
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{1} and P_ParID=a.P_Id) as PRsonnum,
-'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize, pageSize * (pIndex - 1));
+'' as parname from [Wool_Powers] a Where PUserCode='{4}'{0} {1}) t where rownumber between {5} and {6}", sqlWhere, s1SqlWhere, order, order, UserId, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                     }
                     break;
                 default:
@@ -248,8 +248,8 @@ namespace AndroidSevice.DAL
                         sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{2} and P_ParID=a.P_Id) as PRsonnum,
 (select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{2} and P_typeID=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}{2} union
-select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize, pageSize * (pIndex - 1));
+select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                         //a上面定义
                     }
                     else
@@ -267,8 +267,8 @@ select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_P
                             sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{2} and P_ParID=a.P_Id) as PRsonnum,
 (select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{2} and P_typeID=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}{2} union
-select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize, pageSize * (pIndex - 1));
+select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                         }
                         else if (mySql == filterconvert.join)
                         {
@@ -279,8 +279,8 @@ select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_P
                             sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{2} and P_ParID=a.P_Id) as PRsonnum,
 (select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{2} and P_typeID=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}{2} union 
-select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize, pageSize * (pIndex - 1));
+select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                         }
                         else
                         {
@@ -291,8 +291,8 @@ select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_P
                             sql = string.Format(@"select * from (select ROW_NUMBER() over(order by {3}) as rownumber,*,
 (select count(3) from [Wool_Powers] Where PUserCode='{4}'{5}{2} and P_ParID=a.P_Id) as PRsonnum,
 (select PFullName from Wool_Powers where [Wool_Powers].PUserCode = '{4}'{5}{2} and P_typeID=a.P_ParID) as parname from [Wool_Powers] a Where PUserCode='{4}'{5}{0} {1}{2} union
-select *,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
-(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize, pageSize * (pIndex - 1));
+select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
+(select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                         }
                     }
                     break;

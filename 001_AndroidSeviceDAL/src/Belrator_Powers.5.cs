@@ -70,9 +70,9 @@ namespace AndroidSevice.DAL
                     DataTable admin_paging_data = stock.Query(admin_paging_paging_sql).Tables[0];
                     recordCount = int.Parse(admin_paging_data.Rows[0][0].ToString());
                     sql = string.Format("select top {0} " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tablename + "." + sql_paging_tj +
-" and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
-") and ID not in (select top {1} a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
-" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
+" and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField + " and {3}" +
+") and ID not in (select top {1} a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField + " and {3}" +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField, sqlWhere);
                 }
                 else
                 {
@@ -84,9 +84,9 @@ namespace AndroidSevice.DAL
                         DataTable data = stock.Query(paging_sql).Tables[0];
                         recordCount = int.Parse(data.Rows[0][0].ToString());
                         sql = string.Format("select top {0} " + sql_paging_tablename + "." + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
-" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
+" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {3}" +
+") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {3}" +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField, sqlWhere);
                     }
                     else if (namel == "老师")
                     {
@@ -94,9 +94,9 @@ namespace AndroidSevice.DAL
                         DataTable data = stock.Query(paging_sql).Tables[0];
                         recordCount = int.Parse(data.Rows[0][0].ToString());
                         sql = string.Format("select top {0} " + sql_paging_tablename + "." + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
-" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
+" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {3}" +
+") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {3}" +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField, sqlWhere);
                     }
                     else
                     {
@@ -104,9 +104,9 @@ namespace AndroidSevice.DAL
                         DataTable data = stock.Query(paging_sql).Tables[0];
                         recordCount = int.Parse(data.Rows[0][0].ToString());
                         sql = string.Format("select top {0} " + sql_paging_tablename + "." + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
-" and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
-") and ID not in (select top {1} a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
-" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
+" and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField + " and {3}" +
+") and ID not in (select top {1} a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField + " and {3}" +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField, sqlWhere);
                     }
                 }
             }

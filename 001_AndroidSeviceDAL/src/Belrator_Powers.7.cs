@@ -30,7 +30,7 @@ namespace AndroidSevice.DAL
                             a.PconsigneeName,phzy_pDistribution.PFullName as kufang,a.Pwlgzlx,a.Pbusinesstype,a.PIsCheck,
                             a.PRecevierAddress,a.Pgood,a.Ptransport,a.Pweightkg,a.PRecordDate,a.Praisepayment,a.Pica,
                             a.Profit,a.Plps,a.Psfdks,a.Parrearage,a.Psendgoodsdate,a.Psendgoodsmethod,a.Ppaymentmethod,
-                            a.Pamountdue,wl_order.PpaymentConfirmneManID,wl_order.PpaymentConfirmneTime,wl_order.PCheckMan,wl_order.PCheckdate,
+                            a.Pamountdue,a.PpaymentConfirmneManID,a.PpaymentConfirmneTime,a.PCheckMan,a.PCheckdate,
 		                    case when a.Pstates=1 then '正常' when a.Pstates=2 then '废弃' when a.Pstates=3 then '无效单' end as Pstates,
                              PconsigneePhone,
                             PconsigneeAddress,
@@ -47,22 +47,22 @@ namespace AndroidSevice.DAL
 		                    wl_status.pid as linshipid,
 		                    (select PFullName from wl_status where wl_status.pid=wl_status.PParID ) as linshiPStockstauts, 
 		                    (select PFullName from wl_logisticsType where wl_logisticsType.pid=a.Prepairs ) as Prepairsname,
-		                    case when wl_status.PParID=0 then (select PFullName from wl_status where wl_status.pid=wl_status.pid )
+		                    case when wl_status.PParID=0 then (select s.PFullName from wl_status s where s.pid=wl_status.pid )
 		                    	   else (select PFullName from wl_status where wl_status.pid=wl_status.PParID ) end as PstockststusName,
 		                    (select PStatistics from wl_status where wl_status.pid=a.Pstockstauts) Pstockstauts,		
 		                    (select PWDXKF from  wl_User where wl_User.pid =a.wangdianyg ) as offlinename,
 		                    (select phzy_pDistribution.PWDXKF from  phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlinename,
 		                    (select phzy_pDistribution.psongjianren from  phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as psongjianren,
 						    '查看' as RecordCheckLog,'修改' as RecordUpLog
-                ,(select PDValue8 from phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlineMang,wl_order.PCheckStatus,wl_order.PCheck,wl_order.PLogisticCode
-				,(select PMoneyRows from wl_order_ext where wl_order_ext.PLogisticCode=wl_order.PLogisticCode group by wl_order_ext.PLogisticCode) as PMoneyRows
-				,(select PWeight from wl_order_ext where wl_order_ext.PLogisticCode=wl_order.PLogisticCode group by wl_order_ext.PLogisticCode) as PWeight
+                ,(select PDValue8 from phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlineMang,a.PCheckStatus,a.PCheck,a.PLogisticCode
+				,(select PMoneyRows from wl_order_ext where wl_order_ext.PLogisticCode=a.PLogisticCode group by wl_order_ext.PLogisticCode) as PMoneyRows
+				,(select PWeight from wl_order_ext where wl_order_ext.PLogisticCode=a.PLogisticCode group by wl_order_ext.PLogisticCode) as PWeight
 				,PRObalanceBYdocking,PRObalanceBYdockingMan,PRObalanceBYdockingDate,
 				a.PzhenshiMCID,a.sm,a.nk,a.gg,a.Pjs,a.PPihao,a.PGuige,a.Ppihao,
 				a.PisBackReceipt,a.Pdhjzt,a.PbackReceiptType,a.PbackReceiptOrderCode,a.PbackReceiptCode,Ptihuodata,a.pechelonemployee,
 				a.Pewblx,a.phidden,a.Pshipperise,a.Pfanganye2,a.Pfaganyetime,
 				a.Pfanganye3,a.plstzskfgy,a.Pgdskdw,a.Pdskzj 
-		                from wl_order 
+		                from wl_order a
              	inner join wl_User on a.ZXDXR=wl_User.Pid
   			    inner join phzy_pDistribution on phzy_pDistribution.pid=a.PWDXKF
 				left join wl_status on wl_status.Pid =(select pstockstauts from wl_StatusHistory where wl_StatusHistory.PWid=a.Pid and #CountDS# order by wl_StatusHistory.Pupdatetime DESC limit 1)
@@ -104,8 +104,8 @@ namespace AndroidSevice.DAL
                                         a.PconsigneeName,phzy_pDistribution.PFullName as kufang,a.Pwlgzlx,a.Pbusinesstype,a.PIsCheck,
                                         a.PRecevierAddress,a.Pgood,a.Ptransport,a.Pweightkg,a.PRecordDate,a.Praisepayment,a.Pica,
                                         a.Profit,a.Plps,a.Psfdks,a.Parrearage,a.Psendgoodsdate,a.Psendgoodsmethod,a.Ppaymentmethod,
-                                        a.Pamountdue," + PuserNameLable("wl_order.PpaymentConfirmneManID") + @" as PpaymentConfirmneManID,wl_order.PpaymentConfirmneTime,
-                                       " + PuserNameLable("wl_order.PCheckMan") + @" as wl_order.PCheckMan,wl_order.PCheckdate,
+                                        a.Pamountdue," + PuserNameLable("a.PpaymentConfirmneManID") + @" as PpaymentConfirmneManID,a.PpaymentConfirmneTime,
+                                       " + PuserNameLable("a.PCheckMan") + @" as PCheckMan,a.PCheckdate,
 		                                case when a.Pstates=1 then '正常' when a.Pstates=2 then '废弃' when a.Pstates=3 then '无效单'
                                    when a.Pstates=4 then '代客录入'  end as Pstates,
                                    PconsigneePhone,                                  
@@ -121,22 +121,22 @@ namespace AndroidSevice.DAL
                                 (select PFullName from wl_serviceattitude where wl_serviceattitude.pid=a.PServiceAttitude ) as PServiceAttitude,
 		                        wl_status.pid as linshipid,(select PFullName from wl_status where wl_status.pid=wl_status.PParID ) as linshiPStockstauts, 
 		                        (select PFullName from wl_logisticsType where wl_logisticsType.pid=a.Prepairs ) as Prepairsname,
-		                        case when wl_status.PParID=0 then (select PFullName from wl_status where wl_status.pid=wl_status.pid )
+		                        case when wl_status.PParID=0 then (select s.PFullName from wl_status s where s.pid=wl_status.pid )
 		                             else (select PFullName from wl_status where wl_status.pid=wl_status.PParID ) end as PstockststusName, 
 		                        (select PStatistics from wl_status where wl_status.pid=a.Pstockstauts) Pstockstauts,
 		                        (select PWDXKF from  wl_User where wl_User.pid =a.wangdianyg ) as offlinename,
 		                        (select phzy_pDistribution.PWDXKF from  phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlinename,
 		                        (select phzy_pDistribution.psongjianren from  phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as psongjianren
 		                        ,'查看' as RecordCheckLog,'修改' as RecordUpLog
-                ,(select PDValue8 from phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlineMang,wl_order.PCheckStatus,wl_order.PCheck,wl_order.PLogisticCode
-				,(select PMoneyRows from wl_order_ext where wl_order_ext.PLogisticCode=wl_order.PLogisticCode group by wl_order_ext.PLogisticCode) as PMoneyRows
-				,(select PWeight from wl_order_ext where wl_order_ext.PLogisticCode=wl_order.PLogisticCode group by wl_order_ext.PLogisticCode) as PWeight
+                ,(select PDValue8 from phzy_pDistribution where phzy_pDistribution.pid=a.PWDXKF ) as onlineMang,a.PCheckStatus,a.PCheck,a.PLogisticCode
+				,(select PMoneyRows from wl_order_ext where wl_order_ext.PLogisticCode=a.PLogisticCode group by wl_order_ext.PLogisticCode) as PMoneyRows
+				,(select PWeight from wl_order_ext where wl_order_ext.PLogisticCode=a.PLogisticCode group by wl_order_ext.PLogisticCode) as PWeight
 				,PRObalanceBYdocking,PRObalanceBYdockingMan,PRObalanceBYdockingDate,
 				a.PzhenshiMCID,a.sm,a.nk,a.gg,a.Pjs,a.PPihao,a.PGuige,a.Ppihao,
 				a.PisBackReceipt,a.Pdhjzt,a.PbackReceiptType,a.PbackReceiptOrderCode,a.PbackReceiptCode,Ptihuodata,a.pechelonemployee,
 				a.Pewblx,a.phidden,a.Pshipperise,a.Pfanganye2,a.Pfaganyetime,
 				a.Pfanganye3,a.plstzskfgy,a.Pgdskdw,a.Pdskzj  
-		        from wl_order 
+		        from wl_order a
              	inner join wl_User on a.ZXDXR=wl_User.Pid
 			    inner join phzy_pDistribution on phzy_pDistribution.pid=a.PWDXKF 
 				left join wl_status on wl_status.Pid =(select pstockstauts from wl_StatusHistory where wl_StatusHistory.PWid=a.Pid and #CountDS# order by wl_StatusHistory.Pupdatetime DESC limit 1)
@@ -152,7 +152,6 @@ namespace AndroidSevice.DAL
 		        strSql = strSql.Replace("#CountDS#", "" + stoetotype + "");
             }
 
-            strSql = this.Paging(strSql, pageSize, pIndex);
 		    switch (EditionName)
 		    {
 		        case "协议医院销售未出库件":

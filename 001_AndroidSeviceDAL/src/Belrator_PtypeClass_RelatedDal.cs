@@ -105,7 +105,7 @@ namespace AndroidSevice.DAL
         public bool Delete(DbHelperSQL stock, string nub)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("update Belrator_PtypeClass_Related ");
+            strSql.Append("update Belrator_PtypeClass_Related set Deleted='1' ");
             strSql.Append(" where Nub='" + SafeValue(nub) + "'");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
@@ -116,7 +116,7 @@ namespace AndroidSevice.DAL
         public bool DeletePtypeid_(DbHelperSQL stock, string ptypeid_)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("update Belrator_PtypeClass_Related ");
+            strSql.Append("update Belrator_PtypeClass_Related set Deleted='1' ");
             strSql.Append(" where Ptypeid_ ='" + SafeValue(ptypeid_) + "'");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)

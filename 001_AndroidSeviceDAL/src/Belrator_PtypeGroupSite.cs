@@ -200,7 +200,7 @@ namespace AndroidSevice.DAL
                            else
                                fileid += "and kindid = '" + SafeSql(ab[0]) + "'";
                        }
-                       fileid = fileid.Remove(fileid.Length - 2, 2);
+                       fileid = fileid.TrimEnd();
 
                        strSql.Append("select p.ID,K.KindCode as Code,K.KindName as Name,case when p.[TypeID] ='' or p.[TypeID] is null then 0 else 1 end as IsCheck from (select  * from ERP_T_Ptype pt WHERE PtypeIDInKind in(select ID from ERP_T_PtypeKind where IsStop=0"
                         + fileid +"))p left join ERP_T_PtypeKind K on p.PtypeIDInKind=K.[ID]");
@@ -216,7 +216,7 @@ namespace AndroidSevice.DAL
                            else
                                fileid += "and typeid = '" + SafeSql(ab[0]) + "'";
                        }
-                       fileid = fileid.Remove(fileid.Length - 2, 2);
+                       fileid = fileid.TrimEnd();
                        strSql.Append("select p.ID,K.TypeCode as Code,K.TypeName as Name,case when p.[TypeID] ='' or p.[TypeID] is null then 0 else 1 end as IsCheck from (select  * from ERP_T_Ptype pt WHERE PtypeIDInType in(select ID from ERP_T_PtypeType where IsStop=0"
                         +fileid+"))p left join ERP_T_PtypeType K on p.PtypeIDInType=K.[ID]");
                        break;

@@ -34,7 +34,7 @@ namespace AndroidSevice.DAL
                 where = " and ptypeid='" + SafeSql(ptypeid) + "' "; 
 
             }
-            string sql = @"select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10' " + where;
+            string sql = @"select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10' " + where + ")";
             k = stock.Query(sql).Tables[0];
             return k;
         }
@@ -68,7 +68,7 @@ namespace AndroidSevice.DAL
                 where = " and ptypeid='" + SafeSql(ptypeid) + "' and NubCount='" + SafeSql(numcount) + "' ";
 
             }
-            string sql = @"select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10' " + where;
+            string sql = @"select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10' " + where + ")";
             k = stock.Query(sql).Tables[0];
             return k;
         }

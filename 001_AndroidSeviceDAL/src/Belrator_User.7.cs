@@ -43,12 +43,12 @@ namespace AndroidSevice.DAL
                         {
                             for (int i = 0; i < dtTaob.Rows.Count; i++)
                             {
-                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 blret = (stock.ExecuteSql(strUpdateAPPSP) > 0) ? true : false;
                                 strSqlStr = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET Type=field(Type,2) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 stock.ExecuteSql(strSqlStr);
                                 //查找是否有非胶囊类SP
-                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and t",
+                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and Type=2",
                                     typeid,
                                     dtTaob.Rows[i]["Number"].ToString())).Tables[0];
 
@@ -79,7 +79,7 @@ namespace AndroidSevice.DAL
 
                                 if (dtVeri.Rows.Count > 0)
                                 {
-                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 }
                                 else if (dtTaob.Rows[i]["Number"].ToString() != "")
                                 {
@@ -175,14 +175,14 @@ namespace AndroidSevice.DAL
                                 else if (strSpType == "7") strSpMessage = "其他";
 
 
-                                string strUpdataSpToSearch = "UPDATE Android_WebAPP_Search" + typeid + "Temp SET PictureV='" + dtTaob.Rows[i]["PictureV"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',`SpType`='" + strSpType + "',`SpMessage`='" + strSpMessage + "',`KezStockCount`='" + dtTaob.Rows[i]["SellStockOut"].ToString() + "' where `Number`='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                string strUpdataSpToSearch = "UPDATE Android_WebAPP_Search" + typeid + "Temp SET PictureV='" + dtTaob.Rows[i]["PictureV"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',`SpType`='" + strSpType + "',`SpMessage`='" + strSpMessage + "',`KezStockCount`='" + dtTaob.Rows[i]["SellStockOut"].ToString() + "' where `Number`='" + dtTaob.Rows[i]["Number"].ToString() + "'";
 
                                 blret = (stock.ExecuteSql(strUpdataSpToSearch) > 0) ? true : false; //插入临时表
 
                                 strSqlStr = "UPDATE Android_WebAPP_Search" + typeid + " SET Type=field(Type,2) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 stock.ExecuteSql(strSqlStr);
                                 //查找是否有非胶囊类SP
-                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_Search{0} where Number ='{1}' and t",
+                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_Search{0} where Number ='{1}' and Type=2",
                                    typeid,
                                    dtTaob.Rows[i]["Number"].ToString())).Tables[0];
 
@@ -217,7 +217,7 @@ namespace AndroidSevice.DAL
 
                                 if (dtVerify.Rows.Count > 0)
                                 {
-                                    StrNewSP = "UPDATE Android_WebAPP_Search1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                    StrNewSP = "UPDATE Android_WebAPP_Search1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 }
                                 else if (dtTaob.Rows[i]["Number"].ToString() != "")
                                 {
@@ -276,12 +276,12 @@ CenterSaleOutCount,StoreSaleInCount,CenterSaleInCount,StoreWillInCount,CenterWil
                         {
                             for (int i = 0; i < dtTaob.Rows.Count; i++)
                             {
-                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 blret = (stock.ExecuteSql(strUpdateAPPSP) > 0) ? true : false;
                                 strSqlStr = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET Type=field(Type,2) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 stock.ExecuteSql(strSqlStr);
                                 //查找是否有非胶囊类SP
-                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and t",
+                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and Type=2",
                                     typeid,
                                     dtTaob.Rows[i]["Number"].ToString())).Tables[0];
 
@@ -310,7 +310,7 @@ CenterSaleOutCount,StoreSaleInCount,CenterSaleInCount,StoreWillInCount,CenterWil
 
                                 if (dtVeri.Rows.Count > 0)
                                 {
-                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming1 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 }
                                 else if (dtTaob.Rows[i]["Number"].ToString() != "")
                                 {
@@ -347,12 +347,12 @@ CenterSaleOutCount,StoreSaleInCount,CenterSaleInCount,StoreWillInCount,CenterWil
                         {
                             for (int i = 0; i < dtTaob.Rows.Count; i++)
                             {
-                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
+                                strUpdateAPPSP = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "',GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',Type=field(Type,3) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 blret = (stock.ExecuteSql(strUpdateAPPSP) > 0) ? true : false;
                                 strSqlStr = "UPDATE Android_WebAPP_HairGrooming" + typeid + " SET Type=field(Type,2) WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "'";
                                 stock.ExecuteSql(strSqlStr);
                                 //查找是否有非胶囊类SP
-                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and t",
+                                DataTable dtCount = stock.Query(string.Format("select count(*) cnt from Android_WebAPP_HairGrooming{0} where Number ='{1}' and Type=2",
                                     typeid,
                                     dtTaob.Rows[i]["Number"].ToString())).Tables[0];
 
@@ -408,7 +408,7 @@ CenterSaleOutCount,StoreSaleInCount,CenterSaleInCount,StoreWillInCount,CenterWil
 
                                 if (dtVeri.Rows.Count > 0)
                                 {
-                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming0 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString() + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "' and SKU='" + dtTaob.Rows[i]["SKU"].ToString() + "'";
+                                    strNewSP = "UPDATE Android_WebAPP_HairGrooming0 SET GoodsName='" + dtTaob.Rows[i]["GoodsName"].ToString().Replace("'", "''") + "',TaobaoPrice='" + dtTaob.Rows[i]["TaobaoPrice"].ToString() + "',SellPriceAndroid='" + dtTaob.Rows[i]["SellPriceAndroid"].ToString() + "' WHERE Number='" + dtTaob.Rows[i]["Number"].ToString() + "' and SKU='" + dtTaob.Rows[i]["SKU"].ToString() + "'";
                                 }
                                 else if (dtTaob.Rows[i]["Number"].ToString() != "")
                                 {

@@ -23,7 +23,7 @@ namespace AndroidSevice.DAL
 
 		public DataTable GetPunchListByUser(DbHelperSQL stock, string aLoginID, string aStrDate, string aEndDate, string aType, int pageSize, int pIndex, ref int recordCount, string order)
 		{
-			DateTime startDate = DateTime.Parse(aStrDate);
+			DateTime startDate = string.IsNullOrEmpty(aStrDate) ? DateTime.Now : DateTime.Parse(aStrDate);
 			string month = startDate.ToString("[37692]");
 			string excludeDays = "";
 			StringBuilder userWhere = new StringBuilder();
@@ -99,7 +99,7 @@ namespace AndroidSevice.DAL
 
 		public DataTable GetPunchExcelByUser(DbHelperSQL stock, string aLoginID, string aStrDate, string aEndDate, string aType, string order)
 		{
-			DateTime startDate = DateTime.Parse(aStrDate);
+			DateTime startDate = string.IsNullOrEmpty(aStrDate) ? DateTime.Now : DateTime.Parse(aStrDate);
 			string month = startDate.ToString("[37692]");
 			string excludeDays = "";
 			StringBuilder userWhere = new StringBuilder();
@@ -237,7 +237,7 @@ namespace AndroidSevice.DAL
 			stock.Query("[37984]" + query);
 			DataTable rows = stock.Query("[37988]").Tables[0];
 			DataTable employee = stock.Query("[37992]" + employeeid + "[36]").Tables[0];
-			string employeeName = employee.Rows[0][0].ToString();
+			string employeeName = employee.Rows.Count > 0 ? employee.Rows[0][0].ToString() : "";
 			if (rows != null && rows.Rows.Count > 0)
 			{
 				for (int i = 0; i < rows.Rows.Count; i++)

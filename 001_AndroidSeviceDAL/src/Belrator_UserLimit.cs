@@ -176,7 +176,7 @@ namespace AndroidSevice.DAL
             if (model.xiwamaxtime != null)
                 strSql.Append("xiwamaxtime='" + SqlText(model.xiwamaxtime) + "',");
             else
-                strSql.Append("xiwamaxtime='" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "'");
+                strSql.Append("xiwamaxtime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',");
             int n = strSql.ToString().LastIndexOf(",");
             strSql.Remove(n, 1);
             strSql.Append(" where Num=" + model.Num);
@@ -375,16 +375,14 @@ namespace AndroidSevice.DAL
             switch (editonname)
             {
                 case "VIP":
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by " + strWhere + " " + order + " ;SELECT COUNT(1) as Total FROM Belrator_UserLimit_vip where " + strWhere + " " + order;
-                    dt = stock.Query(strSql).Tables[0];
-                    recordCount = dt.Rows.Count;
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by " + strWhere + " " + order + " ;SELECT COUNT(1) as Total FROM Belrator_UserLimit_vip where " + strWhere + " " + order;
+                    strSql = "SELECT COUNT(1) as Total FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp";
+                    recordCount = Convert.ToInt32(stock.GetSingle(strSql));
+                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;SELECT COUNT(1) as Total FROM Belrator_UserLimit_vip where " + strWhere;
                     break;
                 default:
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by " + strWhere + " " + order + " ;SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere + " " + order;
-                    dt = stock.Query(strSql).Tables[0];
-                    recordCount = dt.Rows.Count;
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by " + strWhere + " " + order + " ;SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere + " " + order;
+                    strSql = "SELECT COUNT(1) as Total FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp";
+                    recordCount = Convert.ToInt32(stock.GetSingle(strSql));
+                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere;
                     break;
             }
             return stock.Query(strSql.ToString()).Tables[0];
@@ -395,7 +393,7 @@ namespace AndroidSevice.DAL
         /// </summary>
         public DataTable GetDealersUserLimittype(DbHelperSQL stock, string strWhere, int pageSize, int pIndex, ref int recordCount, string order)
         {
-            string strSql = "SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere + order;
+            string strSql = "SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere;
             DataTable dt = stock.Query(strSql).Tables[0];
             recordCount = int.Parse(dt.Rows[0][0].ToString());//总记录数计算
             strSql = "select top " + pageSize + " * FROM Belrator_UserLimit where Num not in (select top " + (pageSize * (pIndex - 1)) + " Num FROM Belrator_UserLimit where " + strWhere + order + ") and " + strWhere + order;
@@ -411,7 +409,7 @@ namespace AndroidSevice.DAL
             string typesql = "";//权限取值ID
             string strWhere = "";
             if (SetUserTypeID.Trim() != "")
-                strWhere += " and TypeID_ in (" + SetUserTypeID + ")";
+                strWhere += " and TypeID_='" + SqlText(SetUserTypeID) + "'";
             if (sort.Trim() != "")
                 strWhere += " and Sort in(" + sort + ")";
 
@@ -426,9 +424,10 @@ namespace AndroidSevice.DAL
             }
             string strSql = "";
             if (SetUserTypeID.Trim() != "")
-                strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( order by Sort desc) AS RowNumber,* " + typesql + " where TypeID_='" + SqlText(SetUserTypeID) + "' ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by TypeID_,Sort desc";
+                strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( order by Sort desc) AS RowNumber,* " + typesql + " where 1=1" + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by TypeID_,Sort desc";
             else
-                strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( order by LimitName desc) AS RowNumber,* " + typesql + " where TypeID_='" + SqlText(SetUserTypeID) + "' ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by TypeID_,Sort desc";
+                strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( order by LimitName desc) AS RowNumber,* " + typesql + " where 1=1" + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by TypeID_,Sort desc";
+            recordCount = Convert.ToInt32(stock.GetSingle("SELECT COUNT(1)" + typesql + " where 1=1" + strWhere));
             DataTable tableQty = new DataTable();
             tableQty.Clear();
             return stock.sql_table(strSql, tableQty);
@@ -441,7 +440,7 @@ namespace AndroidSevice.DAL
             string strSql = "";
             //SetUserTypeID==Role_Code   Sort==SortCode   LimitType==LimitType
 
-            strSql = "update Belrator_UserLimit set LimitValue='" + SqlText(limitValue) + "',xiwamaxtime='" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "' WHERE TypeID_='" + SqlText(userid) + "' and LimitType='" + SqlText(limitType) + "'";
+            strSql = "update Belrator_UserLimit set LimitValue='" + SqlText(limitValue) + "',xiwamaxtime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE TypeID_='" + SqlText(userid) + "' and LimitType='" + SqlText(limitType) + "'";
 
             return strSql;
         }

@@ -23,7 +23,7 @@ namespace AndroidSevice.DAL {
             DataTable tempdt = stock.Query(strSql).Tables[0];
             recordCount = int.Parse(tempdt.Rows[0][0].ToString());
             strSql = "Select top " + pageSize + " * from [dbo].[whsrrts] where rightid not in (Select top " + (pageSize * (pIndex - 1))
-                   + " rightid from [dbo].[whsrrts] where loginid = '" + SqlText(loginid) + "') and loginid = '" + SqlText(loginid) + "'";
+                   + " rightid from [dbo].[whsrrts] where loginid = '" + SqlText(loginid) + "' order by rightid) and loginid = '" + SqlText(loginid) + "' order by rightid";
             return stock.Query(strSql.ToString()).Tables[0];
         }
         /// <summary> 

@@ -63,11 +63,8 @@ namespace AndroidSevice.DAL
              {
                  return false;
              }
-             string sql="delete from Belrator_btypelode where id="+numValue+"";
+             string sql="delete from Belrator_btypelode where lodeid="+lodeValue+" and num="+numValue+"";
             int count= stock.ExecuteSql(sql.ToString());
-
-            sql = "delete from Belrator_btypelode where lodeid="+lodeValue+" and num="+numValue+"";
-            count = stock.ExecuteSql(sql.ToString());
 
         return count > 0;
          }

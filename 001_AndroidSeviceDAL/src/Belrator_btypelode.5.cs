@@ -37,7 +37,7 @@ namespace AndroidSevice.DAL
                       strSql.Append("insert into Belrator_stock(");
                       strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                       strSql.Append(" values (");
-                      strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,1,newid())");
+                      strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,1,newid())");
                       break;
                     case "资讯会员":
                     case "VIP资讯会员":
@@ -46,7 +46,7 @@ namespace AndroidSevice.DAL
                         strSql.Append("insert into Belrator_stock(");
                         strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                         strSql.Append(" values (");
-                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,0,newid())");
                         break;
                     case "财富3":
                     case "VIP财富3":
@@ -55,36 +55,41 @@ namespace AndroidSevice.DAL
                         strSql.Append("insert into Belrator_stock(");
                         strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                         strSql.Append(" values (");
-                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,1,newid())");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,1,newid())");
                         break;
                    case "旅游会员":
                    case "VIP旅游会员":
                         strSql.Append("insert into Belrator_stock(");
                         strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                         strSql.Append(" values (");
-                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,0,newid())");
                         break;
                     case "终端店铺VIP":
                     case "终端店铺":
                         strSql.Append("insert into Belrator_stock(");
                         strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                         strSql.Append(" values (");
-                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,0,newid())");
                         break;
                     case "注册会员":
                         strSql.Append("insert into Belrator_stock(");
                         strSql.Append("Selfid,createtime,etypeid,btypeid,stocknum,canitin,usenum,starttime,endtime,isnotice,noticenum,noticeless,noticeby,isstop,apitoken)");
                         strSql.Append(" values (");
-                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString() + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString() + "','" + dt.Rows[i]["uptime"].ToString() + "',0,0,0,0,0,newid())");
+                        strSql.Append("'" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',getdate()," + dt.Rows[i]["stocknumbak"].ToString() + ",0,0,0,'" + dt.Rows[i]["initime"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["uptime"].ToString().Replace("'", "''") + "',0,0,0,0,0,newid())");
                         break;
                     default:
                         break;
                 }
-                dtif = stock.Query(strSql.ToString()).Tables[0];
+                if (strSql.Length > 0)
+                {
+                    DataSet dsif = stock.Query(strSql.ToString());
+                    if (dsif.Tables.Count > 0)
+                        dtif = dsif.Tables[0];
+                }
                 if (dtif.Rows.Count > 0)
                 {
                     strSql = new StringBuilder();
-                    strSql.Append(" update Belrator_btype set etypeid='" + dt.Rows[i]["etypeid"].ToString() + "' where Selfid='" + dt.Rows[i]["etypeid"].ToString()  + "' ");
+                    strSql.Append(" update Belrator_btype set etypeid='" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "' where Selfid='" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''")  + "' ");
                     stock.ExecuteSql(strSql.ToString());
                 }
                 strSql = new StringBuilder();
@@ -111,25 +116,25 @@ namespace AndroidSevice.DAL
                 cc[8] = "',";
                 strSql.Append(string.Concat(cc));
                 cc = new string[14];
-                cc[0] = "'" + dt.Rows[i]["editiontype"].ToString();
+                cc[0] = "'" + dt.Rows[i]["editiontype"].ToString().Replace("'", "''");
                 cc[1] = "','";
-                cc[2] = dt.Rows[i]["logo"].ToString();
+                cc[2] = dt.Rows[i]["logo"].ToString().Replace("'", "''");
                 cc[3] = "',getdate(),";
                 cc[4] = dt.Rows[i]["levelid"].ToString();
                 cc[5] = ",";
                 cc[6] = dt.Rows[i]["cometype"].ToString();
                 cc[7] = ",'";
-                cc[8] = dt.Rows[i]["setname"].ToString();
+                cc[8] = dt.Rows[i]["setname"].ToString().Replace("'", "''");
                 cc[9] = "','";
-                cc[10] = dt.Rows[i]["appimg"].ToString();
+                cc[10] = dt.Rows[i]["appimg"].ToString().Replace("'", "''");
                 cc[11] = "','";
-                cc[12] = dt.Rows[i]["commentnum"].ToString();
+                cc[12] = dt.Rows[i]["commentnum"].ToString().Replace("'", "''");
                 cc[13] = "','";
                 strSql.Append(string.Concat(cc));
                 cc = new string[10];
-                cc[0] = dt.Rows[i]["etypeid"].ToString();
+                cc[0] = dt.Rows[i]["etypeid"].ToString().Replace("'", "''");
                 cc[1] = "','";
-                cc[2] = dt.Rows[i]["cardname"].ToString();
+                cc[2] = dt.Rows[i]["cardname"].ToString().Replace("'", "''");
                 cc[3] = "',";
                 cc[4] = dt.Rows[i]["interests"].ToString();
                 cc[5] = ",";
@@ -157,7 +162,7 @@ namespace AndroidSevice.DAL
                                       strSql.Append(" insert into Belrator_Ralmevel_btype(");
                                       strSql.Append("Selfid,etypeid,votype,usenum,createtime");
                                       strSql.Append(") values (");
-                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString() + "','" + dt.Rows[i]["etypeid"].ToString() + "',1,0,getdate())");
+                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',1,0,getdate())");
                                       stock.ExecuteSql(strSql.ToString());
                                   }
                                   else
@@ -166,7 +171,7 @@ namespace AndroidSevice.DAL
                                       strSql.Append(" insert into Belrator_Ralmevel_btype(");
                                       strSql.Append("Selfid,etypeid,votype,usenum,createtime");
                                       strSql.Append(") values (");
-                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString() + "','" + dt.Rows[i]["etypeid"].ToString() + "',1,0,getdate())");
+                                      strSql.Append("'" + dthy.Rows[j]["Selfid"].ToString().Replace("'", "''") + "','" + dt.Rows[i]["etypeid"].ToString().Replace("'", "''") + "',1,0,getdate())");
                                       stock.ExecuteSql(strSql.ToString());
                                   }
 

@@ -68,7 +68,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("ISNULL((SELECT COUNT(crecordid) FROM Belrator_billcustomer WHERE Belrator_billcustomer.billrecordid = b.billrecordid ");
                     strSql.Append("AND Belrator_billcustomer.editionname = '" + editionname + "'), 0) AS billcatsum FROM ");
                     strSql.Append("(SELECT * From Belrator_billbase WHERE editionname = '" + editionname + "' and billlodestate = 1 and SalesExecutive='" + billid + "' ) AS b) AS c) AS c)AS e WHERE rownumber>" + pageSize * (pIndex - 1));
-                    strSql.Append(" union all  SELECT '0' as billrecordid,'002077' as billid,'未安排' as classtype,'0' as isselect,'1' as billname,'13800000000' as linktel,'湖南省安化县' as billaddress,");
+                    strSql.Append(" union all  SELECT '0' as rownumber,'0' as billrecordid,'002077' as billid,'未安排' as classtype,'0' as isselect,'1' as billname,'13800000000' as linktel,'湖南省安化县' as billaddress,");
                     strSql.Append("'2' as billtype,'2019-15-15 16:19' as billaddtime, '安化' as billclass,'9990000' as billlongitude,'1110000' as billlatitude,'1' as lodeservicestate,'0' as lodedone ,'张三' as lodeworkeralone,'张三' as lodeworkerdone,'2' as billcatsum");
                     string sqlCount = "select COUNT(crecordid) from Belrator_billcustomer where editionname = '" + editionname + "' and SalesExecutive ='" + billid +"'";
                     userSet = stock.Query(strSql.ToString()).Tables[0];
@@ -160,7 +160,7 @@ namespace AndroidSevice.DAL
             string sql = "SELECT isplanlastcount FROM Belrator_btypelodecustomer WHERE  isplanlastcount = '"+billid+"' ORDER BY fulldate DESC ";
             userSet = stock.Query(sql).Tables[0];
             sort = userSet.Rows.Count;
-            sql = "SELECT b.* FROM Belrator_btypelodecustomer b left JOIN Belrator_billbase c on b.billrecordid = c.billrecordid and  b.isplancurrent = '"+ billid + "'  and b.createcurrent <> '3' and isonoff = 'false' ORDER BY b.fulldate ASC";
+            sql = "SELECT b.* FROM Belrator_btypelodecustomer b left JOIN Belrator_billbase c on b.billrecordid = c.billrecordid where  b.isplancurrent = '"+ billid + "'  and b.createcurrent <> '3' and isonoff = 'false' ORDER BY b.fulldate ASC";
             userSet = stock.Query(sql).Tables[0];
             return userSet;
         }

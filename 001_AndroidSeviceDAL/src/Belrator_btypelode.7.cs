@@ -160,6 +160,7 @@ namespace AndroidSevice.DAL
                 stock.ExecuteSql(strSql.ToString());
             }
             strSql = new StringBuilder();
+            string tempTable = "TempManyeCustomerDetail_" + Guid.NewGuid().ToString("N");
             // SELECT INTO fails if the target table already exists, so both tables are dropped
             // first.
             strSql.Append("IF(SELECT object_id('tempdb..#tempOrderTable')) IS NOT NULL \n");
@@ -168,31 +169,38 @@ namespace AndroidSevice.DAL
             strSql.Append(" END  \n ");
             strSql.Append("IF EXISTS ( \n");
             strSql.Append(" SELECT name FROM sysobjects \n");
-            strSql.Append(" WHERE name = N'TempManyeCustomerDetail' \n");
+            strSql.Append(" WHERE name = N'" + tempTable + "' \n");
             strSql.Append(" AND type = 'U' \n");
             strSql.Append(" ) \n");
             strSql.Append(" BEGIN \n");
-            strSql.Append(" DROP TABLE TempManyeCustomerDetail \n");
+            strSql.Append(" DROP TABLE [" + tempTable + "] \n");
             strSql.Append(" END \n");
 
 
             stock.ExecuteSql(strSql.ToString());
-            // The matching models are copied into TempManyeCustomerDetail, which is then used for
-            // both the count and the page.
-            string strRecordCount = "select Model  into TempManyeCustomerDetail from [dbo].[m_OrderFormDetail_new] where  " + strcondition;
+            // The matching models are copied into a per-call TempManyeCustomerDetail table, which is
+            // then used for both the count and the page.
+            string strRecordCount = "select Model  into [" + tempTable + "] from [dbo].[m_OrderFormDetail_new] where  " + strcondition;
 
             stock.Query(strRecordCount);
-            string strRecordCount0 = "select  count( Model) as Number FROM TempManyeCustomerDetail ";
-            DataTable dt = stock.Query(strRecordCount0).Tables[0];
-            // The total is returned through recordCount so the caller can work out how many pages
-            // there are.
-            recordCount = int.Parse(dt.Rows[0][0].ToString());
+            try
+            {
+                string strRecordCount0 = "select  count( Model) as Number FROM [" + tempTable + "] ";
+                DataTable dt = stock.Query(strRecordCount0).Tables[0];
+                // The total is returned through recordCount so the caller can work out how many pages
+                // there are.
+                recordCount = int.Parse(dt.Rows[0][0].ToString());
 
-            // pIndex is 1-based. With pageSize 20 and pIndex 3, rows 1 to 40 are skipped and rows
-            // 41 to 60 are returned.
-            strRecordCount0 = "WITH info AS (SELECT ROW_NUMBER() OVER (ORDER BY ID ASC) AS RowNumber,* FROM [TempManyeCustomerDetail]) SELECT TOP " + pageSize + " * FROM info WHERE RowNumber > " + (pageSize * (pIndex - 1)) + " ORDER BY RowNumber";
-            dt = stock.Query(strRecordCount0.ToString()).Tables[0];
-            return dt;
+                // pIndex is 1-based. With pageSize 20 and pIndex 3, rows 1 to 40 are skipped and rows
+                // 41 to 60 are returned.
+                strRecordCount0 = "WITH info AS (SELECT ROW_NUMBER() OVER (ORDER BY ID ASC) AS RowNumber,* FROM [" + tempTable + "]) SELECT TOP " + pageSize + " * FROM info WHERE RowNumber > " + (pageSize * (pIndex - 1)) + " ORDER BY RowNumber";
+                dt = stock.Query(strRecordCount0.ToString()).Tables[0];
+                return dt;
+            }
+            finally
+            {
+                stock.ExecuteSql("DROP TABLE [" + tempTable + "]");
+            }
         }
 
         private static string EscapeSqlLiteral(string value)

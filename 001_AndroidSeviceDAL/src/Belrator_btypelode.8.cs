@@ -104,21 +104,22 @@ namespace AndroidSevice.DAL
             string _sqlName;
             string _selName=@"select Name from ncversion";
             _sqlName= stock.sqltoname(_selName, 0);
-            // The Memo column is added only when the ncversion name matches sqlmenber. The memo
-            // update below writes to that column.
+            // The Memo column is added only when the ncversion name matches sqlmenber and the
+            // column is not there yet. The memo update below writes to that column.
             if(_sqlName==TableNameDefine.StockCreate.sqlmenber)
             {
                 builder = new StringBuilder();
-                builder.Append(@"ALTER   TABLE   [dbo].[stock_10002]   ADD   [Memo]   [varchar]   (1000)   NULL ");
+                builder.Append(@"if col_length('dbo.stock_10002','Memo') is null ALTER   TABLE   [dbo].[stock_10002]   ADD   [Memo]   [varchar]   (1000)   NULL ");
                 stock.ExecuteSql(builder.ToString());
 
             }
             builder = new StringBuilder();
             builder.Append(@"if object_id('Tempdbs..#tempmemcode') is not null ");
             builder.Append(@"drop table #tempmemcode ");
-            // Each call handles at most 15 TypeId '3' entries that still lack byte1. The later
-            // update sets byte1 to 1, so the next call moves on to the next 15.
-            builder.Append(@"select top 15 EntryId into #tempmemcode from stock_10002 where TypeId ='3' and byte1 is null ");
+            // Each call handles at most 15 TypeId '3' entries that still lack byte1 and have
+            // matching main and form rows. The later update sets byte1 to 1, so the next call
+            // moves on to the next 15.
+            builder.Append(@"select top 15 EntryId into #tempmemcode from stock_10002 where TypeId ='3' and byte1 is null and OrderCode in (select m.Memcode from emmain10002 m inner join emform10002 e on e.ficheno =m.ficheno and e.name=m.formname) ");
             // Memo is filled only where it is null or empty, on every row sharing TypeId,
             // BillDetailId, size and typeflag with a batch entry. With no emform10002 match, the
             // left join leaves memo null.
@@ -131,7 +132,6 @@ namespace AndroidSevice.DAL
             string _comandText = strsql;
 
 
-            stock.Query(_comandText);
             string querySql = @"select count(*) as num from stock_10002  where Byte1='1'  and TypeID='3'";
            
             DataTable dt = stock.Query(querySql).Tables[0];

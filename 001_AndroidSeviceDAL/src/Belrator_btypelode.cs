@@ -68,7 +68,7 @@ namespace AndroidSevice.DAL
                         str.Append("update belrator_btypelodeline set ");
                         str.Append("comment='" + SqlText(lodedt.Rows[0][0].ToString()) + "',lodeid='" + SqlText(oldlodeid) + "'");
                         str.Append(" where lodeid='" + SqlText(newlodeid) + "'");
-                        result = stock.ExecuteSql(str.ToString()) > 0;
+                        if (stock.ExecuteSql(str.ToString()) > 0) result = true;
                     }
 
                 }
@@ -234,8 +234,8 @@ namespace AndroidSevice.DAL
         {
             string w1 = "";
             if (lodeid.Trim() != "") w1 += " a.lodeid = '" + SqlText(lodeid.Trim()) + "' ";
-            if (bid.Trim() != "") w1 += " a.busid = '" + SqlText(bid) + "' ";
-            if (eid.Trim() != "") w1 += " and a.EditionType = '" + SqlText(eid) + "' ";
+            if (bid.Trim() != "") w1 += (w1 == "" ? "" : " and ") + " a.busid = '" + SqlText(bid) + "' ";
+            if (eid.Trim() != "") w1 += (w1 == "" ? "" : " and ") + " a.EditionType = '" + SqlText(eid) + "' ";
 
 
             DataTable dt = new DataTable();

@@ -71,8 +71,9 @@ namespace AndroidSevice.DAL
                     strSql = "Select billcode from [dbo].[whsprtbs] where billnumberid='" + SqlText(billnumberid) + "'";
                     break;
             }
-            DataTable dtBillcode = stock.Query(strSql).Tables[0];
-            Success = dtBillcode.Rows[0][0].ToString();
+            DataTable dtBillcode = strSql == "" ? null : stock.Query(strSql).Tables[0];
+            if (dtBillcode != null && dtBillcode.Rows.Count > 0)
+                Success = dtBillcode.Rows[0][0].ToString();
             return Success;
         }
         #endregion

@@ -196,7 +196,7 @@ namespace AndroidSevice.DAL
             //停靠按钮End
 
             //遮罩列表Start表 tableName_108
-            string tempsql = "SELECT [ID],[TypeName],[PictureOrVideo],[ADPicture],[ADMovie],[AddTime] FROM [XCUse]  where [TypeName] = AppUserAC";
+            string tempsql = "SELECT [ID],[TypeName],[PictureOrVideo],[ADPicture],[ADMovie],[AddTime] FROM [XCUse]  where [TypeName] = 'AppUserAC'";
             if (!SQLiteFill.SQLiteDataFill(stock, tempsql, "select f_id,userdefine_kind_code3,videotype,userdefine_kind_code2,userdefine_int2,uploaddate from XNCavatlist where 1>2", connectstr, EditionName))
             {
                 optTemp = false;

@@ -25,7 +25,7 @@ namespace AndroidSevice.DAL
 
                 DataTable dtt = stock.Query(sqlstr).Tables[0];
 
-                if (dtt.Rows.Count > 0)
+                if (dtt.Rows.Count > 0 && dtt.Rows[0][0] != DBNull.Value)
                 {
                     sqlstr = "delete from PublicDealers where id<" + dtt.Rows[0][0].ToString() + " and dealerName<>'总仓-账户5' and Area='张家口'";
                     stock.ExecuteSql(sqlstr);
@@ -35,7 +35,7 @@ namespace AndroidSevice.DAL
 
                 DataTable dtt1 = stock.Query(sqlstr1).Tables[0];
 
-                if (dtt1.Rows.Count > 0)
+                if (dtt1.Rows.Count > 0 && dtt1.Rows[0][0] != DBNull.Value)
                 {
                     sqlstr1 = "delete from PublicDealers where id<" + dtt1.Rows[0][0].ToString() + " and Area='新余'";
                     stock.ExecuteSql(sqlstr1);
@@ -156,7 +156,7 @@ namespace AndroidSevice.DAL
             {
                 tablename = "PublicGPS_0";
             }
-            else if (gpsstr == "10045" || gpsstr == "7007" || gpsstr == "7045" || gpsstr == "8045" || gpsstr == "8048" || EditionName == "8025" || gpsstr == "9155")
+            else if (gpsstr == "10045" || gpsstr == "7007" || gpsstr == "7045" || gpsstr == "8045" || gpsstr == "8048" || gpsstr == "8025" || gpsstr == "9155")
             {
                 tablename = "PublicGPS_1";
             }

@@ -64,7 +64,7 @@ namespace AndroidSevice.DAL
                           }
                           else
                           {
-                              strWhere = " and tt1.sys_Store_Id = '"+UserID+"'";
+                              strWhere = " and Sys_StockOutReceipt.sys_stock_Id = '"+UserID+"'";
                           }
                       }
                       
@@ -76,11 +76,11 @@ namespace AndroidSevice.DAL
                       strSql.Append(",b1.StockQuantity as Q1  ");//本店数量
                       strSql.Append(",b5.StockQuantity as Q5  ");//本市汇总
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2 ");//商品净销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2 ");//商品净销量
 
                       strSql.Append(",Sys_StockOutReceipt.sys_Stock_TypeID as TypeID ");//商品规格
                       strSql.Append(" FROM Sys_StockOutReceipt ");
@@ -90,7 +90,7 @@ namespace AndroidSevice.DAL
                       strSql.Append(" left join (select sum(StockQuantity) as StockQuantity,sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG where (Sys_StockOutlOG.Sys_StockOut_Auditing<>0)");
                       strSql.Append(" and Sys_StockOutReceipt.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID ");
                       strSql.Append(" and Sys_StockOutlOG.isprint=1 and Sys_StockOutlOG.isdrawing=1 and Agetye=0 group by sys_Goods_Id) b2 on  b2.sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id ");
-                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.Amount) as Amount,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG "+strWhere);
+                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.Amount) as Amount,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG ");
                       strSql.Append(" where (Sys_StockOutlOG.Sys_StockOut_Auditing<>0)  ");
                       strSql.Append(" and Sys_StockOutReceipt.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID ");
                       strSql.Append(" and Sys_StockOutlOG.isdrawing=0 and Agetye=0 " + strWhere + " group by sys_Goods_Id) b1 on  b1.sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id ");
@@ -106,26 +106,26 @@ namespace AndroidSevice.DAL
                       strSql.Append(",b1.StockQuantity as Q1  ");//本店
                       strSql.Append(",b5.StockQuantity as Q5 ");//仓库
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=0 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
 
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=SID and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2 ");//商品净销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2 ");//商品净销量
 
                       strSql.Append(",Sys_StockOutReceipt.sys_Stock_TypeID as TypeID ");//商品规格
                       strSql.Append(" FROM Sys_StockOutReceipt ");
                       strSql.Append(" inner join  Sys_StockOutlOG on Sys_StockOutlOG.Sys_StockOut_ID=Sys_StockOutReceipt.Sys_StockOut_ID ");
                       strSql.Append(" inner join Sys_Goods_Type on Sys_Goods_Type.Sys_Goods_Id=Sys_StockOutReceipt.sys_Goods_Id ");
                       strSql.Append(" inner join Sys_Stock_ATypeDetails on Sys_Stock_ATypeDetails.ID=Sys_StockOutReceipt.sys_Stock_TypeID ");
-                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.StockQuantity) as StockQuantity,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG"+strWhere);
+                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.StockQuantity) as StockQuantity,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG");
                       strSql.Append(" where (Sys_StockOutlOG.Sys_StockOut_Auditing<>0)");
                       strSql.Append(" and Sys_StockOutReceipt.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID ");
                       strSql.Append(" and Sys_StockOutlOG.isdrawing=1 and Agetye=0 " + strWhere + " group by sys_Goods_Id) b2 on  b2.sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id ");
-                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.Amount) as Amount,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG" + strWhere);
+                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.Amount) as Amount,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG");
                       strSql.Append(" where (Sys_StockOutlOG.Sys_StockOut_Auditing<>0)  ");
                       strSql.Append(" and Sys_StockOutReceipt.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID ");
                       strSql.Append(" and Sys_StockOutlOG.isdrawing=0 and Agetye=0 " + strWhere+" group by sys_Goods_Id) b1 on  b1.sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id ");
-                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.StockQuantity) as StockQuantity,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG "+strWhere);
+                      strSql.Append(" left join (select sum(Sys_StockOutReceipt.StockQuantity) as StockQuantity,Sys_StockOutReceipt.sys_Goods_Id from Sys_StockOutReceipt,Sys_StockOutlOG ");
                       strSql.Append(" where (Sys_StockOutlOG.Sys_StockOut_Auditing<>0)");
                       strSql.Append(" and Sys_StockOutReceipt.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID ");
                       strSql.Append(" and Agetye=0 and Sys_StockOutReceipt.sys_stock_Id="+""+strWhere+" group by sys_Goods_Id) b5 on  b5.sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id ");
@@ -190,9 +190,9 @@ namespace AndroidSevice.DAL
                       strSql.Append(",b2.StockQuantity as Q2  ");//仓库
                       strSql.Append(",b1.StockQuantity as Q1  ");//本店数量
                       strSql.Append(",b5.StockQuantity as Q5  ");//本市汇总
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=SID and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=SID and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=SID and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
-                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=SID and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2  ");
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout1 ");//商品总销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0)-isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Agetye=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout ");//商品销量
+                      strSql.Append(",isnull((select sum(StockQuantity) from Sys_StockOutReceipt,Sys_StockOutlOG where sys_Goods_Id=Sys_Goods_Type.sys_Goods_Id and Sys_StockOutlOG.Sys_StockOut_Id=Sys_StockOutReceipt.Sys_StockOut_ID and sys_stock_Id in (select sys_Stock_Id from Sys_Stock where Sys_Stock_Sort=1) and Sys_StockOutlOG.isdrawing=1 and Sys_StockOutlOG.Sys_StockOut_Auditing<>0 group by sys_Goods_Id),0) as Qout2  ");
                       strSql.Append(",sys_goods_Typeid as TypeID ");
                       strSql.Append(",UnitID as UnitID ");
                       strSql.Append(",Unit as Unit ");//商品规格
@@ -456,7 +456,7 @@ namespace AndroidSevice.DAL
                             }
                             else
                             {
-                                strWhere = " and tt3.Sys_Store_Id = '" + UserID + "'";
+                                strWhere = " and sys_Store.Sys_Store_Id = '" + UserID + "'";
                             }
                         }
                         strSql.Append(" INSERT INTO #tab1 ");
@@ -482,6 +482,10 @@ namespace AndroidSevice.DAL
                         strSql.Append(" inner join  Sys_StockOutlOG on Sys_StockOutlOG.Sys_StockOut_ID=Sys_StockOutReceipt.Sys_StockOut_ID ");
                         strSql.Append(" inner join Sys_Goods_Type on Sys_Goods_Type.Sys_Goods_Id=Sys_StockOutReceipt.sys_Goods_Id ");
                         strSql.Append(" inner join Sys_Stock_ATypeDetails on Sys_Stock_ATypeDetails.ID=Sys_StockOutReceipt.sys_Stock_TypeID ");
+                        strSql.Append(" inner join sys_stockout on sys_stockout.Sys_StockOut_ID=Sys_StockOutlOG.Sys_StockOut_ID");
+                        strSql.Append(" LEFT JOIN  sys_DrawUser ON sys_DrawUser.sys_MemberInCode=sys_StockOut.sys_stockout_Member");
+                        strSql.Append(" LEFT JOIN sys_Store ON sys_Store.Sys_Store_ID=Sys_StockOutlOG.Sys_stock_Id");
+                        strSql.Append(" where (Sys_StockOut_Date BETWEEN '" + BeginDate + "' AND  '" + EndDate + "') " + strWhere + " ");
                         strSql.Append("SELECT Sys_StockOutReceipt.Sys_StockOut_ID");
                         strSql.Append(",sys_stockout.Sys_StockOut_ID+DATENAME(year,Sys_StockOut_Date)+DATENAME(month,Sys_StockOut_Date)+DATENAME(DAY,Sys_StockOut_Date)");
                         strSql.Append(" as Sys_StockOut_ID1,sys_stockout.Sys_StockOut_ID+DATENAME(year,Sys_StockOut_Date)+DATENAME(month,Sys_StockOut_Date)+DATENAME(DAY,Sys_StockOut_Date) as ID1 ,sys_stockout.Sys_StockOut_ID ");

@@ -101,12 +101,12 @@ namespace AndroidSevice.DAL
                     sql.Append("SUM(");
                     sql.Append("/*HJLX__1101---在核价包含的单据------*/");
                     sql.Append("case when ");
-                    sql.Append("(");
+                    sql.Append("(select max(u.HjTotalID) from (");
                     sql.Append("select distinct(t.HjTotalID) from ( select * from APTarget a where a.IsStopped=0 ");
                     sql.Append(" " + userFilter + ") t");
                     // A missing price counts as 0. A missing discount percent counts as no
                     // discount, since isnull(...,100)/100 then gives a factor of 1.
-                    sql.Append(" union select '0') is not null THEN  (isnull(a.Price,0))* (isnull(100-a.MaxOffPercentNo,100)/100) ELSE (g.SalePrice)* (isnull(100-g.MaxOffPercentNo,100)/100) END");
+                    sql.Append(" union select '0') u(HjTotalID)) is not null THEN  (isnull(a.Price,0))* (isnull(100-a.MaxOffPercentNo,100)/100) ELSE (g.SalePrice)* (isnull(100-g.MaxOffPercentNo,100)/100) END");
                     sql.Append(") from APTarget a inner join Stk_SaleBillDt g on g.BTypeId=a.RelABTypeID inner join VWCustomerBasic2 E on E.OptID=a.OptID where 1=1 " + employeeFilter + " " + sTypeFilter);
                     sql.Append(" and a.APYear=@Year and a.APMonth=@Month");
                     System.Text.StringBuilder lineBuilder = sql;
@@ -230,10 +230,10 @@ namespace AndroidSevice.DAL
                     sql.Append("SUM(AreaTotal) AS Area,");
                     sql.Append("SUM(XHtotal) AS Num,");
                     sql.Append("SUM(InAmountSum) AS Amount from dbo.统计报表v8(@EmpId,@UserId) v inner join VWCustomerBasic2 E on ( E.optid=v.EmpId " + userFilter + ") AND E.CustomerType='客户' ");
-                    sql.Append("WHERE vt.ERPType='报表_实体商店销量累计--------------------------_20151027_01' ");
+                    sql.Append("WHERE v.ERPType='报表_实体商店销量累计--------------------------_20151027_01' ");
                     sql.Append(" " + employeeFilter + " ");
-                    sql.Append("AND vt.BTypeId IN");
-                    sql.Append("( SELECT RelABTypeID FROM APTarget AS APT WHERE APT.IsStopped=0 AND APT.APYear=@Year AND APT.APMonth=@Month " + filter + extraFilter + ") GROUP BY vt.EmpId,vt.BTypeId");
+                    sql.Append("AND v.BTypeId IN");
+                    sql.Append("( SELECT RelABTypeID FROM APTarget AS APT WHERE APT.IsStopped=0 AND APT.APYear=@Year AND APT.APMonth=@Month " + filter + extraFilter + ") GROUP BY v.EmpId,v.BTypeId");
                     break;
                 case "AP":
                     filter = "";

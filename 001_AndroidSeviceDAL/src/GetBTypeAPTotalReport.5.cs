@@ -23,6 +23,7 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             string in_sql = "";
             string in_sql_gys = "";
+            string in_sql_b = "";
             // Edition names must match exactly; an edition not listed leaves strSql empty, and
             // that empty text is what gets passed to sql_table.
             switch (EditionName)
@@ -65,7 +66,7 @@ namespace AndroidSevice.DAL
                     // STypeID_ must not be null, because ToString is called on it before SqlId is
                     // reached.
                     if (STypeID_.ToString().Trim() == "")
-                        in_sql_q = " and P.STypeID in(" + SqlId(STypeID_) + ") ";
+                        in_sql_q = "";
                     else
                     {
                         // Splitting after SqlId means every item holds only digits, with at most
@@ -83,7 +84,7 @@ namespace AndroidSevice.DAL
                                 if (i == 0)
                                     in_sql_q = in_sql_q + " and (P.STypeID like '%," + idall[i] + ",%' ";
                                 else if (i == idall.Length - 1)
-                                    in_sql_q = in_sql_q + " or P.STypeID like '%," + idall[i] + "]%') ";
+                                    in_sql_q = in_sql_q + " or P.STypeID like '%," + idall[i] + ",%') ";
                                 else
                                     in_sql_q = in_sql_q + " or P.STypeID like '%," + idall[i] + ",%' ";
                             }
@@ -92,6 +93,8 @@ namespace AndroidSevice.DAL
                     }
                     if (BTypeID_ == "管理员")
                         BTypeID_ = "";
+                    else
+                        in_sql_b = " and P.BTypeID=" + SqlId(BTypeID_);
 
                         // The first two columns are constants that label the row as the customer
                         // statement. The outer select re-aggregates the single row the inner
@@ -104,15 +107,15 @@ namespace AndroidSevice.DAL
                         // 3 returned, Quantity is 7.
                         strSql.Append("(select (case when SUM(I.SQuantity) is null then 0 else SUM(I.SQuantity) end)-"
                             +"(case when SUM(I.SRetQuantity) is null then 0 else SUM(I.SRetQuantity) end)Quantity,max(P.STime)PTime,sum(P.SRetailMoney)SRetailMoney,sum(P.SReceivablesMoney)SReceivablesMoney ");
-                        strSql.Append("from T_Sales_Main P inner join T_Sales_Child I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + in_sql_q + "  ");
-                        strSql.Append(" left join (select BTypeID,DMoney,RMoney,RMoney2,RMoney3,RMoney4,RMoney5,RMoney6,Money from ");
+                        strSql.Append("from T_Sales_Main P inner join (select SMID,BTypeID,SUM(SQuantity)SQuantity,SUM(SRetQuantity)SRetQuantity from T_Sales_Child group by SMID,BTypeID) I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + in_sql_q + "  ");
+                        strSql.Append(" left join (select BTypeID,max(DMoney)DMoney,max(RMoney)RMoney,max(RMoney2)RMoney2,max(RMoney3)RMoney3,max(RMoney4)RMoney4,max(RMoney5)RMoney5,max(RMoney6)RMoney6,max(Money)Money from ");
                         // This takes T_DebtsMonth rows from the current month onward in the
-                        // current year. A customer with more than one such row repeats each sales
-                        // row once per match, which multiplies the sums.
-                        strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()))M on M.BTypeID=P.BTypeID where ");
+                        // current year. Rows are grouped per customer, so each sales
+                        // row matches at most once.
+                        strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()) group by BTypeID)M on M.BTypeID=P.BTypeID where ");
                     // Only confirmed sales (bIsSure=1) count, with SMYear before the current year
                     // and STime in the current month or later.
-                    strSql.Append(" P.bIsSure=1  and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SRetailMoney<>0  and P.BTypeID=" + SqlId(BTypeID_) + ") I");
+                    strSql.Append(" P.bIsSure=1  and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SRetailMoney<>0 " + in_sql_b + ") I");
                        
                         break;
 
@@ -199,15 +202,17 @@ namespace AndroidSevice.DAL
 
                     if (BTypeID_ == "管理员")
                         BTypeID_ = "";
+                    else
+                        in_sql_b = " and P.BTypeID=" + SqlId(BTypeID_);
                     // An aggregate with no GROUP BY always returns one row. When nothing matches,
                     // both quantity columns are 0 and the money columns are NULL.
                     strSql.Append("select 'bc','客户往来对账单',(case when sum(I.SQuantity) is null then 0 else sum(I.SQuantity) end)-(case when sum(I.SRetQuantity) is null then 0 else sum(I.SRetQuantity) end)"
                         +"PQuantity,max(P.STime)PTime,sum(P.SReceivablesMoney)SRetailMoney,"
                         +"sum(P.STotalMoney)SReceivablesMoney,(case when sum(I.SQuantity) is null then 0 else sum(I.SQuantity) end) -(case when sum(I.SRetQuantity) is null then 0 else sum(I.SRetQuantity) end)"
-                        +"Quantity from T_Sales_Main P inner join T_Sales_Child I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + "  ");
-                    strSql.Append(" left join (select BTypeID,DMoney,RMoney,RMoney2,RMoney3,RMoney4,RMoney5,RMoney6,Money from ");
-                    strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()))M on M.BTypeID=P.BTypeID where ");
-                    strSql.Append(" P.bIsSure=1 and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SReceivablesMoney<>0  and P.BTypeID=" + SqlId(BTypeID_) + "");
+                        +"Quantity from T_Sales_Main P inner join (select SMID,BTypeID,SUM(SQuantity)SQuantity,SUM(SRetQuantity)SRetQuantity from T_Sales_Child group by SMID,BTypeID) I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + "  ");
+                    strSql.Append(" left join (select BTypeID,max(DMoney)DMoney,max(RMoney)RMoney,max(RMoney2)RMoney2,max(RMoney3)RMoney3,max(RMoney4)RMoney4,max(RMoney5)RMoney5,max(RMoney6)RMoney6,max(Money)Money from ");
+                    strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()) group by BTypeID)M on M.BTypeID=P.BTypeID where ");
+                    strSql.Append(" P.bIsSure=1 and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SReceivablesMoney<>0 " + in_sql_b + "");
                    
                     break;
                 // This edition applies no user filter and uses a fixed start date.
@@ -222,7 +227,7 @@ namespace AndroidSevice.DAL
                    
                     strSql.Append("select 'bc','客户往来对账单',(case when sum(I.SQuantity) is null then 0 else sum(I.SQuantity) end)-(case when sum(I.SRetQuantity) is null then 0 else sum(I.SRetQuantity) end)"
                         +"PQuantity,max(P.STime)PTime,sum(P.SReceivablesMoney)SRetailMoney,sum(P.STotalMoney)SReceivablesMoney,(case when sum(I.SQuantity) "
-                        + "is null then 0 else sum(I.SQuantity) end) -(case when sum(I.SRetQuantity) is null then 0 else sum(I.SRetQuantity) end)Quantity from T_Sales_Main P inner join T_Sales_Child I on P.SMID=I.SMID and P.BTypeID=I.BTypeID  where P.bIsSure=1 and P.STime>'2015-06-21 00:00:00'" + in_sql2 + " ");
+                        + "is null then 0 else sum(I.SQuantity) end) -(case when sum(I.SRetQuantity) is null then 0 else sum(I.SRetQuantity) end)Quantity from T_Sales_Main P inner join (select SMID,BTypeID,SUM(SQuantity)SQuantity,SUM(SRetQuantity)SRetQuantity from T_Sales_Child group by SMID,BTypeID) I on P.SMID=I.SMID and P.BTypeID=I.BTypeID  where P.bIsSure=1 and P.STime>'2015-06-21 00:00:00'" + in_sql2 + " ");
                     break;
                 case "嘉极客单机版":
                 case "俊杰胜单机版":
@@ -247,7 +252,7 @@ namespace AndroidSevice.DAL
                     // Unlike the first edition group, the first ID here must begin the STypeID
                     // string rather than sit after a comma.
                     if (STypeID_.ToString().Trim() == "")
-                        in_sql_a = " and P.STypeID in(" + SqlId(STypeID_) + ") ";
+                        in_sql_a = "";
                     else
                     {
                         string[] idall = SqlId(STypeID_).Split(',');
@@ -260,7 +265,7 @@ namespace AndroidSevice.DAL
                                 if (i == 0)
                                     in_sql_a = in_sql_a + " and (P.STypeID like '" + idall[i] + ",%' ";
                                 else if (i == idall.Length - 1)
-                                    in_sql_a = in_sql_a + " or P.STypeID like '%," + idall[i] + "]%') ";
+                                    in_sql_a = in_sql_a + " or P.STypeID like '%," + idall[i] + ",%') ";
                                 else
                                     in_sql_a = in_sql_a + " or P.STypeID like '%," + idall[i] + ",%' ";
                             }
@@ -269,14 +274,16 @@ namespace AndroidSevice.DAL
                     }
                     if (BTypeID_ == "管理员")
                         BTypeID_ = "";
+                    else
+                        in_sql_b = " and P.BTypeID=" + SqlId(BTypeID_);
                     // In this edition, PQuantity is the net of sales minus returns, computed in
                     // the inner select, and no separate Quantity column is returned.
                     strSql.Append("select 'bc','客户往来对账单',(case when sum(I.PQuantity) is null then 0 else sum(I.PQuantity) end)PQuantity,max(I.PTime)PTime,sum(I.SRetailMoney)SRetailMoney,sum(I.SReceivablesMoney)SReceivablesMoney from ");
                     strSql.Append("(select (case when SUM(I.SQuantity) is null then 0 else SUM(I.SQuantity) end)-(case when SUM(I.SRetQuantity) is null then 0 else SUM(I.SRetQuantity) end)PQuantity,max(P.STime)PTime,sum(P.SRetailMoney)SRetailMoney,sum(P.SReceivablesMoney)SReceivablesMoney ");
-                    strSql.Append("from T_Sales_Main P inner join T_Sales_Child I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + in_sql_a + "  ");
-                    strSql.Append(" left join (select BTypeID,DMoney,RMoney,RMoney2,RMoney3,RMoney4,RMoney5,RMoney6,Money from ");
-                    strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()))M on M.BTypeID=P.BTypeID where ");
-                    strSql.Append(" P.bIsSure=1 and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SReceivablesMoney<>0  and P.BTypeID=" + SqlId(BTypeID_) + ") I");
+                    strSql.Append("from T_Sales_Main P inner join (select SMID,BTypeID,SUM(SQuantity)SQuantity,SUM(SRetQuantity)SRetQuantity from T_Sales_Child group by SMID,BTypeID) I on P.SMID=I.SMID and P.BTypeID=I.BTypeID" + in_sql + in_sql_a + "  ");
+                    strSql.Append(" left join (select BTypeID,max(DMoney)DMoney,max(RMoney)RMoney,max(RMoney2)RMoney2,max(RMoney3)RMoney3,max(RMoney4)RMoney4,max(RMoney5)RMoney5,max(RMoney6)RMoney6,max(Money)Money from ");
+                    strSql.Append("T_DebtsMonth where datediff(Month,DTime,getdate())<=0 and datepart(Year,DTime)=datepart(Year,getdate()) group by BTypeID)M on M.BTypeID=P.BTypeID where ");
+                    strSql.Append(" P.bIsSure=1 and P.bUserId=0  and P.SMYear<datepart(Year,getdate()) and datediff(Month,P.STime,getdate())<=0 and P.SReceivablesMoney<>0 " + in_sql_b + ") I");
 
                     break;
 

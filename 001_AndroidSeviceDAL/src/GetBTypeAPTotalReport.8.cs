@@ -53,6 +53,8 @@ namespace AndroidSevice.DAL
                      // Output column s folds the four return categories s, sn, ii and uu into one
                      // figure.
                      sbSql.Append("case when sum(a.s + a.sn + a.ii + a.uu) is null then 0.0 else sum(a.s + a.sn+ a.ii+ a.uu) end as s,");
+                     sbSql.Append("case when sum(a.sn) is null then 0.0 else sum(a.sn) end as sn,");
+                     sbSql.Append("case when sum(a.ii) is null then 0.0 else sum(a.ii) end as ii,");
                      // Output column p likewise combines p and pn.
                      sbSql.Append("case when sum(a.p + a.pn) is null then 0.0 else sum(a.p + a.pn) end as p,");
                      sbSql.Append("case when sum(a.t) is null then 0.0 else sum(a.t) end as t,");
@@ -160,8 +162,8 @@ namespace AndroidSevice.DAL
                  case "DAedition":
                  case "DBedition":
                      sbSql.Append("select sum(business)as business,sum(adjust)as adjust,sum(skip)as skip,sum(otheradjust)as otheradjust,sum (EndBalance)as EndBalance,sum(otherin) as otherin,");
-                     sbSql.Append("sum(otherout) as otherout,sum(finance)as finance,sum(sumall)as sumall,sum(BeforeSumZhang)as BeforeSumZhang from (");
-                     sbSql.Append("select case when sum(qty)is null then 0 else sum(qty) end as business,");
+                     sbSql.Append("sum(otherout) as otherout,sum(finance)as finance,sum(sumall)as sumall,sum(c.BeforeSumZhang)as BeforeSumZhang from (");
+                     sbSql.Append("select 0 as BeforeSumZhang,case when sum(qty)is null then 0 else sum(qty) end as business,");
                      sbSql.Append("case when sum(case when SourceBillTpye='YA' then qty else 0 end)is null then 0 else sum(case when SourceBillTpye='YA' then qty else 0 end) end as adjust,");
                      sbSql.Append("case when sum(case when SourceBillTpye in ('SZ','QU','ST') then qty else 0 end)is null then 0  else sum(case when SourceBillTpye in ('SZ','QU','ST') then qty else 0 end) end as skip,");
                      sbSql.Append("case when sum(case when SourceBillTpye='VD' then qty else 0 end)is null then 0  else sum(case when SourceBillTpye='VD' then qty else 0 end) end  as otheradjust,");
@@ -172,8 +174,8 @@ namespace AndroidSevice.DAL
                      sbSql.Append("sum(case when SourceBillTpye='SZ' then qty else 0 end)as sumall from CheckMan_Main ");
                      sbSql.Append("inner join (SELECT '往来对账' as kk,* from YuFuDuiZhang_ShouFei UNION ALL SELECT '实付实收' as kk,* from YuFuDuiZhang_ZhangKuan)YuFuDuiZhang on YuFuDuiZhang.CMMainID=CheckMan_Main.CMMainID ");
                      sbSql.Append("where CheckMan_Main.RelaBTypeID='" + EscapeSqlValue(BTypeID_) + "' and CMType in('SA','FS') and Confirm=1  and  CheckMan_Main.BTypeID in (select BTypeID from STORAGE.dbo.BasicInfomation where Mobile !='tempsub' and BTypeType='Sub'))b");
-                     sbSql.Append(" left outer join (select '0' as BeforeSumZhang,BTypeID,BTypeName,BillCode,BTypeType from STORAGE.dbo.BasicInfomation where Mobile !='tempsub' and BTypeType='Sub' and BTypeID='" + EscapeSqlValue(BTypeID_) + "')c");
-                     sbSql.Append(" on b.BeforeSumZhang=c.BeforeSumZhang group by BeforeSumZhang,BTypeID,BTypeName,BillCode,BTypeType");
+                     sbSql.Append(" left outer join (select 0 as BeforeSumZhang,BTypeID,BTypeName,BillCode,BTypeType from STORAGE.dbo.BasicInfomation where Mobile !='tempsub' and BTypeType='Sub' and BTypeID='" + EscapeSqlValue(BTypeID_) + "')c");
+                     sbSql.Append(" on b.BeforeSumZhang=c.BeforeSumZhang group by c.BeforeSumZhang,BTypeID,BTypeName,BillCode,BTypeType");
                      dt = stock.sql_table(sbSql.ToString(), dt);
                      break;
                  case "CAedition":

@@ -166,8 +166,8 @@ namespace AndroidSevice.DAL
             string strG = "";
 
             // judge "0" filters strictly between the two dates, so bills on either end date are
-            // left out. judge "1" keeps only the lower bound and groups by AccountName. Any other
-            // value applies no date filter and no grouping.
+            // left out. judge "1" keeps only the lower bound and orders by AccountName. Any other
+            // value applies no date filter and no ordering.
             if (judge == "0")
             {
                 strSearchAmount = " and FBillDate >'" + SqlValue(starttime) + "' and FBillDate <'" + SqlValue(endtime) + "' ";
@@ -176,7 +176,7 @@ namespace AndroidSevice.DAL
             {
                 str = "AccountName,";
                 strSearchAmount = " and FBillDate >'" + SqlValue(starttime) + "' ";
-                strG = "Group By AccountName";
+                strG = "Order By AccountName";
             }
 
             sqltxt.Append("Select * from ");
@@ -233,7 +233,7 @@ namespace AndroidSevice.DAL
             {
                 str = "AccountName,";
                 strSearchAmount = " and FBillDate >'" + SqlValue(starttime) + "' ";
-                strG = "Group By AccountName";
+                strG = "Order By AccountName";
             }
             sqltxt.Append("Select * from ");
 

@@ -90,7 +90,7 @@ namespace AndroidSevice.DAL
                     string strTypeID = "";
 
                     if (STypeID_.ToString().Trim() == "")
-                        strTypeID = " and dq.STypeID='" + STypeID_ + "' ";
+                        strTypeID = "";
                     else
                     {
                         string[] aSTypeID = STypeID_.Split(',');
@@ -115,8 +115,7 @@ namespace AndroidSevice.DAL
                     sb.Append(" as DepartmentName");
                     sb.Append(",ProductsTypes.TypeName as types");
                     sb.Append(",'" + PTypeID_ + "'+'-'+right('"+j+"'+convert(nvarchar(1000),1+(ROW_NUMBER() OVER (order by Products.Id))),'"+j+"') as Number ");
-                    sb.Append(",ProductsTypes.Id as TypeId');");
-                    sb.Append(" dataTable=dataTable.append('" + PTypeID_ + "'+'-'+right('"+j+"'+convert(nvarchar(1000),1+(ROW_NUMBER() OVER (order by Products.Id))),'"+j+"') as Number ");
+                    sb.Append(",ProductsTypes.Id as TypeId");
                     sb.Append(",(ClientWebID_Wap.dbo.Product.ProductName) as ProductName ");
                     sb.Append(",DW.Number as DW ");
                     sb.Append(" ,(ClientWebID_Wap.dbo.Product.Price1) as PriceForTodayCurrency ");
@@ -186,7 +185,7 @@ namespace AndroidSevice.DAL
                     string strTypeID2 = "";
 
                     if (STypeID_.ToString().Trim() == "")
-                        strTypeID2 = " and dq.STypeID='" + STypeID_ + "' ";
+                        strTypeID2 = "";
                     else
                     {
                         string[] aSTypeID = STypeID_.Split(',');
@@ -420,8 +419,7 @@ namespace AndroidSevice.DAL
                     break;
             }
             sb.Append(" SELECT Id as ProductsId,'" + myYH + "'");
-            sb.Append(" as Remark,'Products.TypeID','" + myYH + "' as DepartmentName,'" + PTypeID_ + "'+'-'+right('"+j+"'+convert(nvarchar(1000),1+(ROW_NUMBER() OVER (order by Id))),'"+j+"') as Number set ");
-            sb.Append(" dataTable=dataTable.append('" + PTypeID_ + "'+'-'+right('"+j+"'+convert(nvarchar(1000),1+(ROW_NUMBER() OVER (order by Id))),'"+j+"') as Number,");
+            sb.Append(" as Remark,'Products.TypeID','" + myYH + "' as DepartmentName,'" + PTypeID_ + "'+'-'+right('"+j+"'+convert(nvarchar(1000),1+(ROW_NUMBER() OVER (order by Id))),'"+j+"') as Number,");
             sb.Append(" ProductName as ProductName");
             sb.Append(" ,DW.Number as DW");
             sb.Append(" ,0 as KC ,0 as ZKC ,0 as QMKC ");

@@ -30,8 +30,8 @@ namespace AndroidSevice.DAL
                     {
                         string SqlBillRight = "";
                         string SqlBillRight2 = "";
-                        // This login id skips the role filter, so every entry is listed.
-                        if (loginid == "888888")
+                        // These login ids skip the role filter, so every entry is listed.
+                        if (loginid == "888888" || loginid == "999")
                         {
                             SqlBillRight = "";
                             SqlBillRight2 = "";

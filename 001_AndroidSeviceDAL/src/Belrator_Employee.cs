@@ -259,7 +259,10 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from Belrator_Employee ");
-			strSql.Append(" where num in ("+Numlist + ")  " );
+			string[] nums = (Numlist ?? "").Split(',');
+			for (int i = 0; i < nums.Length; i++)
+				nums[i] = int.Parse(nums[i].Trim()).ToString();
+			strSql.Append(" where num in ("+ string.Join(",", nums) + ")  " );
 			int rowsAffected=DbHelperSQLite.ExecuteSql(strSql.ToString());
 			if (rowsAffected>0)
 			{

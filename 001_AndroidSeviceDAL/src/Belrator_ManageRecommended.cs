@@ -220,7 +220,10 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from Belrator_ManageRecommended ");
-			strSql.Append(" where Num in ("+Numlist + ")  ");
+			string[] nums = (Numlist ?? "").Split(',');
+			for (int i = 0; i < nums.Length; i++)
+				nums[i] = int.Parse(nums[i].Trim()).ToString();
+			strSql.Append(" where Num in ("+ string.Join(",", nums) + ")  ");
 			int rows=stock.ExecuteSql(strSql.ToString());
 			if (rows > 0)
 			{

@@ -297,7 +297,10 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from Plan ");
-			strSql.Append(" where Nub in ("+Nublist + ")  ");
+			string[] nums = (Nublist ?? "").Split(',');
+			for (int i = 0; i < nums.Length; i++)
+				nums[i] = int.Parse(nums[i].Trim()).ToString();
+			strSql.Append(" where Nub in ("+ string.Join(",", nums) + ")  ");
             int result = stock.ExecuteSql(strSql.ToString());
             if (result > 0)
 			{

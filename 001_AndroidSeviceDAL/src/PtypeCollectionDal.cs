@@ -297,7 +297,10 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from `Belrator_PtypeCollection` ");
-            strSql.Append(" where Nub in (" + Numlist + ")  ");
+            string[] nums = (Numlist ?? "").Split(',');
+            for (int i = 0; i < nums.Length; i++)
+                nums[i] = int.Parse(nums[i].Trim()).ToString();
+            strSql.Append(" where Nub in (" + string.Join(",", nums) + ")  ");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {

@@ -650,8 +650,8 @@ namespace AndroidSevice.DAL
             DataTable dt = new DataTable();
             DataTable dt1 = new DataTable();
             string strDate = "";
-            string strENode = "";
-            string strBeginNode = "";
+            string strENode = "EBTime";
+            string strBeginNode = "SBTime";
             string strDayValues = "";
             string strSql0 = "";
             string query = "";
@@ -872,8 +872,8 @@ namespace AndroidSevice.DAL
             DataTable dt = new DataTable();
             DataTable dt1 = new DataTable();
             string strDate = "";
-            string strENode = "";
-            string strBeginNode = "";
+            string strENode = "EBTime";
+            string strBeginNode = "SBTime";
             string strDayValues = "";
             string strSql0 = "";
             string query = "";

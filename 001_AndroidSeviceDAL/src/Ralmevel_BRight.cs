@@ -81,7 +81,7 @@ namespace AndroidSevice.DAL
 			}
 			else
 			{
-				strSql.Append("RState= null ");
+				strSql.Append("RState= null ,");
 			}
 			int n = strSql.ToString().LastIndexOf(",");
 			strSql.Remove(n, 1);

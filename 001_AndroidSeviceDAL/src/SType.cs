@@ -246,7 +246,7 @@ namespace AndroidSevice.DAL
 			}
 			else
 			{
-				strSql.Append("Comment= null ");
+				strSql.Append("Comment= null ,");
 			}
 			int n = strSql.ToString().LastIndexOf(",");
 			strSql.Remove(n, 1);

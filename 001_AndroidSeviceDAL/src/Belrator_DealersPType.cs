@@ -481,7 +481,7 @@ namespace AndroidSevice.DAL
         {
             string strsql = "";
 
-            strsql = @"select COUNT(*) from Belrator_DealersPType" + strWhere + order;
+            strsql = @"select COUNT(*) from Belrator_DealersPType" + strWhere;
 
 
 
@@ -514,7 +514,7 @@ namespace AndroidSevice.DAL
                 case "BelratorVersion":
 
                     strWhere = strWhere.Replace(" and hide=0 ", "");
-                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere + order;
+                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere;
                     DataTable dt = stock.Query(strsql).Tables[0];
 
                     recordCount = int.Parse(dt.Rows[0][0].ToString());
@@ -524,7 +524,7 @@ namespace AndroidSevice.DAL
             where rowNumber > " + pageSize * (pIndex - 1) + @"" + strWhere + order;
                     break;
                 case "AndroidVersion":
-                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere + order;
+                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere;
                     DataTable dt1 = stock.Query(strsql).Tables[0];
                     recordCount = int.Parse(dt1.Rows[0][0].ToString());
 
@@ -556,7 +556,7 @@ namespace AndroidSevice.DAL
                 case "AndrioidVersionPosLY":
                 case "AndrioidVersionPosYXZDKH":
                 case "AndrioidVersionPosYYDP":
-                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere + order;
+                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere;
                     DataTable dt21 = stock.Query(strsql).Tables[0];
                     recordCount = int.Parse(dt21.Rows[0][0].ToString());
                     strsql = @"  select top " + pageSize + @" * from  
@@ -568,7 +568,7 @@ namespace AndroidSevice.DAL
                 case "AndrioidVersionWD":
                 case "AndrioidVersionTALNERIX":
                 case "AndrioidVersionCB":
-                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere + order;
+                    strsql = @"select COUNT(*) from Belrator_DealersPType " + strWhere;
                     DataTable dt2 = stock.Query(strsql).Tables[0];
                     recordCount = int.Parse(dt2.Rows[0][0].ToString());
                     strsql = @"  select top " + pageSize + @" * from  

@@ -60,7 +60,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("1", dal.gETsTATE(stock, "BN1"));
             int id = dal.BtypecardAdd(stock, new Model.Belrator_BillIndex { BillNumberID = "BN1", BTypeID_ = "B7", ETypeID_ = "E2", BillDate = "2024-01-02", LoginId = "u", LoginName = "Li", Comment = "x" });
             Assert.Equal(17, id);
-            Assert.Equal("insert into Belrator_BillIndex_CardHead(BillNumberID,BTypeID_,ETypeID_,BillDate,LoginId,LoginName,Comment) values ('BN1','B7','E2','2024-01-02','u','Li','x');SELECT @@IDENTITY", stock.Last.Sql);
+            Assert.Equal("insert into Belrator_BillIndex_CardHead(BillNumberID,BTypeID,ETypeID_,BillDate,LoginId,LoginName,Comment) values ('BN1','B7','E2','2024-01-02','u','Li','x');SELECT @@IDENTITY", stock.Last.Sql);
             Assert.True(dal.BtypecardDelete(stock, "B7"));
             Assert.Equal("B7", stock.Last.Parameters["@BTypeID"]);
         }
@@ -247,6 +247,9 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(dal.ifDataTrue(stock, Orgvariable.SytalinSrmDatabase, "N1", "01"));
             Assert.Equal("select * from [dbo].[whsprtbs] where [billcode] >'BC-5' and [worktype] <> '出库' ", stock.Statements[3].Sql);
             Assert.Equal("Select BillCode from [dbo].[whsprtls] where BillNumberID='N7' and BillCode='BC-7'", stock.Last.Sql);
+
+            Assert.Equal("", dal.GetBillcode(stock, Orgvariable.SmallSrmDatabase, "N9"));
+            Assert.Equal("", dal.GetBillcode(stock, "其他版", "N9"));
         }
 
         [Fact]

@@ -33,6 +33,14 @@ namespace AndroidSevice.Tests.Jobs
             Assert.EndsWith("ALTER TABLE pivot ALTER COLUMN day31 nchar(30) ALTER TABLE pivot ALTER COLUMN remark NVARCHAR(30)", stock.Statements[3].Sql);
             Assert.Equal("√", sheet.Rows[0]["day1"]);
             Assert.Equal("update tblBelrator_SysConfig set remark='10:00:00,19:30:00'", stock.Last.Sql);
+
+            // February of a non-leap year: 28 day columns and 28 day values, no empty value slot
+            var february = new SqlServerStandIn().Returns("from (tblbelrator_employee",
+                Table("employeeid,card,purchasedate,state", Enumerable.Range(1, 28).Select(d => new object[] { "E1", "C1", d.ToString("00"), "0" }).ToArray()));
+            new Belrator_Attendance().GetAttendanceData(february, "2021-02", "");
+            string insert = february.Statements.Single(s => s.Sql.StartsWith("insert into pivot")).Sql;
+            Assert.Contains("taglbelrator_sysevecord.day28a,leavedays", insert);
+            Assert.EndsWith("'⊙','⊙',0,0,28,0,0)", insert);
         }
 
         [Fact]
@@ -49,10 +57,10 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains("tblbelrator_workdata.day30m from", april.Statements[0].Sql);
             Assert.DoesNotContain("day31", april.AllSql);
 
-            // 28 days: no day column list is built (as written), only the resize loop runs to 28.
+            // 28 days: the day column lists run to day28, as the resize loop does.
             var plain = new SqlServerStandIn();
             new Belrator_Attendance().GetAttendanceData(plain, "2021-02", "");
-            Assert.Contains("tblbelrator_employee.stationid,taglbelrator_sysevecord.paidleavedays", plain.Statements[0].Sql);
+            Assert.Contains("tblbelrator_workdata.day28,taglbelrator_sysevecord.paidleavedays", plain.Statements[0].Sql);
             Assert.Contains("day28 nchar(30)", plain.AllSql);
             Assert.DoesNotContain("day29", plain.AllSql);
         }
@@ -185,6 +193,18 @@ namespace AndroidSevice.Tests.Jobs
 
             Assert.True(dal.UpdateMorePower(stock, "N1, N'2"));
             Assert.Equal("update belrator_licenselode set IsMoreUnique=0 where num in ('N1','N''2')", stock.Last.Sql);
+
+            // two lines moved: the second update finds nothing left, the move still succeeded
+            var move = new SqlServerStandIn()
+                .Returns("where lodeid='NEW'", Table("id", new object[] { "a" }, new object[] { "b" }))
+                .Returns("where id='OLD'", Table("num", new object[] { "N1" }))
+                .Returns("where id='OLD'", Table("num", new object[] { "N1" }))
+                .Affects("update belrator_btypelodeline", 1)
+                .Affects("update belrator_btypelodeline", 0);
+            Assert.True(dal.GetCusLodeid(move, "OLD", "NEW"));
+
+            dal.GetBLodeTable(stock, "L1", "B1", "E1", "985");
+            Assert.EndsWith("a.lodeid = 'L1'  and  a.busid = 'B1'  and  a.EditionType = 'E1' ORDER BY b.PrdModelCode", stock.Last.Sql);
         }
 
         [Fact]
@@ -201,6 +221,12 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(3, count);
             Assert.Equal("select top 10  lodeid,lodename,webname,edition,customname,OrderbyLode from VW_BelraTor_E2G where lodeid  not in (select top 10 lodeid from VW_BelraTor_E2G where userid='u1') and userid='u1'", stock.Last.Sql);
             Assert.Equal("North", page.Rows[0]["lodename"]);
+
+            new Belrator_btypelode().GetSimpleLodeListById(stock, "anhua_mivimex", "S1", 10, 1, ref count);
+            Assert.Contains(" union all  SELECT '0' as rownumber,'0' as billrecordid,", stock.Last.Sql);
+            int sort = 0;
+            new Belrator_btypelode().GetEmBaiCusPlanById(stock, "P1", ref sort);
+            Assert.Contains("on b.billrecordid = c.billrecordid where  b.isplancurrent = 'P1'", stock.Last.Sql);
         }
 
         [Fact]
@@ -218,7 +244,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.False(dal.DelCusLode(stock, "1 or 1=1", "2"));
             Assert.Equal(3, stock.Statements.Count);
             Assert.True(dal.DelCusLode(stock, "5", "2"));
-            Assert.Equal("delete from Belrator_btypelode where id=5", stock.Statements[3].Sql);
+            Assert.Equal(4, stock.Statements.Count);
             Assert.Equal("delete from Belrator_btypelode where lodeid=2 and num=5", stock.Last.Sql);
         }
 
@@ -255,6 +281,10 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(" insert into Belrator_Ralmevel_btype(Selfid,etypeid,votype,usenum,createtime) values ('S9','ABCDE12345',1,0,getdate())", last);
             Assert.Equal(last, stock.Last.Sql);
             Assert.Single(stock.Statements, s => s.Sql.Contains("Belrator_Ralmevel_btype("));
+
+            var other = new SqlServerStandIn();
+            new Belrator_btypelode().InsertStrsql(other, "其他", members);
+            Assert.DoesNotContain(other.Statements, s => s.Sql == "");
         }
 
         [Fact]
@@ -267,9 +297,13 @@ namespace AndroidSevice.Tests.Jobs
             new Belrator_btypelode().WGetEmBaiCusDetailById(stock, "冉靖", "Cat'A", "2021-01-01", "2021-01-31", 20, 3, ref count);
 
             Assert.Equal("use [FD_ERP]", stock.Statements[1].Sql);
-            Assert.StartsWith("select Model  into TempManyeCustomerDetail from [dbo].[m_OrderFormDetail_new] where  CategoryName='Cat''A' and orderdate>='2021-01-01' and orderdate<='2021-01-31'", stock.Statements[3].Sql);
+            string into = stock.Statements[3].Sql;
+            string table = into.Substring(into.IndexOf('['), into.IndexOf(']') + 1 - into.IndexOf('['));
+            Assert.StartsWith("[TempManyeCustomerDetail_", table);
+            Assert.StartsWith("select Model  into " + table + " from [dbo].[m_OrderFormDetail_new] where  CategoryName='Cat''A' and orderdate>='2021-01-01' and orderdate<='2021-01-31'", into);
             Assert.Equal(45, count);
-            Assert.EndsWith("SELECT TOP 20 * FROM info WHERE RowNumber > 40 ORDER BY RowNumber", stock.Last.Sql);
+            Assert.EndsWith("SELECT TOP 20 * FROM info WHERE RowNumber > 40 ORDER BY RowNumber", stock.Statements[stock.Statements.Count - 2].Sql);
+            Assert.Equal("DROP TABLE " + table, stock.Last.Sql);
         }
 
         [Fact]
@@ -281,8 +315,9 @@ namespace AndroidSevice.Tests.Jobs
 
             Assert.DoesNotContain("ALTER", stock.AllSql);
             Assert.Contains("select top 15 EntryId into #tempmemcode", stock.Statements[1].Sql);
-            // the edition's date filter is sent alone (as written)
-            Assert.Equal("and  (m.Memcode = 'M1' and mb.Crdate>='2021-01-01' and mb.crdate<='2021-01-31' ) ", stock.Statements[2].Sql);
+            Assert.Contains("and byte1 is null and OrderCode in (select m.Memcode from emmain10002 m inner join emform10002 e", stock.Statements[1].Sql);
+            // the edition's date filter is not sent alone as a query
+            Assert.StartsWith("select count(*) as num", stock.Statements[2].Sql);
             Assert.Equal(7, count);
             Assert.EndsWith("order by ID OFFSET 5 ROWS FETCH NEXT 5 ROWS ONLY", stock.Last.Sql);
         }
@@ -467,10 +502,10 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains("day(time)=29;", leap.AllSql);
             Assert.DoesNotContain("day(time)=30;", leap.AllSql);
 
-            // 28 days: no begin/end column is chosen (as written)
+            // 28 days: the same begin/end columns
             var plain = new SqlServerStandIn();
             new Belrator_SignCount().GetExcelAttendanceData(plain, "2021-02", "");
-            Assert.Contains("DepartmentName as d, as i1", plain.Statements[0].Sql);
+            Assert.Contains("DepartmentName as d,SBTime as i1", plain.Statements[0].Sql);
             Assert.Contains("day(time)=28;", plain.AllSql);
             Assert.DoesNotContain("day(time)=29;", plain.AllSql);
         }
@@ -606,6 +641,14 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(2, stock.Statements.Count);
             Assert.Contains("2021-05-31", stock.Last.Sql);
             Assert.Equal("U1", list.Rows[0]["LoginID"]);
+
+            var allEmployees = new SqlServerStandIn()
+                .Returns(null, new DataTable()).Returns(null, new DataTable()).Affects(null, 1)
+                .Returns(null, new DataTable()).Returns(null, new DataTable()).Returns(null, new DataTable())
+                .Returns(null, Table("n", new object[] { 9 }));
+            int total = 0;
+            dal.GetYCAttendanceData(allEmployees, "2021-05", "", 20, 1, ref total, "");
+            Assert.Equal(9, total);
         }
 
         [Fact]
@@ -621,6 +664,12 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(5, stock.Statements.Count);
             Assert.Contains("40", stock.Last.Sql);
             Assert.Equal("U1", page.Rows[0]["LoginID"]);
+
+            var noStart = new SqlServerStandIn()
+                .Returns(null, new DataTable()).Affects(null, 1).Returns(null, new DataTable())
+                .Returns(null, Table("n", new object[] { 4 }));
+            new Belrator_UserKaoQin().GetPunchListByUser(noStart, "", "", "", "x", 20, 1, ref count, "");
+            Assert.Equal(4, count);
         }
 
         // ---- Belrator_CustomerSetType / Belrator_CustomerUnionType ----
@@ -718,7 +767,7 @@ namespace AndroidSevice.Tests.Jobs
             var dal = new Belrator_EmBaiCusPlan_list();
             var stock = new SqlServerStandIn().Affects("customerid='C1'", 2).Affects("set Deleted ='1'", 1);
             Assert.True(dal.deldata(stock, "B1", "C1", "2021-05"));
-            Assert.Equal("delete [Belrator_WorkPlan_list] where billid='B1' and StrDate like'2021-05%' and Plan_Type='3';select  top 1 * from [Belrator_WorkPlan_list] where billid='B1'", stock.Statements[1].Sql);
+            Assert.Equal("delete [Belrator_WorkPlan_list] where billid='B1' and customerid='C1' and StrDate like'2021-05%' and Plan_Type='3';select  top 1 * from [Belrator_WorkPlan_list] where billid='B1'", stock.Statements[1].Sql);
             Assert.Equal("update  [Belrator_EmBaiCusPlan_list] set Deleted ='1' where billid='B1'", stock.Last.Sql);
 
             var kept = new SqlServerStandIn().Returns("select  top 1", Table("billid", new object[] { "B1" }));
@@ -746,7 +795,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(dal.savedata(stock, "B1", "112.9", "28.2"));
             Assert.Equal("insert into t_new_LatitudeLongitude(FBustomerid,Longitude,Latitude)values('B1','112.9','28.2')", stock.Last.Sql);
             Assert.False(dal.updata(stock, "B1", "113.0", "28.3"));
-            Assert.Equal("Update  t_new_LatitudeLongitude set Latitude='28.3',Longitude='113.0' where FCusID='B1'", stock.Last.Sql);
+            Assert.Equal("Update  t_new_LatitudeLongitude set Latitude='28.3',Longitude='113.0' where FBustomerid='B1'", stock.Last.Sql);
             Assert.True(dal.isbtype(stock, "FBustomerid='B1'"));
             Assert.False(dal.isbtype(stock, "FBustomerid='B2'"));
         }
@@ -766,6 +815,7 @@ namespace AndroidSevice.Tests.Jobs
             int count = 0;
             dal.GetTable(stock, "2021-05-01", "2021-05-31", 10, 2, ref count);
             Assert.Equal(30, count);
+            Assert.Contains("select Count(*) from Belrator_ManageNotice where Time between '2021-05-01' and '2021-05-31'", stock.AllSql);
             Assert.Contains("(select top 10 Num from Belrator_ManageNotice", stock.Last.Sql);
             Assert.Contains("and Time  between '2021-05-01' and '2021-05-31' order by Num desc", stock.Last.Sql);
 

@@ -95,6 +95,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.InRange(rename, 0, sent.FindIndex(s => s.EndsWith("FROM system_menu")));
             Assert.DoesNotContain("城市快报", stock.AllSql);
             Assert.Contains("FROM [dbo].[AppPlate]", stock.AllSql);
+            Assert.Contains("FROM [XCUse]  where [TypeName] = 'AppUserAC'", stock.AllSql);
             Assert.Contains("", sent);
 
             SqlServerStandIn failing = new SqlServerStandIn().Fails("FROM [dbo].[AppPic] where");
@@ -121,6 +122,14 @@ namespace AndroidSevice.Tests.Jobs
             Assert.DoesNotContain("delete", member.AllSql);
             Assert.Contains(member.Statements, s => s.Sql == "PublicGPS_1");
             Assert.Equal("PublicMobileRanking", member.Last.Sql);
+
+            SqlServerStandIn noDealers = new SqlServerStandIn()
+                .Returns("Area='张家口'", Row("m", DBNull.Value))
+                .Returns("Area='新余'", Row("m", DBNull.Value))
+                .Returns("from PublicGPS", Row("m", "8025"));
+            Assert.True(DbTable.SQLServerReadToSQLite_PublicDealers("宏发5位商", noDealers, ".sqlite", file));
+            Assert.DoesNotContain("delete", noDealers.AllSql);
+            Assert.Contains(noDealers.Statements, s => s.Sql == "PublicGPS_1");
         }
 
         [Fact]
@@ -297,6 +306,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(new object[] { 1, "E01", "O'Neil", "9", null }, new object[] { read.Num, read.TypeID_, read.FullName, read.obligate9, read.Tel });
             Assert.True(dal.Update(new Model.Belrator_Employee { TypeID_ = "E01", obligate = "on duty" }));
             Assert.False(dal.Update(new Model.Belrator_Employee { TypeID_ = "E99", obligate = "x" }));
+            Assert.False(dal.Update(new Model.Belrator_Employee { TypeID_ = "E01" }));
             Assert.Equal("on duty", dal.GetModel(num).obligate);
 
             Assert.Equal("Li", dal.GetList("TypeID_='E02'").Tables[0].Rows[0]["FullName"]);

@@ -62,6 +62,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(dal.Update(stock, new M.AType { TypeID_ = "0001", Comment = "备注" }));
             Assert.StartsWith("update AType set STypeID_= null ,TypeID_='0001',ParID= null ,", stock.Last.Sql);
             Assert.EndsWith("NamePy= null ,Comment='备注' where ", stock.Last.Sql);
+            Assert.True(dal.Update(stock, new M.AType { TypeID_ = "0001" }));
+            Assert.EndsWith("NamePy= null ,Comment= null  where ", stock.Last.Sql);
 
             stock.Returns("from AType", Row("STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment", "TypeID_=0001;FullName=差旅费"));
             M.AType model = dal.GetModel(stock);
@@ -162,6 +164,12 @@ namespace AndroidSevice.Tests.Jobs
             stock.Returns("count(1)", Count(1));
             Assert.True(dal.Exists(stock, "01'002", "01"));
             Assert.Equal("select count(1) from  Belrator_PType where TypeID_='01''002' and ParID='01' ", stock.Last.Sql);
+
+            int total = 0;
+            stock.Returns("count(*)", Count(3));
+            dal.GetListALL(stock, " where ParID='01'", 10, 2, ref total, " order by TypeID_");
+            Assert.Equal("select count(*) from Belrator_PType  where ParID='01'", stock.Statements[stock.Statements.Count - 2].Sql);
+            Assert.Equal("SELECT Top 10 * From (select * from Belrator_PType  where ParID='01') as t where TypeID_ not in (select top 10 TypeID_ From Belrator_PType  where ParID='01' order by TypeID_)  order by TypeID_", stock.Last.Sql);
         }
 
         [Fact]
@@ -172,8 +180,8 @@ namespace AndroidSevice.Tests.Jobs
             int recordCount = 0;
             dal.GetPtypeListALL(stock, "客户A05", " and typeid_ like '01%'", 20, 2, ref recordCount, " order by typeid_");
             Assert.Equal(45, recordCount);
-            Assert.Equal("select count(*) from Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '客户A05' and a.typeid_ like '01%' order by typeid_", stock.Statements[0].Sql);
-            Assert.Contains("WHERE LineId > 20 and LineId<= 40 and a.typeid_ like '01%' order by typeid_", stock.Last.Sql);
+            Assert.Equal("select count(*) from Belrator_PType a left join Belrator_EType b on a.typeid_ = b.etypeid_ and b.editionname = '客户A05' and a.typeid_ like '01%'", stock.Statements[0].Sql);
+            Assert.Contains("and a.typeid_ like '01%' ) AS t WHERE LineId > 20 and LineId<= 40 order by typeid_", stock.Last.Sql);
 
             stock.Returns("count(1)", Count(12)).Returns("Row_NUMBER", Table("TypeID_", new object[] { "X1" }));
             DataTable page = dal.GetTable(stock, "1", "鞋 ", "P01", "客户C03", 10, 3, ref recordCount);
@@ -206,6 +214,15 @@ namespace AndroidSevice.Tests.Jobs
 
             new Belrator_PType().GetInsertData(stock, "客户C02");
             Assert.Contains("where editionname = '客户C02') group by PtypeID_ having count(parid) > 0", stock.Last.Sql);
+
+            // self-production edition: the update runs alone and every row's insert is returned
+            DataTable two = Table("品类编码,商品名称,单品规定数量,包装规定数量,中包装规定数量,条码,商品类型,备注,层级原则,层级内容,备用编号1",
+                new object[] { "01", "A", "1", "2", "3", "", "否", "", "", "", "" }, new object[] { "02", "B", "1", "2", "3", "", "否", "", "", "", "" });
+            stock = new SqlServerStandIn();
+            string both = new Belrator_PType().InsertStrsql(stock, "客户A05", two);
+            Assert.Contains("values('01','A',", both);
+            Assert.Contains("values('02','B',", both);
+            Assert.Equal("update Belrator_PType set obligate = '否',The1ofSON = '',The2ofSON = '',The3ofSON = '' where typeid_ = '02'", stock.Statements[2].Sql);
         }
 
         // ---------------------------------------------------------------- Belrator_DealersPType
@@ -607,7 +624,9 @@ namespace AndroidSevice.Tests.Jobs
             Assert.False(dal.Exists(stock, "N9"));
 
             dal.Delete(stock, "N1");
-            Assert.Equal("update Belrator_PtypeClass_Related  where Nub='N1'", stock.Last.Sql);
+            Assert.Equal("update Belrator_PtypeClass_Related set Deleted='1'  where Nub='N1'", stock.Last.Sql);
+            dal.DeletePtypeid_(stock, "P1");
+            Assert.Equal("update Belrator_PtypeClass_Related set Deleted='1'  where Ptypeid_ ='P1'", stock.Last.Sql);
         }
 
         [Fact]
@@ -708,6 +727,9 @@ namespace AndroidSevice.Tests.Jobs
             dal.readPtypeListById(stock, "KindCode", "K1:false,K2:true");
             Assert.Contains("from ERP_T_PtypeKind where IsStop=0and kindid != 'K1' and kindid = 'K", stock.Last.Sql);
             Assert.EndsWith("left join ERP_T_PtypeKind K on p.PtypeIDInKind=K.[ID]", stock.Last.Sql);
+            Assert.Contains("and kindid = 'K2'))p left join", stock.Last.Sql);
+            dal.readPtypeListById(stock, "TypeCode", "T1:true,T2:false");
+            Assert.Contains("where IsStop=0and typeid = 'T1'and typeid != 'T2'))p left join", stock.Last.Sql);
 
             dal.readPtypeListById(stock, "KindCode", "");
             Assert.Equal("", stock.Last.Sql);
@@ -721,8 +743,10 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn().Returns("Belrator_PtypeImage", Table("xiWa,Num,Ptypeid", new object[] { "2024-01-01", 3, "P1" }));
             var dal = new Belrator_PtypeImage();
             DataTable seal = dal.GetList(stock, "P'1");
-            Assert.Equal("select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10'  and ptypeid='P''1' ", stock.Last.Sql);
+            Assert.Equal("select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10'  and ptypeid='P''1' )", stock.Last.Sql);
             Assert.Equal(3, seal.Rows[0]["Num"]);
+            dal.GetList(stock, "4", "P1");
+            Assert.Equal("select top 1 xiWa, Num ,Ptypeid from Belrator_PtypeImage where xiWa in(select max(xiWa) as xiwa from Belrator_PtypeImage where NubCount!='10'  and ptypeid='P1' and NubCount='4' )", stock.Last.Sql);
 
             dal.CYGetList(stock, "2024-06-30");
             Assert.Contains("where NubCount!='10'  and xiWa<='2024-06-30'  and NubCount!='1'  ) and xiWa in(select min(xiWa)", stock.Last.Sql);
@@ -767,7 +791,7 @@ namespace AndroidSevice.Tests.Jobs
             stock = new SqlServerStandIn().Returns("select * from t_new_limitGroupSite", Table("FCreateTime", new object[] { "2024-05-01 10:00:00" }));
             Assert.Equal(1, dal.InsertLimitGroup(stock, "L'1", "一级", "c"));
             Assert.StartsWith("insert into t_new_limitGroupSite(FGroupCode,FGroupName,FEffectStatus, FComment,FCreateTime) values('L''1','一级','0','c','", stock.Statements[0].Sql);
-            Assert.Equal("select * from t_new_limitGroupSite where FGroupCode = 'L''1' and FGroupName = '一级'; and FCreateTime >= '2024-05-01 10:00:00' ;", stock.Last.Sql);
+            Assert.Equal("select * from t_new_limitGroupSite where FGroupCode = 'L''1' and FGroupName = '一级' and FCreateTime >= '2024-05-01 10:00:00' ;", stock.Last.Sql);
 
             stock = new SqlServerStandIn().Affects("insert", 0);
             Assert.Equal(0, dal.InsertLimitGroup(stock, "L1", "一级", ""));
@@ -776,6 +800,9 @@ namespace AndroidSevice.Tests.Jobs
             stock.Returns("t_new_limitGroupsite", Table("FId", new object[] { 1 }));
             Assert.False(dal.InsertCheckLimitCode(stock, "L1", "一级"));
             Assert.True(dal.UpdateCheckLimitCode(stock, "L1", "一级", "1"));
+
+            dal.GetLimitListByCode(stock, "L1", 10, 3, ref recordCount);
+            Assert.Contains("and FId not in (select top 20 FId from t_new_limitGroupSite", stock.Last.Sql);
         }
 
         [Fact]

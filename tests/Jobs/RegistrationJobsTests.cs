@@ -427,7 +427,16 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("update [I_User_agnetend_Applyre_look] set zyy_Belrator_RegisterTime=null,zyy_Belrator_RegisterEndTime=null,zyy_Belrator_RegisterUsercount=null,zyy_Belrator_RegisterHardWareInfo=null,Type='T',IsStop='1' where PCID='pc''1' WHERE VirualName='v1'", stock.Last.Sql);
             Assert.Equal(Reg, stock.Last.Database);
             dal.DelAllUser(stock, "v1");
-            Assert.Equal("delete from [I_User_agnetend_Applyre_look] Where VirualName='v1' and all zyy_ID <>'admin'", stock.Last.Sql);
+            Assert.Equal("delete from [I_User_agnetend_Applyre_look] Where VirualName='v1' and zyy_ID <>'admin'", stock.Last.Sql);
+            Assert.True(dal.UpdateOne(stock, "860001", "v1"));
+            Assert.Equal("update [I_User_agnetend_Applyre_look] set userone=0 where IMIE='860001' and VirualName='v1'", stock.Last.Sql);
+
+            int total = 0;
+            stock.Returns("select count(Id)", T("c", 7));
+            dal.GetUserRegisterInfo(stock, "", "", "", "138", 10, 2, ref total, "", "v1");
+            Assert.Equal(7, total);
+            Assert.Equal("select count(Id) from  [I_User_agnetend_Applyre_look] where VirualName='v1'  and (Tel like  '%138%')", stock.Statements[stock.Statements.Count - 2].Sql);
+            Assert.Equal("select TOP  10 *   from [views_I_User_agnetend_Applyre_look] where  VirualName='v1' And ID Not in( select TOP 10 ID from [views_I_User_agnetend_Applyre_look] where  VirualName='v1'   and (Tel like  '%138%')  ORDER BY isstop, BanBen asc )   and (Tel like  '%138%') ORDER  BY isstop, BanBen,add_date asc", stock.Last.Sql);
         }
 
         [Fact]

@@ -32,6 +32,12 @@ namespace AndroidSevice.Tests.Jobs
             new GetATypeTotalReport().GetDetailList("核算专业版", stock, "2024-01-01", "2024-01-31", "", "", "1001", "admin");
             Assert.Contains("BETWEEN '2024-01-01' AND  '2024-01-31'", stock.Last.Sql);
             Assert.Equal(SqlServerStandIn.Erp, stock.Last.Database);
+
+            new GetATypeTotalReport().GetList(Config.version.Retail_Pro, stock, "1", "", "", "2", "7");
+            Assert.DoesNotContain("=SID ", stock.Last.Sql);
+            Assert.DoesNotContain("Sys_StockOutlOG and ", stock.Last.Sql);
+            new GetATypeTotalReport().GetDetailList(Config.version.Retail_Pro, stock, "2024-01-01", "2024-01-31", "", "", "2", "7");
+            Assert.Contains(" and sys_Store.Sys_Store_Id = '7' SELECT Sys_StockOutReceipt.Sys_StockOut_ID", stock.Last.Sql);
         }
 
         [Fact]
@@ -58,12 +64,27 @@ namespace AndroidSevice.Tests.Jobs
             var report = new GetBTypeAPTotalReport();
             report.DealersGetList("1", stock, "A,B", "", 0, "", "x");
             Assert.Contains(" and ( STypeID ='A' or STypeID ='B') group by BTypeID,BFullName order by CashSales desc", stock.Last.Sql);
+            Assert.DoesNotContain("where  and", stock.Last.Sql);
+            Assert.DoesNotContain("40002 ap_yf_dealers_id", stock.Last.Sql);
+            Assert.Equal(stock.Last.Sql.Count(c => c == '('), stock.Last.Sql.Count(c => c == ')'));
+
+            report.DealersGetList("6001", stock, "", "B1", 0, "u", "x");
+            Assert.DoesNotContain(")For ", stock.Last.Sql);
+            Assert.Equal(stock.Last.Sql.Count(c => c == '('), stock.Last.Sql.Count(c => c == ')'));
 
             report.DealersGetLineList("阿果服饰单机版", stock, "", "12x'3", 0, "", "");
             Assert.Contains(" and P.BTypeID in(123,553501,553502,553503,553504,564787,0007,1) ", stock.Last.Sql);
 
             report.DealersGetLineList("阿果服饰单机版", stock, "", "管理员", 0, "", "");
             Assert.DoesNotContain("P.BTypeID in(", stock.Last.Sql);
+
+            report.DealersGetLineList("芳华服装版", stock, "1,2", "管理员", 0, "7", "x");
+            Assert.Contains(" or P.STypeID like '%,2,%') ", stock.Last.Sql);
+            Assert.Contains("from T_Sales_Child group by SMID,BTypeID) I on", stock.Last.Sql);
+            Assert.Contains(" group by BTypeID)M on", stock.Last.Sql);
+            Assert.EndsWith("P.SRetailMoney<>0 ) I", stock.Last.Sql);
+            report.DealersGetLineList("芳华服装版", stock, "", "5", 0, "7", "x");
+            Assert.DoesNotContain("in()", stock.Last.Sql);
         }
 
         [Fact]
@@ -79,6 +100,9 @@ namespace AndroidSevice.Tests.Jobs
             report.GetLineList("BTypeName", stock, "3", "0", 0, "12", "F112C5EE-D739-4DDE-96F4-939406487E30");
             Assert.DoesNotContain("fn_Split", stock.Last.Sql);
             Assert.EndsWith(" and (a.RelABTypeID='0' or '0'='0')", stock.Last.Sql);
+
+            report.GetLineList("Z1", stock, "", "0", 0, "0", "x");
+            Assert.DoesNotContain("vt.", stock.Last.Sql);
         }
 
         [Fact]
@@ -121,7 +145,7 @@ namespace AndroidSevice.Tests.Jobs
             report.GetCmyingshou(stock, "2024-01-01", "2024-01-31", "B1", "1");
             Assert.StartsWith("Select * from (Select AccountName, 'Cm'as FType", stock.Last.Sql);
             Assert.DoesNotContain("FBillDate <'2024-01-31'", stock.Last.Sql);
-            Assert.EndsWith("Group By AccountName", stock.Last.Sql);
+            Assert.EndsWith("Order By AccountName", stock.Last.Sql);
         }
 
         [Fact]
@@ -188,6 +212,10 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn();
             var report = new GetBusinessBillListReport();
+            report.GetProcurementGoodsStat("成本域1", stock, "2024-01-01", "2024-01-31", "P1", "", "", "", "", "", 3, "rootadmin", "", "", "");
+            Assert.DoesNotContain("dataTable.append", stock.Last.Sql);
+            Assert.DoesNotContain("dq.STypeID=''", stock.Last.Sql);
+
             report.GetProcurementDetailStat("进货汇总(按客户分类)", stock, "0", "", "2024-01-01", "2024-01-31", "1=1", "1=1", "3", "1=1", "42", "0", "5", "7");
             Assert.Contains(" AND (PaytypeBillDetail.ID=0)", stock.Last.Sql);
             Assert.Contains("WareHouseBill.AddUserID = 42", stock.Last.Sql);
@@ -214,6 +242,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("销售订单", dt.Rows[0]["ProName"]);
 
             new GetCostReport().GetList(stock, "销售订单利润表", "", "2024-01-01", "2024-01-31", "", "35", "888888", "01");
+            Assert.DoesNotContain("Sys_RoleProDetail", stock.Last.Sql);
+            new GetCostReport().GetList(stock, "销售订单利润表", "", "2024-01-01", "2024-01-31", "", "35", "999", "01");
             Assert.DoesNotContain("Sys_RoleProDetail", stock.Last.Sql);
         }
 

@@ -35,7 +35,7 @@ namespace AndroidSevice.Tests.Jobs
 
             Assert.Equal(2, count);
             Assert.Contains("WHERE P.PZT=1", stock.Statements[0].Sql);
-            Assert.Contains("row1 between 20 * (2-1) and 20 * 2", stock.Last.Sql);
+            Assert.Contains("row1 between 20 * (2-1) + 1 and 20 * 2", stock.Last.Sql);
             Assert.Equal(new[] { "停用", "启用" }, list.Select(p => p.PZT));
             Assert.Equal(new[] { "S1", "U1", "T1", "C1", "甲" }, new[] { list[0].Psonnum, list[0].Pusercode, list[0].Ptypeid, list[0].Pcode, list[0].PfullName });
 
@@ -43,6 +43,11 @@ namespace AndroidSevice.Tests.Jobs
             stock = new SqlServerStandIn().Returns("Purschasers", T("Purschasers", R(0)));
             new Belrator_DealersPowers().GetAllDealersUserWeb(stock, "J001", 20, 1, ref count, "1=1", "", "", "default", "");
             Assert.Contains("WHERE P.Parid='13emp'", stock.Statements[0].Sql);
+
+            // an edition outside the case list takes one page of pageSize rows
+            stock = new SqlServerStandIn().Returns("Purschasers", T("Purschasers", R(0)));
+            new Belrator_DealersPowers().GetAllDealersUserWeb(stock, "X999", 10, 2, ref count, "1=1", "", "", "default", "");
+            Assert.StartsWith("select top 10 Isalls, * from(", stock.Last.Sql);
         }
 
         [Fact]
@@ -79,11 +84,17 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(3, count);
             Assert.Contains("on a.Pusercode=s.Duserid", stock.Statements[0].Sql);
             Assert.Contains("like '%ab%' order by PId desc limit 20,10", stock.Last.Sql);
+            Assert.Contains("on a.psonnum=u.Suserid", stock.Last.Sql);
             Assert.Equal(new[] { "9", "D1", "S1", "T1", "C1", "门店" }, new[] { list[0].Parid, list[0].Psonnum, list[0].Pusercode, list[0].Ptypeid, list[0].Pcode, list[0].PfullName });
 
             stock = new SqlServerStandIn().Returns("select count(1)", T("n", R(0)));
             new Belrator_DealersPowers().GetDealersStypeUserWeb(stock, "ydwh-d57", 10, 1, ref count, "", "", "", "yonyou", "");
             Assert.Contains("on a.psonnum=s.Duserid", stock.Statements[0].Sql);
+
+            // a user whose lookup gives neither column reads the same rows the count read
+            stock = new SqlServerStandIn().Returns("select count(1)", T("n", R(0)));
+            new Belrator_DealersPowers().GetDealersStypeUserWeb(stock, "ydwh-d57", 10, 1, ref count, "", "", "", "u9", "");
+            Assert.Contains("from (select * from  dealerspowers where parid>0 and  param3=1)a", stock.Last.Sql);
         }
 
         [Fact]
@@ -116,12 +127,13 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(new object[] { "u1", "A1,B2", "F9", "E1" },
                 new[] { "@userid", "@ptype", "@pzt", "@EditionName" }.Select(n => stock.Last.Parameters[n]));
 
-            // the cover statement names @atype; its value travels as @ptype, as written
+            // the cover and catalog statements name @ptype, the parameter their value travels as
             Assert.True(dal.UpdateDealersAType(stock, "E1", "AT", "F9", "u1"));
-            Assert.Contains("charindex(atype,@atype)", (string)stock.Last.Parameters["@proc"]);
+            Assert.Contains("charindex(atype,@ptype)", (string)stock.Last.Parameters["@proc"]);
             Assert.Equal("AT", stock.Last.Parameters["@ptype"]);
 
             Assert.False(dal.UpdateDealersStype(stock.Fails("Proc_BelratorCommand"), "E1", "S1", "F9", "u1"));
+            Assert.Contains("charindex(stype,@ptype)", (string)stock.Last.Parameters["@proc"]);
         }
 
         [Fact]
@@ -210,6 +222,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(7, count);
             Assert.Contains("a Where PUserCode='O''Neil'", stock.Last.Sql);
             Assert.Contains("and P_typeID <> '500'", stock.Last.Sql);
+            Assert.Contains("rownumber between 1 and 20", stock.Last.Sql);
             Assert.Equal(new[] { "有", "无" }, list.Select(p => p.PZT));
             Assert.Equal(new[] { "500", "2", "O'Neil", "5001", "41", "客户" }, new[] { list[0].Parid, list[0].Psonnum, list[0].Pusercode, list[0].Ptypeid, list[0].Pcode, list[0].PfullName });
 
@@ -217,6 +230,17 @@ namespace AndroidSevice.Tests.Jobs
             stock = new SqlServerStandIn().Returns("select count(*)", T("n", R(0)));
             new Belrator_Powers().GetAtypeUserWeb(stock, "garreto", 20, 1, ref count, "", "Id", "", "O'Neil");
             Assert.Equal("delete from Wool_Powers where PUserCode='O''Neil' and PCode='41'", stock.Statements[0].Sql);
+
+            // garreto with a type id neither five long nor 501: the child count follows the row, no filter text as value
+            stock = new SqlServerStandIn().Returns("select count(*)", T("n", R(0)));
+            new Belrator_Powers().GetAtypeUserWeb(stock, "garreto", 20, 1, ref count, "", "Id", "50", "u1");
+            Assert.Equal("select count(*) from Wool_Powers where PUserCode='u1' and P_typeID='50' ", stock.Statements[1].Sql);
+            Assert.Contains("(select count(1) from [Wool_Powers] where P_ParID=a.P_Id) as PRsonnum", stock.Last.Sql);
+
+            // other editions: both parts of the union carry the row number
+            stock = new SqlServerStandIn().Returns("select count(*)", T("n", R(0)));
+            new Belrator_Powers().GetAtypeUserWeb(stock, "其他", 20, 1, ref count, "", "Id", "", "superMgr");
+            Assert.Contains("select ROW_NUMBER() over(order by Id) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='superMgr'", stock.Last.Sql);
         }
 
         [Fact]
@@ -236,7 +260,11 @@ namespace AndroidSevice.Tests.Jobs
             string page = stock.Last.Sql;
             Assert.Contains("and a.PArea='SZ' and a.Pisdelete=0 and a.Pgood<>'' order by a.id desc limit 20,10", page);
             Assert.Contains("wl_StatusHistory.PWid=a.Pid and 1=1  order by", page);
-            Assert.Contains("(select PFullName from wl_User where wl_User.Pid=wl_order.PpaymentConfirmneManID) as PpaymentConfirmneManID", page);
+            Assert.Contains("(select PFullName from wl_User where wl_User.Pid=a.PpaymentConfirmneManID) as PpaymentConfirmneManID", page);
+            Assert.Contains("from wl_order a", page);
+            Assert.Contains("as PCheckMan,a.PCheckdate", page);
+            Assert.Contains("(select s.PFullName from wl_status s where s.pid=wl_status.pid )", page);
+            Assert.EndsWith("order by a.id desc limit 20,10", page);
             Assert.DoesNotContain("#", page);
             Assert.Equal(new[] { "与总公司共享", "与成都总仓库共享", "" }, list.Select(p => p.PZT));
             Assert.Equal("成都仓", list[1].PfullName);
@@ -257,10 +285,21 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains("T.rownum > 20 AND T.rownum <= 20 + 20", stock.Last.Sql);
             Assert.Equal(new[] { "开启", "禁用" }, list.Select(p => p.PZT));
             Assert.Equal("ARp - 乙", list[1].Parid);
+            // every union part has the nine columns, and F is joined once wherever A3 is read
+            string brand = " Left join(select CODE,DESCRIPTION from SHNWPOW.DBO.SYSCD) F on C.Ptypeid=F.CODE";
+            Assert.Contains("C.Pseqnum,C.Pcode,F.[DESCRIPTION] AS A3 From SHNWPOW.DBO.powers C" + brand + " LEFT JOIN", stock.Last.Sql);
+            Assert.DoesNotContain("E.UserId  Left join", stock.Last.Sql);
+            Assert.DoesNotContain("A3 ,F.[DESCRIPTION]", stock.Last.Sql);
+            Assert.Contains("F.[DESCRIPTION] AS A3 From SHNWPOW.DBO.powers C" + brand + " Where", stock.Last.Sql);
 
             stock = new SqlServerStandIn().Returns("SELECT COUNT(*)", T("n", R(0)));
             new Belrator_Powers().GetBtypeUserWeb(stock, "CB", 20, 1, ref count, "", "", "", "HPP");
             Assert.Contains("C.Pcode='ARp' and ParId<> ''", stock.Statements[0].Sql);
+            Assert.Contains("C.Pseqnum,C.Pcode, '' AS A3  From SHNWPOW.DBO.powers C   LEFT JOIN", stock.Last.Sql);
+
+            stock = new SqlServerStandIn().Returns("SELECT COUNT(*)", T("n", R(0)));
+            new Belrator_Powers().GetBtypeUserWeb(stock, "B", 20, 1, ref count, "", "", "", "HPP");
+            Assert.Contains("C.Pseqnum,C.Pcode, '' AS A3  From SHNWPOW.DBO.powers C   LEFT JOIN", stock.Last.Sql);
         }
 
         [Fact]
@@ -277,10 +316,21 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains("where 1=1  and len(Parid)=1", stock.Statements[0].Sql);
             Assert.Equal(new[] { "仓库一", "仓库二" }, list.Select(p => p.PfullName));
             Assert.Equal(new[] { "启用", "禁用" }, list.Select(p => p.PZT));
+            Assert.EndsWith(")r order by row", stock.Last.Sql);
+            Assert.DoesNotContain(" ORDER BY Powers.Ptypeid", stock.Last.Sql);
 
             stock = new SqlServerStandIn().Returns("Reccount", T("Reccount", R(0)));
             new Belrator_Powers().GetStockUserWeb(stock, "mysql", 20, 1, ref count, "", "", "", "admin");
             Assert.Contains("where 1=1  and length(Parid)=1", stock.Statements[0].Sql);
+
+            stock = new SqlServerStandIn().Returns("Reccount", T("Reccount", R(0)));
+            new Belrator_Powers().GetStockUserWeb(stock, "mssql2005", 20, 1, ref count, "", "", "", "admin");
+            Assert.Contains("where 1=1  and len(Parid)=1", stock.Statements[0].Sql);
+
+            // a user of company 000 asking for ParId admin: the filter stays a condition
+            stock = new SqlServerStandIn().Returns("person_num", T("person_num", R("000"))).Returns("Reccount", T("Reccount", R(0)));
+            new Belrator_Powers().GetStockUserWeb(stock, "mssql", 20, 1, ref count, "", "", "admin", "u1");
+            Assert.Equal("select Count(*) as Reccount from Powers where 1=1  and Parid='admin'", stock.Statements[1].Sql);
         }
 
         [Fact]
@@ -293,6 +343,7 @@ namespace AndroidSevice.Tests.Jobs
             var list = dal.GetStypeUserWeb(stock, "权限管理", 20, 1, ref count, "1=1", "", "", "1", "");
             Assert.Equal(2, count);
             Assert.Equal("select count(*) from Powers as a where a.Pusercode='1' and isnull(a.Parid,'')='' and 1=1", stock.Statements[0].Sql);
+            Assert.Contains("and isnull(a.Parid,'')='' and 1=1) and ID not in", stock.Statements[1].Sql);
             Assert.Equal(new[] { "文件夹", "文件" }, list.Select(p => p.PZT));
 
             stock = new SqlServerStandIn().Returns("order by ZId", rows);
@@ -387,7 +438,7 @@ namespace AndroidSevice.Tests.Jobs
             var dal = new Belrator_UserRight();
             DataTable dt = dal.GetData(stock, "u'1", 5, 2, ref count, "");
             Assert.Equal(12, count);
-            Assert.Equal("Select top 5 * from [dbo].[whsrrts] where rightid not in (Select top 5 rightid from [dbo].[whsrrts] where loginid = 'u''1') and loginid = 'u''1'", stock.Last.Sql);
+            Assert.Equal("Select top 5 * from [dbo].[whsrrts] where rightid not in (Select top 5 rightid from [dbo].[whsrrts] where loginid = 'u''1' order by rightid) and loginid = 'u''1' order by rightid", stock.Last.Sql);
             Assert.Equal("出库", dt.Rows[0]["rightname"]);
 
             Assert.True(dal.DelData(stock, "R6", "u1"));
@@ -606,6 +657,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(new Belrator_User().PLTJData(stock, "Cyvilor", "5"));
             Assert.Equal("select * from Android_WebAPP_HairGrooming5 where Type=1", stock.Statements[0].Sql);
             Assert.Equal("UPDATE Android_WebAPP_HairGrooming5 SET TaobaoPrice='99',SellPriceAndroid='88',GoodsName='衬衫',Type=field(Type,3) WHERE Number='N1'", stock.Statements[1].Sql);
+            Assert.Equal("select count(*) cnt from Android_WebAPP_HairGrooming5 where Number ='N1' and Type=2", stock.Statements[3].Sql);
             Assert.Contains(stock.Statements, s => s.Sql == "insert into Android_WebAPP_HairGrooming1(Flag,FlagID,GoodsName,StyleNo,SellPriceAndroid,ImgName) select Flag,FlagID,GoodsName,Number,SellPriceAndroid,PictureV from Android_WebAPP_HairGrooming5 where Number='N1' and Type=2");
 
             var empty = new SqlServerStandIn();
@@ -628,6 +680,9 @@ namespace AndroidSevice.Tests.Jobs
 
             Assert.True(dal.Update(stock, new M.Belrator_UserLimit { Num = "15", LimitValue = "0.9", xiwamaxtime = "2024-05-01 10:00:00" }));
             Assert.Equal("update Belrator_UserLimit set TypeID_=TypeID_,Sort=Sort,SortName=SortName,LimitType=LimitType,LimitName=LimitName,LimitValue='0.9',Comment=Comment,xiwamaxtime='2024-05-01 10:00:00' where Num=15", stock.Last.Sql);
+            Assert.True(dal.Update(stock, new M.Belrator_UserLimit { Num = "15", LimitValue = "0.9" }));
+            Assert.StartsWith("update Belrator_UserLimit set TypeID_=TypeID_,Sort=Sort,SortName=SortName,LimitType=LimitType,LimitName=LimitName,LimitValue='0.9',Comment=Comment,xiwamaxtime='", stock.Last.Sql);
+            Assert.EndsWith("' where Num=15", stock.Last.Sql);
 
             M.Belrator_UserLimit model = dal.GetModel(stock.Returns(null, T("Num,TypeID_,Sort,SortName,LimitType,LimitName,LimitValue,Comment", R(15, "R1", "1", "价格", "折扣", "折扣率", "0.9", ""))), 15);
             Assert.Equal(new[] { "15", "R1", "折扣率", "0.9" }, new[] { model.Num, model.TypeID_, model.LimitName, model.LimitValue });
@@ -642,20 +697,25 @@ namespace AndroidSevice.Tests.Jobs
         [Fact]
         public void J109_LimitPages_EditionPicksVipTable()
         {
-            var stock = new SqlServerStandIn();
+            var stock = new SqlServerStandIn().Returns("COUNT(1)", T("Total", R(23)));
             int count = 0;
             var dal = new AndroidSevice.DAL.Belrator_UserLimit();
             dal.GetListUserLimitPage(stock, "VIP", "TypeID_='R1'", 10, 2, ref count, "order by Sort");
             Assert.All(stock.Statements, s => Assert.Contains("FROM Belrator_UserLimit_vip where TypeID_='R1' ) AS Temp", s.Sql));
             Assert.Contains("RowNumber between 10 and 20", stock.Last.Sql);
+            Assert.Equal(23, count);
+            Assert.Contains("RowNumber between 10 and 20 order by RowNumber ;", stock.Last.Sql);
             dal.GetListUserLimitPage(stock, "标准", "TypeID_='R1'", 10, 1, ref count, "order by Sort");
             Assert.Contains("FROM Belrator_UserLimit where TypeID_='R1' ) AS Temp", stock.Last.Sql);
 
-            DataTable dt = dal.Belrator_DealersUserLimitBysortone(stock.Returns(null, T("LimitName", R("折扣"))), "VIP", "R'1", "", 10, 1, ref count);
+            DataTable dt = dal.Belrator_DealersUserLimitBysortone(stock.Returns("ROW_NUMBER", T("LimitName", R("折扣"))).Returns("COUNT(1)", T("n", R(7))), "VIP", "R'1", "", 10, 1, ref count);
             Assert.Equal("折扣", dt.Rows[0]["LimitName"]);
-            Assert.Contains("OVER ( order by Sort desc) AS RowNumber,*  FROM Belrator_UserLimit_vip  where TypeID_='R''1' )", stock.Last.Sql);
+            Assert.Equal(7, count);
+            Assert.Contains("OVER ( order by Sort desc) AS RowNumber,*  FROM Belrator_UserLimit_vip  where 1=1 and TypeID_='R''1' )", stock.Last.Sql);
             dal.Belrator_DealersUserLimitBysortone(stock, "标准", "", "", 10, 1, ref count);
-            Assert.Contains("OVER ( order by LimitName desc) AS RowNumber,*  FROM Belrator_UserLimit  where TypeID_='' )", stock.Last.Sql);
+            Assert.Contains("OVER ( order by LimitName desc) AS RowNumber,*  FROM Belrator_UserLimit  where 1=1 )", stock.Last.Sql);
+            dal.Belrator_DealersUserLimitBysortone(stock, "标准", "", "2,3", 10, 1, ref count);
+            Assert.Contains("FROM Belrator_UserLimit  where 1=1 and Sort in(2,3) )", stock.Last.Sql);
         }
 
         [Fact]
@@ -667,7 +727,7 @@ namespace AndroidSevice.Tests.Jobs
             int count = 0;
             DataTable dt = new AndroidSevice.DAL.Belrator_UserLimit().GetDealersUserLimittype(stock, "TypeID_='D1'", 10, 2, ref count, " order by Num");
             Assert.Equal(31, count);
-            Assert.Equal("SELECT COUNT(1) as Total FROM Belrator_UserLimit where TypeID_='D1' order by Num", stock.Statements[0].Sql);
+            Assert.Equal("SELECT COUNT(1) as Total FROM Belrator_UserLimit where TypeID_='D1'", stock.Statements[0].Sql);
             Assert.Equal("select top 10 * FROM Belrator_UserLimit where Num not in (select top 10 Num FROM Belrator_UserLimit where TypeID_='D1' order by Num) and TypeID_='D1' order by Num", stock.Last.Sql);
             Assert.Equal("改价", dt.Rows[0]["LimitName"]);
         }
@@ -680,7 +740,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.StartsWith("update Belrator_UserLimit set LimitValue='0.8',xiwamaxtime='", sql);
             Assert.EndsWith("' WHERE TypeID_='R''1' and LimitType='折扣'", sql);
             string stamp = sql.Substring(sql.IndexOf("xiwamaxtime='") + 13, 19);
-            DateTime.ParseExact(stamp, "yyyy-MM-dd hh:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            DateTime.ParseExact(stamp, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
             Assert.Equal("update Belrator_UserLimit set LimitValue='1''0' WHERE TypeID_='D1' and LimitType='折扣'", dal.UpdateDealersLimitValue("D1", "折扣", "1'0"));
         }

@@ -269,7 +269,10 @@ namespace AndroidSevice.DAL
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("delete from Belrator_SignCount ");
-            strSql.Append(" where Nub in ("+Nublist + ")  ");
+            string[] nums = (Nublist ?? "").Split(',');
+            for (int i = 0; i < nums.Length; i++)
+                nums[i] = int.Parse(nums[i].Trim()).ToString();
+            strSql.Append(" where Nub in ("+ string.Join(",", nums) + ")  ");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
@@ -647,8 +650,8 @@ namespace AndroidSevice.DAL
             DataTable dt = new DataTable();
             DataTable dt1 = new DataTable();
             string strDate = "";
-            string strENode = "";
-            string strBeginNode = "";
+            string strENode = "EBTime";
+            string strBeginNode = "SBTime";
             string strDayValues = "";
             string strSql0 = "";
             string query = "";
@@ -869,8 +872,8 @@ namespace AndroidSevice.DAL
             DataTable dt = new DataTable();
             DataTable dt1 = new DataTable();
             string strDate = "";
-            string strENode = "";
-            string strBeginNode = "";
+            string strENode = "EBTime";
+            string strBeginNode = "SBTime";
             string strDayValues = "";
             string strSql0 = "";
             string query = "";

@@ -23,5 +23,16 @@ namespace AndroidSevice
                 return DbHelperSQLite.ExecuteLSql(sql, connectstr) >= 0;
             }
         }
+
+        /// <summary>
+        /// 以逗号分隔的编号列表,逐项按整数解析后重新拼接(如 "3, 4" 得 "3,4");非整数项抛出 FormatException。
+        /// </summary>
+        public static string NumberList(string list)
+        {
+            string[] nums = (list ?? "").Split(',');
+            for (int i = 0; i < nums.Length; i++)
+                nums[i] = int.Parse(nums[i].Trim()).ToString();
+            return string.Join(",", nums);
+        }
     }
 }

@@ -259,10 +259,7 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from Belrator_Employee ");
-			string[] nums = (Numlist ?? "").Split(',');
-			for (int i = 0; i < nums.Length; i++)
-				nums[i] = int.Parse(nums[i].Trim()).ToString();
-			strSql.Append(" where num in ("+ string.Join(",", nums) + ")  " );
+			strSql.Append(" where num in ("+ Utils.NumberList(Numlist) + ")  " );
 			int rowsAffected=DbHelperSQLite.ExecuteSql(strSql.ToString());
 			if (rowsAffected>0)
 			{

@@ -269,10 +269,7 @@ namespace AndroidSevice.DAL
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("delete from Belrator_SignCount ");
-            string[] nums = (Nublist ?? "").Split(',');
-            for (int i = 0; i < nums.Length; i++)
-                nums[i] = int.Parse(nums[i].Trim()).ToString();
-            strSql.Append(" where Nub in ("+ string.Join(",", nums) + ")  ");
+            strSql.Append(" where Nub in ("+ Utils.NumberList(Nublist) + ")  ");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {

@@ -297,10 +297,7 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from Plan ");
-			string[] nums = (Nublist ?? "").Split(',');
-			for (int i = 0; i < nums.Length; i++)
-				nums[i] = int.Parse(nums[i].Trim()).ToString();
-			strSql.Append(" where Nub in ("+ string.Join(",", nums) + ")  ");
+			strSql.Append(" where Nub in ("+ Utils.NumberList(Nublist) + ")  ");
             int result = stock.ExecuteSql(strSql.ToString());
             if (result > 0)
 			{

@@ -203,10 +203,7 @@ namespace AndroidSevice.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from PriceType ");
-			string[] nums = (Numlist ?? "").Split(',');
-			for (int i = 0; i < nums.Length; i++)
-				nums[i] = int.Parse(nums[i].Trim()).ToString();
-			strSql.Append(" where Num in ("+ string.Join(",", nums) + ")  ");
+			strSql.Append(" where Num in ("+ Utils.NumberList(Numlist) + ")  ");
 			int rows=stock.ExecuteSql(strSql.ToString());
 			if (rows > 0)
 			{

@@ -297,10 +297,7 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from `Belrator_PtypeCollection` ");
-            string[] nums = (Numlist ?? "").Split(',');
-            for (int i = 0; i < nums.Length; i++)
-                nums[i] = int.Parse(nums[i].Trim()).ToString();
-            strSql.Append(" where Nub in (" + string.Join(",", nums) + ")  ");
+            strSql.Append(" where Nub in (" + Utils.NumberList(Numlist) + ")  ");
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {

@@ -377,12 +377,12 @@ namespace AndroidSevice.DAL
                 case "VIP":
                     strSql = "SELECT COUNT(1) as Total FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp";
                     recordCount = Convert.ToInt32(stock.GetSingle(strSql));
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;SELECT COUNT(1) as Total FROM Belrator_UserLimit_vip where " + strWhere;
+                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit_vip where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;";
                     break;
                 default:
                     strSql = "SELECT COUNT(1) as Total FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp";
                     recordCount = Convert.ToInt32(stock.GetSingle(strSql));
-                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;SELECT COUNT(1) as Total FROM Belrator_UserLimit where " + strWhere;
+                    strSql = "SELECT * FROM    ( SELECT ROW_NUMBER() OVER ( " + order + " ) AS RowNumber,* FROM Belrator_UserLimit where " + strWhere + " ) AS Temp	WHERE RowNumber between " + (pageSize * (pIndex - 1)) + " and " + pageSize * pIndex + " order by RowNumber ;";
                     break;
             }
             return stock.Query(strSql.ToString()).Tables[0];

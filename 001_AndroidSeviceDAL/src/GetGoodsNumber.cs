@@ -86,11 +86,6 @@ namespace AndroidSevice.DAL
             sb.Append("  where RankID>0 ");
             sb.Append(" and RankID<=10 ");
             sb.Append(" order by RankID asc ");
-            if (stock.sqltoname("Select MIN(ID) from Stock_Goods", 0) != "0")
-                sb.Append(" and ID>=@min ");
-            sb.Append(" and not exists(select top 1 * from UpLoadNum where Stock_Goods.GoodsNumber=UpLoadNum.GoodsNumber) ");
-            sb.Append(sql);
-            sb.Append(" order by GoodsNumber asc");
             dt = stock.sql_table(sb.ToString(), dt);
 			return dt;
         }
@@ -180,6 +175,7 @@ namespace AndroidSevice.DAL
                     sb.Append("select RankID,JobNumber,Stime,Ltime,LoginId,sum(BeginNum) as StockNum,0 as PriceNum,0 as CheckNum,0 as SumAmount,0 as ProfitLoss,@check_goods_num as TotalNum,0 AmountRatio from (select  Rank() OVER (ORDER BY ID) AS RankID, ");
                     sb.Append("JobNumber,Stime,Ltime,Stock_Check.LoginId,Stock_Check.BeginNum ");
                     sb.Append("from [Stock_Check] inner join GoodsBasic on [Stock_Check].GoodsId=GoodsBasic.GoodsId where datediff(d,[Stock_Check].Date,getdate())>= datediff(d,'" + SqlEscape(BeginDate) + "',getdate()) and datediff(d,[Stock_Check].Date,getdate())< datediff(d,'" + SqlEscape(EndDate) + "',getdate()) " + sql1 + sql2 + "  ");
+                    sb.Append(") b group by RankID,JobNumber,Stime,Ltime,LoginId ");
                     sb.Append(") check_goods  group by RankID,check_goods.JobNumber,[Stime],[Ltime],check_goods.LoginId,check_goods.AmountRatio  order by check_goods.RankID,check_goods.JobNumber desc ");
 
                     break;

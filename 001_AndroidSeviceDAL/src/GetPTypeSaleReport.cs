@@ -351,7 +351,7 @@ namespace AndroidSevice.DAL
                     strSql.Append(" and T_Bill.DeptID in (select AccID from [T_BillOrder] where (1=1) " + UserId2 + ")");
                     strSql.Append(" and T_Ware.AccID>0 and T_Ware.AccID<1001" + TypeID);
                     strSql.Append(" and REPLACE(CONVERT(varchar(10), T_Bill.Date,120 ),'-','')>='" + SafeSql(BeginDate) + "' and REPLACE(CONVERT(varchar(10), T_Bill.Date,120 ),'-','')<='" + SafeSql(EndDate) + "' and (T_Bill.BTypeID like '%" + SafeSql(BTypeID_) + "%') ");
-                    strSql.Append(" and (T_Bill.SEditionName like '%" + SafeSql(KTypeID_) + "%') and T_Bill.ETypeID='" + SafeSql(ETypeID) + "') ");
+                    strSql.Append(" and (T_Bill.SEditionName like '%" + SafeSql(KTypeID_) + "%') and T_Bill.ETypeID='" + SafeSql(ETypeID) + "' ");
                     strSql.Append(" group by T_Bill.PTypeID,T_Materiel.PFullName,T_Materiel.Standard,T_Materiel.Type");
                     strSql.Append(" having (T_Materiel.PFullName like '%" + SafeSql(PTypeID_) + "%' or " + j + "=0) and sum(T_BillData.Quantity)<>0");
                     strSql.Append(") t");
@@ -379,7 +379,7 @@ namespace AndroidSevice.DAL
                         else if (Num == "1") UserId2 = @" and T_Bill.BTypeID in (select BTypeID From T_UserBType where UserId='" + SafeSql(UserId) + "') ";
                         else UserId2 = @" and T_BillOrder.SuiteID in (select SuiteID From T_SuiteType where UserId='" + SafeSql(UserId) + "') and T_Bill.BTypeID in (select BTypeID From T_UserBType where UserId='" + SafeSql(UserId) + "') ";
                         if (ENum == "1") EmpJoin = "";
-                        else EmpJoin = " inner join (select distinct EmpID from [T_EmployeeType]) E on E.EmpID = T_Bill.EmpID";
+                        else EmpJoin = " inner join (select distinct EmpID from [T_EmployeeType] where UserId='" + SafeSql(UserId) + "') E on E.EmpID = T_Bill.EmpID";
                     }
                     strSql.AppendFormat("select * from (select T_Bill.PTypeID,T_Materiel.PFullName,'{9}' as SortName,sum(T_BillData.Quantity) Qua,sum(T_BillData.FQuantity) FQua,sum(T_BillData.Amount) Amount"
                         + " from [T_BillData] inner join [T_Bill] on T_BillData.BillNumber = T_Bill.BillNumber inner join [T_Materiel] on T_Materiel.PTypeID = T_Bill.PTypeID inner join [T_Ware] on T_Bill.WareID = T_Ware.WareID inner join [T_BillOrder] on T_BillOrder.AccID = T_Bill.DeptID{11}"
@@ -441,7 +441,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("ISNULL((Select BName from T_BusinessType where T_BusinessType.BTypeID=T_Bill.BTypeID),'') BName,");
                     strSql.Append("sum(T_BillData.Quantity) Qua,sum(T_BillData.FQuantity) FQua,isnull(sum(T_BillData.DiscountQuantity),0.0) DQua,");
                     strSql.Append("sum(T_BillData.Amount) Amount from [T_BillData]");
-                    strSql.Append(" inner join [T_Bill] on T_BillData.BillNumber = T_Bill.BillNumber inner join [T_Materiel] on T_Materiel.PTypeID = T_Bill.PTypeID inner join [T_Ware] on T_Bill.WareID = T_Ware.WareID where " + UserId1 + " ");
+                    strSql.Append(" inner join [T_Bill] on T_BillData.BillNumber = T_Bill.BillNumber inner join [T_Materiel] on T_Materiel.PTypeID = T_Bill.PTypeID inner join [T_Ware] on T_Bill.WareID = T_Ware.WareID left join [T_Stock] on T_Stock.StockID = T_Bill.STypeID left join [T_BillOrder] on T_BillOrder.AccID = T_Bill.DeptID where " + UserId1 + " ");
                     strSql.Append(" and T_Ware.AccID>0 and T_Ware.AccID<1001");
                     strSql.Append(" and T_Bill.State=100");
                     strSql.Append(" and (T_Materiel.PFullName like '%" + SafeSql(PTypeID_) + "%' or " + j + "=0)");

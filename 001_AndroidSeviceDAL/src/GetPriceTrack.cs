@@ -53,7 +53,7 @@ namespace AndroidSevice.DAL
 
         private static string SqlText(string value)
         {
-            return value == null ? null : value.Replace("'", "''");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         private static string SqlNumber(string value)

@@ -189,12 +189,11 @@ namespace AndroidSevice.DAL
           string strEdition = "";
           string strSql;
           DataTable dtWH;
-          // For any status other than "P", the method returns true whatever the procedure
+          // For any status other than "P", the method returns what the procedure
           // returned. The reviewer chain is walked only for "P".
           if (AudStat != "P")
           {
-              bSuccess = true;
-              return true;
+              return bSuccess;
           }
           // "IN" becomes "II" and "IO" becomes "OI" before the lookup below, so those two codes
           // select the editions listed for "II" and "OI".
@@ -347,8 +346,8 @@ namespace AndroidSevice.DAL
 
 
                   }
-                  // For a single pending row, its first column is used as the iGuidName when
-                  // checking whether that step belongs to this reviewer.
+                  // For a single pending row, its iGuidName is used when checking whether that
+                  // step belongs to this reviewer.
                   if (dtAudit_ICMembersFiles_2.Rows.Count == 1)
                   {
                       string strSelectSql_ = "select * from rmcs_Auditors_ICMembersFiles where cPOID=@OperatorId and cBIlType=@AuditorsMarkPC and nState=0  and nBillID=@nBillID and iGuidName=@iGuidName";
@@ -356,7 +355,7 @@ namespace AndroidSevice.DAL
                                               new SqlParameter("@OperatorId", OperatorId),
                                               new SqlParameter("@AuditorsMarkPC", AuditorsMarkPC),
                                               new SqlParameter("@nBillID", nBillID),
-                                              new SqlParameter("@iGuidName", dtAudit_ICMembersFiles_2.Rows[0][0])
+                                              new SqlParameter("@iGuidName", dtAudit_ICMembersFiles_2.Rows[0]["iGuidName"])
                                           };
                       DataTable dtSelectData__1 = stock.Query(strSelectSql_, selectParameters_).Tables[0];
                       // An empty result means the pending step belongs to someone else. Nothing is

@@ -38,7 +38,7 @@ namespace AndroidSevice.DAL
 					else
 					{
 						uids1 = "isnull(so.UserID,0) ";
-						MYST = " and isnull(so.UserID,0) in (0, " + UserId + ") ";
+						MYST = " and isnull(so.UserID,0) in (0, " + Utils.NumberList(UserId) + ") ";
 					}
 					string disuids;
 					string disuid;
@@ -50,7 +50,7 @@ namespace AndroidSevice.DAL
 					else
 					{
 						disuids = " isnull(so1.UserID,0) ";
-						disuid = " and isnull(so1.UserID,0) in (0, " + UserId + " ) ";
+						disuid = " and isnull(so1.UserID,0) in (0, " + Utils.NumberList(UserId) + " ) ";
 					}
 					string cnst1;
 					string cnst;
@@ -77,7 +77,7 @@ namespace AndroidSevice.DAL
 						string[] jj = lv.Split(ch);
 						if (jj.Length == 1)
 						{
-							usingexp = " (0 = 0 or ISNULL(b.SendCarriageFlag, '0') "+ STypeID_ + ") ";
+							usingexp = " (0 = 0 or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(STypeID_) + "') ";
 						}
 						else
 						{
@@ -85,15 +85,15 @@ namespace AndroidSevice.DAL
 							{
 								if (ls == 0)
 								{
-									usingexp = usingexp + " ( 0=1 or ISNULL(b.SendCarriageFlag, '0') = "+ jj[ls] +" ";
+									usingexp = usingexp + " ( 0=1 or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(jj[ls]) +"' ";
 								}
 								else if (ls == jj.Length - 1)
 								{
-									usingexp = usingexp + " or ISNULL(b.SendCarriageFlag, '0') = "+ jj[ls] +" ) ";
+									usingexp = usingexp + " or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(jj[ls]) +"' ) ";
 								}
 								else
 								{
-									usingexp = usingexp + " or ISNULL(b.SendCarriageFlag, '0') = "+ jj[ls] +" ";
+									usingexp = usingexp + " or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(jj[ls]) +"' ";
 								}
 							}
 						}
@@ -148,7 +148,7 @@ namespace AndroidSevice.DAL
 					sb.Append("left join dbo.t_SortRelation t5 on t3.SortID = t5.TypeId WHERE t4.TreePath like '1.20.%') t ON t.UserID=a6.UserID\r\n");
 					sb.Append("inner join (select FullName,UserID,CityID from t_s_base_user Where type=2) a8 on a6.CityID=a8.UserID\r\n");
 					sb.Append("left join IB_income a9 on a1.UserID=a9.FromUserID and a9.type=4 and a9.IsVoid=0 and a9.IsReview=2  --add\r\n");
-					sb.Append("left join (select TypeId,TypeName from t_sortrelation Where ParentId = "+ SortID +") a10 on a2.VillainDegree=a10.TypeId\r\n");
+					sb.Append("left join (select TypeId,TypeName from t_sortrelation Where ParentId = '"+ SqlText(SortID) +"') a10 on a2.VillainDegree=a10.TypeId\r\n");
 					sb.Append("left join (select TypeName,TypeId from t_sortrelation Where ParentId=8) a11 on a6.SBrandID = a11.TypeId\r\n");
 					sb.Append("left join (select CityName,UserID from t_s_base_user Where Type = 2) a12 on a4.CityID = a12.UserID\r\n");
 					sb.Append("left join (select TypeName,TypeId from t_sortrelation Where ParentId = 123) a13 on a13.TypeId = a4.AreaID\r\n");

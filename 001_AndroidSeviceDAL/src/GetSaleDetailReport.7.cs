@@ -67,7 +67,7 @@ namespace AndroidSevice.DAL
                     // are removed, just as with an inner join.
                     str.Append(" WHERE chu.BillKind=37 and sale.isCancelled=0 group by Photo.ProCode,Feng.ItemName,Feng.BatchNumber,Pin.ItemName,Pack.ItemName,Factory.FactoryName,co.NewCountry,Attribute.ItemName, 	");
                     str.Append("	Fine.TaxPrice,Fine.Discount,pubitem.ItemName,fw.PrintCode,Photo.ProCode,pubitem.ItemImgURL,isnull(check1.checkid,0), ");
-                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,chu.clientname");
+                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,sup.clientname");
                     // Second half: returned items. Each half has its own top (50), so the combined
                     // result can hold up to one hundred rows. my_key is ranked separately within
                     // each half.
@@ -79,7 +79,7 @@ namespace AndroidSevice.DAL
                     // low, a return of -2 ranks ahead of -5. The 'Y' suffix is added on both sides
                     // so ChuVar rows match chuvar1 on YunZVchCode. For example, VchCode "A7"
                     // becomes "A7Y".
-                    str.Append(" SELECT (VchCode+'Y') as VchCode,ItemCode,Itemqty*-1 as Itemqty,ItemTaxAmount*-1 as ItemTaxAmount,DiscountRate FROM XSSendItemYun" + Vchcode + "  (NOLOCK) ) ChuVar inner join  (SELECT SPM.VchCode,spitem.ItemCode,(VchCode+'Y') as YunZVchCode,sendbillid,Fine.BillCustomerId,Fine.ItemId FROM XSStockItemMap SPM Inner join XSSendItemYunAddon spitem (NOLOCK) on (spm.VchCode=SPM.VchCode and spitem.ItemCode=SPM.ItemCode) INNER JOIN XSSendItemYun" + Vchcode + " as Photo with (index=UQ_Photoes) on (SPM.VchCode=Photo.VchCode and spitem.ItemCode=Photo.ItemCode) INNER JOIN XSSendItem00" + Vchcode + "  (nolock) AS Pho on(spm.PVchCode=Pho.VchCode and spitem.Pitemcode=Pho.ItemCode) LEFT JOIN StockItem as Fine WITH(ForceSeek,index(StockItemiditembillidbillid))  ON (Fine.billid= Pho.Shibillid and Fine.itemId=Pho.Shiitemid) AND Fine.BillKind in (27,34) ) chuvar1 on (chuvar.VchCode=chuvar1.YunZVchCode and chuvar.ItemCode=chuvar1.ItemCode)  ");
+                    str.Append(" SELECT (VchCode+'Y') as VchCode,ItemCode,Itemqty*-1 as Itemqty,ItemTaxAmount*-1 as ItemTaxAmount,DiscountRate FROM XSSendItemYun" + Vchcode + "  (NOLOCK) ) ChuVar inner join  (SELECT SPM.VchCode,spitem.ItemCode,(SPM.VchCode+'Y') as YunZVchCode,sendbillid,Fine.BillCustomerId,Fine.ItemId FROM XSStockItemMap SPM Inner join XSSendItemYunAddon spitem (NOLOCK) on (spitem.VchCode=SPM.VchCode and spitem.ItemCode=SPM.ItemCode) INNER JOIN XSSendItemYun" + Vchcode + " as Photo with (index=UQ_Photoes) on (SPM.VchCode=Photo.VchCode and spitem.ItemCode=Photo.ItemCode) INNER JOIN XSSendItem00" + Vchcode + "  (nolock) AS Pho on(spm.PVchCode=Pho.VchCode and spitem.Pitemcode=Pho.ItemCode) LEFT JOIN StockItem as Fine WITH(ForceSeek,index(StockItemiditembillidbillid))  ON (Fine.billid= Pho.Shibillid and Fine.itemId=Pho.Shiitemid) AND Fine.BillKind in (27,34) ) chuvar1 on (chuvar.VchCode=chuvar1.YunZVchCode and chuvar.ItemCode=chuvar1.ItemCode)  ");
                     // Return headers join on the send bill id carried through the item map, not on
                     // ItemFrom as in the first half.
                     str.Append("INNER JOIN XSSendYun00" + Vchcode + "  (nolock) AS chu ON chuvar1.sendbillid=chu.BillId AND chuvar1.vchcode=chu.vchcode  ");
@@ -91,7 +91,7 @@ namespace AndroidSevice.DAL
                     str.Append("left join FrontWorkBarInfoGZ as fw on(Photo.ProCode=fw.ProCode and fw.BatchNumber=Photo.batch_code) ");
                     str.Append(" WHERE chu.BillKind=37 and sale.isCancelled=0 group by Photo.ProCode,Feng.ItemName,Feng.BatchNumber,Pin.ItemName,Pack.ItemName,Factory.FactoryName,co.NewCountry,Attribute.ItemName, 	");
                     str.Append("	Fine.TaxPrice,Fine.Discount,pubitem.ItemName,fw.PrintCode,Photo.ProCode,pubitem.ItemImgURL,isnull(check1.checkid,0), ");
-                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,chu.clientname");
+                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,sup.clientname");
                     #endregion
 
                     break;
@@ -112,12 +112,12 @@ namespace AndroidSevice.DAL
                     str.Append("left join FrontWorkBarInfoGZ as fw on(Photo.ProCode=fw.ProCode and fw.BatchNumber=Photo.batch_code) ");
                     str.Append(" WHERE chu.BillKind=37 and sale.isCancelled=0 group by Photo.ProCode,Feng.ItemName,Feng.BatchNumber,Pin.ItemName,Pack.ItemName,Factory.FactoryName,co.NewCountry,Attribute.ItemName, 	");
                     str.Append("	Fine.TaxPrice,Fine.Discount,pubitem.ItemName,fw.PrintCode,Photo.ProCode,pubitem.ItemImgURL,isnull(check1.checkid,0), ");
-                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,chu.clientname");
+                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,sup.clientname");
                     str.Append("	union all select top(50) Pubitem.ItemName,ltrim(Photo.ProCode) ProCode,Feng.ItemName as Feng,Feng.BatchNumber as Feng2,Pin.ItemName as BrandName,Pack.ItemName as PackTypeName, ");
                     str.Append("	Factory.FactoryName,co.NewCountry as Country,Attribute.ItemName as AttributeName,convert(decimal(18,6),Fine.TaxPrice) as TaxPrice,convert(decimal(18,2),Fine.Discount) as Discount,isnull(fw.PrintCode,Photo.ProCode) as PrintCode,pubitem.ItemImgURL,");
                     str.Append("	case when chu.marketid < 109 then '' else sup.clientname end as suppclientname,convert(decimal(18,3),sum(ChuVar.ItemQty)) as ItemQty,isnull(check1.checkid,0) as checkid,");
                     str.Append("	isnull(check1.isCheck,0) as isCheck,isnull(check1.Remark,'') as Remark,rank() over(order by sum(ChuVar.itemQty) desc) as my_key from  ( ");
-                    str.Append(" SELECT (VchCode+'Y') as VchCode,ItemCode,Itemqty*-1 as Itemqty,ItemTaxAmount*-1 as ItemTaxAmount,DiscountRate FROM XSSendItemYun" + Vchcode + "  (NOLOCK) ) ChuVar inner join  (SELECT SPM.VchCode,spitem.ItemCode,(VchCode+'Y') as YunZVchCode,sendbillid,Fine.BillCustomerId,Fine.ItemId FROM XSStockItemMap SPM Inner join XSSendItemYunAddon spitem (NOLOCK) on (spm.VchCode=SPM.VchCode and spitem.ItemCode=SPM.ItemCode) INNER JOIN XSSendItemYun" + Vchcode + " as Photo with (index=UQ_Photoes) on (SPM.VchCode=Photo.VchCode and spitem.ItemCode=Photo.ItemCode) INNER JOIN XSSendItem00" + Vchcode + "  (nolock) AS Pho on(spm.PVchCode=Pho.VchCode and spitem.Pitemcode=Pho.ItemCode) LEFT JOIN StockItem as Fine WITH(ForceSeek,index(StockItemiditembillidbillid))  ON (Fine.billid= Pho.Shibillid and Fine.itemId=Pho.Shiitemid) AND Fine.BillKind in (27,34) ) chuvar1 on (chuvar.VchCode=chuvar1.YunZVchCode and chuvar.ItemCode=chuvar1.ItemCode)  ");
+                    str.Append(" SELECT (VchCode+'Y') as VchCode,ItemCode,Itemqty*-1 as Itemqty,ItemTaxAmount*-1 as ItemTaxAmount,DiscountRate FROM XSSendItemYun" + Vchcode + "  (NOLOCK) ) ChuVar inner join  (SELECT SPM.VchCode,spitem.ItemCode,(SPM.VchCode+'Y') as YunZVchCode,sendbillid,Fine.BillCustomerId,Fine.ItemId FROM XSStockItemMap SPM Inner join XSSendItemYunAddon spitem (NOLOCK) on (spitem.VchCode=SPM.VchCode and spitem.ItemCode=SPM.ItemCode) INNER JOIN XSSendItemYun" + Vchcode + " as Photo with (index=UQ_Photoes) on (SPM.VchCode=Photo.VchCode and spitem.ItemCode=Photo.ItemCode) INNER JOIN XSSendItem00" + Vchcode + "  (nolock) AS Pho on(spm.PVchCode=Pho.VchCode and spitem.Pitemcode=Pho.ItemCode) LEFT JOIN StockItem as Fine WITH(ForceSeek,index(StockItemiditembillidbillid))  ON (Fine.billid= Pho.Shibillid and Fine.itemId=Pho.Shiitemid) AND Fine.BillKind in (27,34) ) chuvar1 on (chuvar.VchCode=chuvar1.YunZVchCode and chuvar.ItemCode=chuvar1.ItemCode)  ");
                     str.Append("INNER JOIN XSSendYun00" + Vchcode + "  (nolock) AS chu ON chuvar1.sendbillid=chu.BillId AND chuvar1.vchcode=chu.vchcode  ");
                     str.Append("Left Join Provider sup on(chu.clientid=sup.clientid and chu.billto >109)   ");
                     str.Append("left join ( select itemid,billid,ISNULL(newdirect,'') as NewCountry from StockItemAddon (nolock) ) as co on (chuvar1.ItemId=co.itemId and chuvar1.BillCustomerId=co.billId) ");
@@ -126,7 +126,7 @@ namespace AndroidSevice.DAL
                     str.Append("left join FrontWorkBarInfoGZ as fw on(Photo.ProCode=fw.ProCode and fw.BatchNumber=Photo.batch_code) ");
                     str.Append(" WHERE chu.BillKind=37 and sale.isCancelled=0 group by Photo.ProCode,Feng.ItemName,Feng.BatchNumber,Pin.ItemName,Pack.ItemName,Factory.FactoryName,co.NewCountry,Attribute.ItemName, 	");
                     str.Append("	Fine.TaxPrice,Fine.Discount,pubitem.ItemName,fw.PrintCode,Photo.ProCode,pubitem.ItemImgURL,isnull(check1.checkid,0), ");
-                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,chu.clientname");
+                    str.Append("	isnull(check1.isCheck,0),isnull(check1.Remark,''),chu.MarketId,sup.clientname");
              
                     break;
             }

@@ -101,6 +101,7 @@ namespace AndroidSevice.DAL
                                 dt.Rows[i].Delete();
                             }
                         }
+                        dt.AcceptChanges();
                     }
                     // The second query reuses the same mode, operator and type. Only the name
                     // passed as the where condition differs, and that name is also the column read
@@ -146,6 +147,7 @@ namespace AndroidSevice.DAL
                                 dt.Rows[i].Delete();
                             }
                         }
+                        dt.AcceptChanges();
                     }
                     DataTable dtwas = ExecProcedure(stock, StypeId, Cmode, Operatorid, "PqCol").Copy();
                     dtwas.Columns.Add("skb_flag", typeof(string));
@@ -184,6 +186,7 @@ namespace AndroidSevice.DAL
                                 dt.Rows[i].Delete();
                             }
                         }
+                        dt.AcceptChanges();
                     }
                     DataTable dtpqw = ExecProcedure(stock, StypeId, Cmode, Operatorid, "PqCol").Copy();
                     dtpqw.Columns.Add("skb_flag", typeof(string));
@@ -254,6 +257,7 @@ namespace AndroidSevice.DAL
                                 dt.Rows[i].Delete();
                             }
                         }
+                        dt.AcceptChanges();
                     }
                     DataTable dtqp = ExecQPProcedure(stock, StypeId, Cmode, Operatorid, "PqCol").Copy();
                     dtqp.Columns.Add("skb_flag", typeof(string));

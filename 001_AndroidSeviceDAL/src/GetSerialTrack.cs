@@ -133,8 +133,8 @@ namespace AndroidSevice.DAL
            DataTable dt = new DataTable();
 
            string sqlstr = "";
-           // Only the empty string skips the supplier filter here; a null value does not.
-           if (STypeID_ != "")
+           // A null, empty or blank value skips the supplier filter here.
+           if (STypeID_ != null && STypeID_.Trim() != "")
            sqlstr = "AND STypeID=" + SqlNumber(STypeID_) + "";
 
            string ss = "";
@@ -186,7 +186,7 @@ namespace AndroidSevice.DAL
            if (KtypeId != "")
            strSql +=  " AND T.KtypeId=" + SqlNumber(KtypeId) +"";
 
-           if (STypeID_ != "")
+           if (STypeID_ != null && STypeID_.Trim() != "")
            strSql += " AND T.STypeID=" + SqlNumber(STypeID_) + "";
 
            switch (EditionName)

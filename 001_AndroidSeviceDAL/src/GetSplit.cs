@@ -89,8 +89,10 @@ namespace AndroidSevice.DAL
                     if (BillIndexType == "s_ChangeCusClient") BillIndexType = "s_ChangeCusSClient";
                     string sql2 = "select * from dbo.s_Bill where NumberType='" + SqlText(BillIndexType) + "' and RelationID='" + SqlText(BillNumberId) + "' and RecycledDelete<>'1'";
                 DataTable dtmtain= stock.Query(sql2).Tables[0];
-                // Rows[0] requires at least one matching s_Bill row; when none exists, the indexer
-                // throws instead of returning an empty table.
+                // Rows[0] requires at least one matching s_Bill row; when none exists, an empty
+                // table is returned.
+                if (dtmtain.Rows.Count == 0)
+                    return new DataTable();
                 string sql = "select COUNT(1) as aaa from dbo.s_SubsequenceBill where BillNumberID='" + SqlText(BillNumberId) + "' and NumberType='" + SqlText(BillIndexType) + "' and OperatorId='" + SqlText(OperatorId) + "' and subNumberId='" + SqlText(dtmtain.Rows[0][0].ToString())+"' and RecycledDelete<>'1'";
                      dt = stock.Query(sql).Tables[0];
                      if (jj == "s_ApplicationBuyPU")

@@ -36,11 +36,11 @@ namespace AndroidSevice.DAL
             {
                 if (SortID.ToString().Trim() == "packingbarcode")
                 {
-                    SortThis = " ORDER BY z.PackingBarCode ASC";
+                    SortThis = " ORDER BY KNum ASC";
                 }
                 else if (SortID.ToString().Trim() == "usernumber")
                 {
-                    SortThis = " ORDER BY z.UserNumber ASC";
+                    SortThis = " ORDER BY [Name] ASC";
                 }
                 else if (SortID.ToString().Trim() == "areamanager")
                 {
@@ -60,7 +60,7 @@ namespace AndroidSevice.DAL
                 }
                 else if (SortID.ToString().Trim() == "picktime")
                 {
-                    SortThis = " ORDER BY PickTime ASC";
+                    SortThis = "";
                 }
             }
             #endregion
@@ -155,14 +155,14 @@ namespace AndroidSevice.DAL
 
                     // Fills AreaManager, Name and IsHighRisk with empty strings so the result has
                     // the same columns as the other editions.
-                    strSql.Append("select COUNT(z.PackingBarCode) KNum,Area,AreaCode,'' as AreaManager,'' as [Name],'' as IsHighRisk,Province from [AndroidSevice].[dbo].[HighRiskDataLog] z WITH (NOLOCK)" + LeftJoinsh + @" 
+                    strSql.Append("select COUNT(z.PackingBarCode) KNum,z.Area,z.AreaCode,'' as AreaManager,'' as [Name],'' as IsHighRisk,z.Province from [AndroidSevice].[dbo].[HighRiskDataLog] z WITH (NOLOCK)" + LeftJoinsh + @" 
                             where ");
                     // WHERE_UserIDsh is never assigned a value, so the query starts with the area
                     // filter. StockKezai_b_h then begins with " and" to follow it.
                     strSql.Append(WHERE_UserIDsh);
                     strSql.Append(KTypeIDsh);
                     strSql.Append(StockKezai_b_h);
-                    strSql.Append("group by Area,AreaCode,Province");
+                    strSql.Append("group by z.Area,z.AreaCode,z.Province");
 
                     break;
                 default:
@@ -189,7 +189,7 @@ namespace AndroidSevice.DAL
                         KTypeIDs_b = " t.Area = '泉州市' ";
                     else
                         KTypeIDs_b = " charindex(t.Area, '" + SqlText(KTypeID_) + "')>0 ";
-                    strSql.Append("select distinct COUNT(z.PackingBarCode)KNum,t.Area,t.AreaCode,t.AreaManager,b.[Name],t.IsHighRisk,t.Province from [AndroidSevice].[dbo].[ShelvesDataTemp] z (nolock) " + LeftJoin_b + "  left join [AndroidSevice].[dbo].[UserArea] t (nolock) on t.area=b.Area and t.Year = 2017 left join [AndroidSevice].[dbo].[Blacklist] bl (nolock) on z.PackingbarCode=bl.Packingbarcode LEFT JOIN (SELECT * FROM AndroidSevice.dbo.Bangding WHERE DATE = @date) as bd on z.PackingBarCode = bd.PackageCode LEFT JOIN(SELECT Province AS Province_ FROM AndroidSevice.dbo.UserArea (nolock) ___  GROUP BY Province)as da ON z.Province = da.Province_  where ");
+                    strSql.Append("select distinct COUNT(z.PackingBarCode)KNum,t.Area,t.AreaCode,t.AreaManager,b.[Name],t.IsHighRisk,t.Province from [AndroidSevice].[dbo].[ShelvesDataTemp] z (nolock) " + LeftJoin_b + "  left join [AndroidSevice].[dbo].[UserArea] t (nolock) on t.area=b.Area and t.Year = 2017 left join [AndroidSevice].[dbo].[Blacklist] bl (nolock) on z.PackingbarCode=bl.Packingbarcode LEFT JOIN (SELECT * FROM AndroidSevice.dbo.Bangding WHERE DATE = CAST(GETDATE() AS date)) as bd on z.PackingBarCode = bd.PackageCode LEFT JOIN(SELECT Province AS Province_ FROM AndroidSevice.dbo.UserArea (nolock) ___  GROUP BY Province)as da ON z.Province = da.Province_  where ");
                     if (LoginID == "admin")
                     {
                         strSql.Append(WHERE_UserID_b);
@@ -229,15 +229,15 @@ namespace AndroidSevice.DAL
             {
                 if (SortID.ToString().Trim() == "packingbarcode")
                 {
-                    SortThis = " ORDER BY z.PackingBarCode ASC";
+                    SortThis = "";
                 }
                 else if (SortID.ToString().Trim() == "usernumber")
                 {
-                    SortThis = " ORDER BY z.UserNumber ASC";
+                    SortThis = "";
                 }
                 else if (SortID.ToString().Trim() == "boxbarcode")
                 {
-                    SortThis = " ORDER BY BoxBarCode ASC";
+                    SortThis = "";
                 }
                 else if (SortID.ToString().Trim() == "area")
                 {
@@ -245,15 +245,15 @@ namespace AndroidSevice.DAL
                 }
                 else if (SortID.ToString().Trim() == "areacode")
                 {
-                    SortThis = " ORDER BY Areacode ASC";
+                    SortThis = "";
                 }
                 else if (SortID.ToString().Trim() == "province")
                 {
-                    SortThis = " ORDER BY Province ASC";
+                    SortThis = "";
                 }
                 else if (SortID.ToString().Trim() == "time")
                 {
-                    SortThis = " ORDER BY TIME ASC";
+                    SortThis = "";
                 }
             }
             #endregion

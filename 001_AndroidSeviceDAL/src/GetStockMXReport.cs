@@ -48,16 +48,16 @@ namespace AndroidSevice.DAL
                 case DbVersion.Chain_Out:
                     if (LoginID == "-1")
                     {
-                        tjL = "(1=1 ";
+                        tjL = "(1=1 and ";
                         tjR = "1=1) ";
                     }
                     else
                     {
-                        if (PNum != "0") { tjL = "("; } else { tjL = "(1=1 "; }
+                        if (PNum != "0") { tjL = "("; } else { tjL = "(1=1 and "; }
                         if (KNum != "0")
                         {
-                            tjR = "(a.KTypeID in(select KTypeID from t_LoginIDKType where LoginID='" + SqlSafe(LoginID) + "')) ";
-                            dtName = "and a.PTypeID=dt.PTypeID";
+                            tjR = "(a.KTypeID in(select KTypeID from t_LoginIDKType where LoginID='" + SqlSafe(LoginID) + "'))) ";
+                            dtName = "";
                         }
                         else
                         {
@@ -81,16 +81,16 @@ namespace AndroidSevice.DAL
                 default:
                     if (LoginID == "-1")
                     {
-                        tjL = "(1=1 ";
+                        tjL = "(1=1 and ";
                         tjR = "1=1) ";
                         dtName = "";
                     }
                     else
                     {
-                        if (PNum != "0") { tjL = "("; } else { tjL = "(1=1 "; }
+                        if (PNum != "0") { tjL = "("; } else { tjL = "(1=1 and "; }
                         if (KNum != "0")
                         {
-                            tjR = "(a.KTypeID=dt.KTypeID) and dt.LoginID='" + SqlSafe(LoginID) + "') ";
+                            tjR = "(a.KTypeID in(select KTypeID from t_LoginIDKType where LoginID='" + SqlSafe(LoginID) + "'))) ";
                             dtName = "";
                         }
                         else
@@ -99,8 +99,10 @@ namespace AndroidSevice.DAL
                             dtName = "";
                         }
                     }
-                    if (KTypeID_.Trim() != "")
+                    if (KTypeID_ != null && KTypeID_.Trim() != "")
                         KTypeID_ = "'" + SqlSafe(KTypeID_) + "'";
+                    else
+                        KTypeID_ = "b.ParentKTypeID";
                     
                     str.Append("select * from ");
                     str.Append("(select d.PTypeName,i.TypeName,a.SizeID,a.ColorID,(case a.ReMark when null then '' else a.ReMark end)ReMark,a.KTypeID,b.KTypeName,d.PTypeUnit,a.Number,d.PTypeClId,pt.ParentPTypeName, pt.PTypeNo, j.KTypeName ParentKTypeName ");

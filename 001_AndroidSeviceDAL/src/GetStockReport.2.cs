@@ -95,7 +95,7 @@ namespace AndroidSevice.DAL
                     strSql.Append(" From (        ");
                     strSql.Append(" SELECT distinct a.EProManName as EProMan,    ");
                     strSql.Append(" TOrderNum,Convert(int,a.TTotalNumber) as Propnum,c.TotalDetailTradePrice as TTotalMRB,     ");
-                    strSql.Append(" Convert(int,TransferNumber) as Fillnum,TProCode,Convert(int,e.FreeNum) as propnum_YF,    ");
+                    strSql.Append(" Convert(int,c.TransferNumber) as Fillnum,TProCode,Convert(int,e.FreeNum) as propnum_YF,    ");
                     strSql.Append(" Convert(int,e.TransferNumber) as Fillnum_YF,e.TotalDetailTradePrice as TTotalMRB_YF,    ");
                     strSql.Append(" f.FreeNum as propnum_FJSTF,g.ProvideName as ProvideName,Convert(int,f.TransferNumber) as Fillnum_FJSTF,    ");
                     strSql.Append(" f.TotalDetailTradePrice as TTotalMRB_FJSTF,a.CreateTime ,Class as Class,Aass as Aass     ");
@@ -113,7 +113,7 @@ namespace AndroidSevice.DAL
                     strSql.Append(") as l  INNER JOIN [TProOutOfLib] AS n ON l.TOrderNum = n.TProOutOfLibId     ");
                     strSql.Append(" left join TProvideInfo as m ON n.TProvideInfoId=m.TProvideInfoId ");
                     strSql.AppendFormat("  where convert(varchar(10),n.CreateTime,120)>='{0}' and convert(varchar(10),n.CreateTime,120)<='{1}' ", beginDate, endDate);
-                    strSql.Append(" group by Convert(varchar(10),n.CreateTime,120) ,l.Class,l.Aass,ProvideName ");
+                    strSql.Append(" group by Convert(varchar(10),n.CreateTime,120) ,l.Class,l.Aass,m.ProvideName ");
                     break;
                 case "ZYD": //医保系统
                     strSql.Append(" SELECT ProvideName,Convert(varchar(20),sum(propnum))+'/'+Convert(varchar(20),sum(Fillnum))  as num, ");

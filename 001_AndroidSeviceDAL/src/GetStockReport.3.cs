@@ -63,18 +63,18 @@ namespace AndroidSevice.DAL
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -174,20 +174,20 @@ A.PTypeBarCode,A.PTypeBarCode2,A.PTypeName AS PTypeName1,A.maxStockQty AS KTypeK
 A.tbInKeepingType AS tbInKeepingTypeID,A.tbInKeepingID,A.PTypePlace,A.PPTypeID,
 A.PTypeTreeID from (select pt.PTypeID,pt.PTypeCategory,pt.PTypeNumber,pt.PTypeName,pt.PTypeModel,pt.PTypeEditionID,pt.PTypeColor,
 pt.PTypeUnit,0 as InQty,Min(ISNULL(sn.Qty,0)) as OutQty,
-pt.PTypeBarCode,pt.PTypeBarCode2,0 as maxStockQty,0 as minStockQty,1 as tbInKeepingType,'" + KTypeID_ + @"',pt.PTypePlace,pt.PPTypeID,ty.PTypeTreeID");
+pt.PTypeBarCode,pt.PTypeBarCode2,0 as maxStockQty,0 as minStockQty,1 as tbInKeepingType,'" + KTypeID_ + @"' as tbInKeepingID,pt.PTypePlace,pt.PPTypeID,ty.PTypeTreeID");
                         strSql.Append(@" from tbPType pt inner join tbPTypeTree ty on pt.STypeID = ty.STypeID inner join tbBarcode zc on pt.PTypeBarCode=zc.Barcode 
 left outer join tbStockAccurate sn on sn.BarCode=pt.PTypeBarCode where  1=1 and zc.TypeID=1 and pt.Deleted=0
-" + strPTypeID + @" " + strSTypeID + @" " + strKTypeID + @"
+" + strPTypeID + @" " + strSTypeID + @" " + strKTypeID.Replace("St.KTypeID", "sn.KTypeID") + @"
 group by pt.PTypeID,pt.PTypeCategory,pt.PTypeNumber,pt.PTypeName,pt.PTypeModel,pt.PTypeEditionID,
 pt.PTypeColor,pt.PTypeUnit,pt.PTypeBarCode,pt.PTypeBarCode2,pt.PTypePlace,pt.PPTypeID,
 ty.PTypeTreeID) as A  left outer join tbLabelPrintTotal lpt on lpt.PTypeID= A.PTypeID 
 WHERE A.PPTypeID IN (SELECT PPTypeID FROM tbPType WHERE PTypeID= '" + PTypeID_ + @"' AND ( 'A' = 'A'))
 GROUP BY A.PTypeID,A.PTypeCategory,A.PTypeNumber,A.PTypeName,A.PTypeModel,A.PTypeEditionID,
-  A.PTypeColor,A.PTypeUnit,A.PTypeBarCode,A.PTypeBarCode2,A.PTypeStockHighLimit,A.PTypeStockLowLimit,A.tbInKeepingType,A.tbInKeepingID,
+  A.PTypeColor,A.PTypeUnit,A.PTypeBarCode,A.PTypeBarCode2,A.maxStockQty,A.minStockQty,A.tbInKeepingType,A.tbInKeepingID,
  A.PTypePlace,A.PPTypeID,A.PTypeTreeID,((case when sum(lpt.CountPrint2) is null then 0 else sum(lpt.CountPrint2) end)-(case when sum(lpt.ModeCount)  is null then 0 else  sum(lpt.ModeCount) end) + (case when sum(lpt.pCount) is null then 0 else sum(lpt.pCount) end)) ");
                         strSql.Append(@" ) AS AAA WHERE 1=1 ");
                         strSql.Append(@" AND PPTypeID IN(SELECT PPTypeID FROM tbPType WHERE PTypeID= '" + PTypeID_ + @"' AND ( 'A' = 'A')) " + strLimit);//各中心被限制商品类别，是否是父商品
-                        strSql.Append(@" AND ( (PTypeStockQty = 0)) ");
+                        strSql.Append(@" AND ( (PTypeStockQty = 0)) " + strOrderBy);
 
                     } break;
 
@@ -197,18 +197,18 @@ GROUP BY A.PTypeID,A.PTypeCategory,A.PTypeNumber,A.PTypeName,A.PTypeModel,A.PTyp
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -277,18 +277,18 @@ ORDER BY PTypeCategory DESC");
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -356,18 +356,18 @@ group by pt.PTypeID,PTypePlace,PTypeNumber,pt.PTypeUnit,PTypeCategory,PTypeName,
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -435,18 +435,18 @@ group by pt.PTypeID,PTypePlace,PTypeNumber,pt.PTypeUnit,PTypeCategory,PTypeName,
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -493,13 +493,13 @@ group by pt.PTypeID,PTypePlace,PTypeNumber,pt.PTypeUnit,PTypeCategory,PTypeName,
 (SELECT d.KTypeName KTypeName,PTypeNumber,pt.PTypeName,PTypeModel,KTypeID,PTypeName as PTypeName1,PTypePlace,s.PTypeColor,PTypeUnit,sum(case when sno.vTypeID>0 then -Qty else  (ISNULL(OutQty,0)+ISNULL(XOutQty,0)-ISNULL(InQty,0)-ISNULL(XInQty,0)) end) AS PTypeOutNum,CONVERT(decimal(18,4),PTypeBuyPriceTax) as PTypeBuyPriceTax,CONVERT(decimal(18,4),PTypeRetailPrice1) as PTypeRetailPrice1,pt.PTypeBarCode,pt.PTypeBarCode2,CONVERT(decimal(18,4),PTypeOldPrice) as PTypeOldPrice,PPTypeID,PTypeTreeID from tbPType pt
 left join tbStockOrderNumber sno on pt.PTypeBarCode=sno.SN
 INNER JOIN	tbStockRecord s ON pt.PTypeID = s.PTypeID inner join tbKType d on d.KTypeID=s.KTypeID ");
-                        strSql.Append(@" " + strPTypeID + " "+ strSTypeID+" AND "+ strKTypeID + @" WHERE PTypeOOrder=1
+                        strSql.Append(@" " + strPTypeID + " "+ strSTypeID+" "+ strKTypeID.Replace("St.KTypeID", "s.KTypeID") + @" WHERE PTypeOOrder=1
 GROUP BY PTypeEditionID,PTypeNumber,pt.PTypeName,PTypeModel,sno.Qty,sno.vTypeID,KTypeID,PTypeName,PTypePlace,s.PTypeColor,PTypeUnit,PTypeOldPrice,PTypeBuyPriceTax,PTypeRetailPrice1,PTypePlace,PTypeID,d.KTypeName,pt.PTypeBarCode,pt.PTypeBarCode2,PPTypeID,PTypeTreeID
-), ");
+) union all ");
                         strSql.Append(@"(SELECT '问题商品' as KTypeName,PTypeNumber,pt.PTypeName,PTypeModel,'" + KTypeID_ + @"',PTypeName as PTypeName1,PTypePlace,s.PTypeColor,PTypeUnit,sum(s.Qty) AS PTypeOutNum,CONVERT(decimal(18,4),PTypeBuyPriceTax) as PTypeBuyPriceTax,CONVERT(decimal(18,4),PTypeRetailPrice1) as PTypeRetailPrice1,pt.PTypeBarCode,pt.PTypeBarCode2,CONVERT(decimal(18,4),PTypeOldPrice) as PTypeOldPrice,PPTypeID,PTypeTreeID from tbPType pt
 INNER JOIN	tbBarStock s ON pt.PTypeBarCode = s.Barcode  ");
                         strSql.Append(@" " + strPTypeID + " " +strSTypeID + @" 
-GROUP BY PTypeEditionID,PTypeNumber,pt.PTypeName,PTypeModel,KTypeID,PTypeName,PTypePlace,s.PTypeColor,PTypeUnit,PTypeOldPrice,PTypeBuyPriceTax,PTypeRetailPrice1,PTypePlace,PTypeID,pt.PTypeBarCode,pt.PTypeBarCode2,PPTypeID,PTypeTreeID));
+GROUP BY PTypeEditionID,PTypeNumber,pt.PTypeName,PTypeModel,KTypeID,PTypeName,PTypePlace,s.PTypeColor,PTypeUnit,PTypeOldPrice,PTypeBuyPriceTax,PTypeRetailPrice1,PTypePlace,PTypeID,pt.PTypeBarCode,pt.PTypeBarCode2,PPTypeID,PTypeTreeID)) as outTab;
 ");
                     } break;
 
@@ -508,18 +508,18 @@ GROUP BY PTypeEditionID,PTypeNumber,pt.PTypeName,PTypeModel,KTypeID,PTypeName,PT
                         if (PTypeID_ == "") j = 0;
                         if (UserId == "")
                         {
-                            strPTypeID = " AND ";
+                            strPTypeID = "";
                             strKTypeID = "AND St.KTypeID in (SELECT KTypeID FROM tbKType WHERE Mode>0) ";
                         }
                         else
                         {
                             if (PNum == "0")
                             {
-                                strPTypeID = " AND ";
+                                strPTypeID = "";
                             }
                             else
                             {
-                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') AND ";
+                                strPTypeID = " AND PTypeID COLLATE Chinese_PRC_CI_AS in (SELECT PTypeID COLLATE Chinese_PRC_CI_AS  FROM  tbPTypeInkeeping WHERE UserID='" + UserId + "') ";
                                 strLimit = "";
                             }
                             if (KNum == "0")
@@ -573,7 +573,7 @@ group by PTypeBarCode,PTypeBarCode2,pt.PTypeID,KTypeName
 ");
                         strSql.Append(@"
                                         Union all(
-select KTypeName,PTypeBarCode,PTypeBarCode2,(SELECT SUM(ISNULL(ss.InQty,.0))-SUM(ISNULL(ss.OutQty,.0)) FROM tbStockSotring ss WHERE ss.PTypeID=pt.PTypeID " + strPTypeID + strKTypeID + @") as  PTypeOutNum from tbPType pt
+select KTypeName,PTypeBarCode,PTypeBarCode2,(SELECT SUM(ISNULL(ss.InQty,.0))-SUM(ISNULL(ss.OutQty,.0)) FROM tbStockSotring ss WHERE ss.PTypeID=pt.PTypeID " + strKTypeID.Replace("St.KTypeID", "ss.KTypeID") + @") as  PTypeOutNum from tbPType pt
 inner join tbKType d on d.KTypeID='" + KTypeID_ + @"'
 left join tbBarStock ss on ss.Barcode=pt.PTypeBarCode
 " + strPTypeID + strSTypeID + @" AND PTypeBarCode in (SELECT PTypeBarCode FROM tbPType WHERE PTypeEditionID in ('S002-4222','S002-4859') and Deleted=0)

@@ -104,7 +104,7 @@ namespace AndroidSevice.DAL
                     str.Append(" union all  ");
                     str.Append(" select p.BillNumber BillNumber_, ames.ParameterName BillTypeName,p.BillDate BillDate_,u.UserName,");
                     str.Append(" p.BillID,'' CustomerName,'' CustomerTel,'' CustomerTerraceName,p.CustomerID SupplierID, ");
-                    str.Append(" gi.GoodsName GoodsName,u.*,'' as cus,g.*, ");
+                    str.Append(" gi.GoodsName GoodsName,u.*,cus.*,g.*, ");
                     str.Append(" gi.GoodsID,gi.Specification,gi.Unit,");
                     str.Append(" case when ames.ParameterName in('其他入库','报溢单','其他出库','报损单','基础库存') then g.Num end Num, g.UnitPrice,");
                     str.Append(" case when ames.ParameterName in('其他入库','报溢单','其他出库','报损单','基础库存') then g.Amount end Amount,");
@@ -113,6 +113,7 @@ namespace AndroidSevice.DAL
                     str.Append(" ames.ParameterName ");
                     str.Append(" from InventoryBill p ");//--存货单据单
                     str.Append(" left join InventoryGoods g on p.BillID = g.BillID ");
+                    str.Append(" left join HYCustomer cus on p.CustomerID=cus.CustomerID ");
                     str.Append(" left join HYGoods gi on gi.GoodsID=g.GoodsID ");
                     str.Append(" left join HYUser u on u.UserID=p.UserID ");
                     str.Append(" left join (select * from HYParameter where TypeID='0') ames on ames.ParameterID=p.BillType ");

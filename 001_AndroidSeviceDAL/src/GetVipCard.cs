@@ -386,7 +386,7 @@ namespace AndroidSevice.DAL
                     if (CardType == "服务消费")
                     strWhere += " and OrderID NOT LIKE 'BB%' ";
                     if (VipCardCode != "")
-                    strWhere += " and VipCardCode = '" + SqlText(VipCardCode.Trim()) + "' ";
+                    strWhere += " and a.VipCardCode = '" + SqlText(VipCardCode.Trim()) + "' ";
                     if (VipCardName != "")
                     strWhere += " and VipCardName LIKE '%" + SqlText(VipCardName.Trim()) + "%' ";
                     if (VipCardPhone != "")
@@ -452,8 +452,8 @@ namespace AndroidSevice.DAL
                         strWhere += " and a.STypeID='" + SqlText(STypeID_) + "' ";
                     }
                     string strSql = " SELECT a.VipCardCode,a.VipCardName,a.CTypeID,b.CTypeName,a.STypeID,c.STypeName,a.SexID,d.ContactSexName,Mobile,Phone,QQ,Fax,Email,DocNumber, " +
-                               " Identification,ArName,ArPhone,ArFax,ArEmail,VipCardJianPin,VipCardAName,VipCardAPhone,VipCardAJianPin,convert(varchar(20),BirthDay,24) as BirthDay,Blood,e.BloodName,Addr,TotalMoney, " +
-                               " a.Money,convert(varchar(20),RegisterDate,24) as RegisterDate,a.RegisterSorceID,convert(varchar(20),LastShopDate,24) as LastShopDate,TotalNumber,VipCardJiFen,VipCardEJiFen,a.EditionName,a.IsMemberCard,CardNO, " +
+                               " Identification,ArName,ArPhone,ArFax,ArEmail,VipCardJianPin,VipCardAName,VipCardAPhone,VipCardAJianPin,convert(varchar(20),BirthDay,23) as BirthDay,Blood,e.BloodName,Addr,TotalMoney, " +
+                               " a.Money,convert(varchar(20),RegisterDate,23) as RegisterDate,a.RegisterSorceID,convert(varchar(20),LastShopDate,23) as LastShopDate,TotalNumber,VipCardJiFen,VipCardEJiFen,a.EditionName,a.IsMemberCard,CardNO, " +
                                " a.CardZT,a.Password," +
                                " Comment FROM dbo.Vip as a     " +
                                " LEFT OUTER JOIN dbo.Blood AS e on e.BloodID = a.BloodID " +

@@ -91,7 +91,7 @@ namespace AndroidSevice.DAL
                         // ATemp and atemp1 are constant zero columns, typed bit and decimal(18,2),
                         // so the returned table carries them with these types.
                         sqlStr.Append(" select cast(0 as bit) ATemp,cast(0 as decimal(18,  2)) atemp1,  pd.BrandName,   pd.ptypeid,pd.keyid pkeyid ");
-                        sqlStr.Append(" ,pd.PTypeName,pd.PNumber,pd.Model,pd.Color,pd.unit,ptypeid,ISNULL(LoginName,'无仓管')LoginName,isnull(kg.k3msg,'') msg,isnull(kg.k1,'') K1, ");
+                        sqlStr.Append(" ,pd.PTypeName,pd.PNumber,pd.Model,pd.Color,pd.unit,pd.ptypeid,ISNULL(LoginName,'无仓管')LoginName,isnull(kg.k3msg,'') msg,isnull(kg.k1,'') K1, ");
                         // Each cost and price column takes the latest 'P' Book row for the item by
                         // autoid, and is NULL when there is none.
                         sqlStr.Append(" (select top 1 PCost from Book where ptypeid= indetail.ptypeid and book='P' order by autoid desc ");

@@ -421,7 +421,7 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             string str = "";
             for (int i = 1; i <= strWhere.Length / 5; i++)
-                str += ",''" + strWhere.Substring(0, i * 5) + "''";
+                str += (i > 1 ? "," : "") + "'" + strWhere.Substring(0, i * 5).Replace("'", "''") + "'";
             switch (editionname)
             {
                 case "WebWt3159":
@@ -430,8 +430,8 @@ namespace AndroidSevice.DAL
                     strSql.Append("v1.InOutFactoryDate AS 出入库日期, v1.GoodsNumber AS 流水号, v1.ProduceDate AS 生产日期,");
                     strSql.Append("v1.ValidDate AS 有效日期, v1.Serial AS  入库单号, v1.GoodsOrder AS 订单号, v1.Qty AS 数量,");
                     strSql.Append("v1.Price AS 单价, v1.Total AS 金额  ");
-                    strSql.Append("FROM GoodsStocks v1,tsptxa v2 ");
-                    strSql.Append("WHERE v1.PTypeID_ in(select vchhcode from tsptxa where vchprotype in(" + str + ")))");
+                    strSql.Append("FROM GoodsStocks v1 ");
+                    strSql.Append("WHERE v1.PTypeID_ in(select vchhcode from tsptxa where vchprotype in(" + str + "))");
                     break;
                 case "WebWt5158":
                 case "WebWt5217":
@@ -461,8 +461,8 @@ namespace AndroidSevice.DAL
                     strSql.Append("v1.InOutFactoryDate AS 出入库日期, v1.GoodsNumber AS 流水号, v1.ProduceDate AS 生产日期,");
                     strSql.Append("v1.ValidDate AS 有效日期, v1.Serial AS  入库单号, v1.GoodsOrder AS 订单号, v1.Qty AS 数量,");
                     strSql.Append("v1.Price AS 单价, v1.Total AS 金额 ");
-                    strSql.Append("FROM GoodsStocks v1,ptftxa v2 ");
-                    strSql.Append("WHERE v1.PTypeID_ in(select vchptfcode from ptftxa where vchptftype in(" + str + ")))");
+                    strSql.Append("FROM GoodsStocks v1 ");
+                    strSql.Append("WHERE v1.PTypeID_ in(select vchptfcode from ptftxa where vchptftype in(" + str + "))");
                     break;
                 case "WebWt01695":
                 case "WebWt01803":
@@ -487,8 +487,8 @@ namespace AndroidSevice.DAL
                     strSql.Append("v1.InOutFactoryDate AS 出入库日期, v1.GoodsNumber AS 流水号, v1.ProduceDate AS 生产日期,");
                     strSql.Append("v1.ValidDate AS 有效日期, v1.Serial AS  入库单号, v1.GoodsOrder AS 订单号, v1.Qty AS 数量,");
                     strSql.Append("v1.Price AS 单价, v1.Total AS 金额 ");
-                    strSql.Append("FROM GoodsStocks v1,clstxa v2 ");
-                    strSql.Append("WHERE v1.PTypeID_ in(select vchclscode from clstxa where vchclstype in(" + str + ")))");
+                    strSql.Append("FROM GoodsStocks v1 ");
+                    strSql.Append("WHERE v1.PTypeID_ in(select vchclscode from clstxa where vchclstype in(" + str + "))");
                     break;
                 default:
                     strSql.Append("select");

@@ -140,10 +140,10 @@ namespace AndroidSevice.DAL
             {
 
             }
-            if (tabledatas.Rows.Count > 0)
+            if (tabledatas.Rows.Count > 0 && !(tabledatas.Rows[0]["image"] is DBNull))
             {
-                // Only the first row is used. A NULL image arrives as DBNull, and this cast throws
-                // outside the try.
+                // Only the first row is used. A NULL image arrives as DBNull and is returned as ""
+                // like a missing picture.
                 byte[] Binary = (byte[])tabledatas.Rows[0]["image"];
                 // Base64 turns every 3 bytes into 4 characters, so 3 bytes give 4 characters and 4
                 // bytes give 8 with padding.

@@ -43,7 +43,7 @@ namespace AndroidSevice.DAL
                     if ((int.Parse(dt.Rows[0][0].ToString()) > 0)) return "编码已存在！";
 
 
-                    CmdText = "select count(*) from cm where typeid='" + SqlText(product.PtypeID) + "' and typeid='" + SqlText(product.PtypeID) + "' and ss=0";
+                    CmdText = "select count(*) from cm where ptype='" + SqlText(product.UserCode) + "' and typeid<>'" + SqlText(product.PtypeID) + "' and ss=0";
                     dt = Stock.Query(CmdText).Tables[0];
                     if ((int.Parse(dt.Rows[0][0].ToString()) > 0)) return "编码重复！";
                     try
@@ -261,25 +261,25 @@ namespace AndroidSevice.DAL
 
 
                     StringBuilder priceSql = new StringBuilder();
-                    priceSql.Append((product.BuyPrice1.Trim() == "" ? "0" : SqlNumber(product.BuyPrice1.Trim())) + "," +
-                        (product.BuyPrice2.Trim() == "" ? "0" : SqlNumber(product.BuyPrice2)) + "," +
-                        (product.BuyPrice3.Trim() == "" ? "0" : SqlNumber(product.BuyPrice3)) + "," +
-                        (product.BuyPrice4.Trim() == "" ? "0" : SqlNumber(product.BuyPrice4)) + "," +
+                    priceSql.Append("update cm set ptype39=" + (product.BuyPrice1.Trim() == "" ? "0" : SqlNumber(product.BuyPrice1.Trim())) + ",ptype40=" +
+                        (product.BuyPrice2.Trim() == "" ? "0" : SqlNumber(product.BuyPrice2)) + ",ptype41=" +
+                        (product.BuyPrice3.Trim() == "" ? "0" : SqlNumber(product.BuyPrice3)) + ",ptype42=" +
+                        (product.BuyPrice4.Trim() == "" ? "0" : SqlNumber(product.BuyPrice4)) + ",ptype43=" +
                         (product.BuyPrice5.Trim() == "" ? "0" : SqlNumber(product.BuyPrice5)) + ",");
 
 
-                    priceSql.Append((product.SalePrice1.Trim() == "" ? "0" : SqlNumber(product.SalePrice1.Trim())) + "," +
-                    (product.SalePrice2.Trim() == "" ? "0" : SqlNumber(product.SalePrice2)) + "," +
-                    (product.SalePrice3.Trim() == "" ? "0" : SqlNumber(product.SalePrice3)) + "," +
-                    (product.SalePrice4.Trim() == "" ? "0" : SqlNumber(product.SalePrice4)) + "," +
-                    (product.SalePrice5.Trim() == "" ? "0" : SqlNumber(product.SalePrice5)) + "," +
+                    priceSql.Append("ptype45=" + (product.SalePrice1.Trim() == "" ? "0" : SqlNumber(product.SalePrice1.Trim())) + ",ptype46=" +
+                    (product.SalePrice2.Trim() == "" ? "0" : SqlNumber(product.SalePrice2)) + ",ptype47=" +
+                    (product.SalePrice3.Trim() == "" ? "0" : SqlNumber(product.SalePrice3)) + ",ptype48=" +
+                    (product.SalePrice4.Trim() == "" ? "0" : SqlNumber(product.SalePrice4)) + ",ptype49=" +
+                    (product.SalePrice5.Trim() == "" ? "0" : SqlNumber(product.SalePrice5)) + ",ptype50=" +
                     (product.SalePrice6.Trim() == "" ? "0" : SqlNumber(product.SalePrice6)) + ",");
 
 
-                    priceSql.Append((product.SalePrice7.Trim() == "" ? "0" : SqlNumber(product.SalePrice7)) + "," +
-                        (product.RetailPrice.Trim() == "" ? "0" : SqlNumber(product.RetailPrice)) + "," +
-                        (product.TopSalePrice.Trim() == "" ? "0" : SqlNumber(product.TopSalePrice)) + "," +
-                        (product.TopBuyPrice.Trim() == "" ? "0" : SqlNumber(product.TopBuyPrice)) + "," +
+                    priceSql.Append("ptype51=" + (product.SalePrice7.Trim() == "" ? "0" : SqlNumber(product.SalePrice7)) + ",ptype55=" +
+                        (product.RetailPrice.Trim() == "" ? "0" : SqlNumber(product.RetailPrice)) + ",ptype56=" +
+                        (product.TopSalePrice.Trim() == "" ? "0" : SqlNumber(product.TopSalePrice)) + ",ptype44=" +
+                        (product.TopBuyPrice.Trim() == "" ? "0" : SqlNumber(product.TopBuyPrice)) + ",ptype57=" +
                         (product.LowSalePrice.Trim() == "" ? "0" : SqlNumber(product.LowSalePrice)) + ",");
 
                     priceSql.Append("isee=1 where typeid=" + SqlNumber(product.PtypeID) + "");
@@ -389,8 +389,8 @@ namespace AndroidSevice.DAL
                     values["CmCode"] = "";
                     values["PackageCount"] = 0;
                     values["MultipleOf"] = "1";
-                    values["NamePy"] = product.FullName;
-                    values["UserCode"] = product.NamePy;
+                    values["NamePy"] = product.NamePy;
+                    values["UserCode"] = product.UserCode;
                     values["Standard"] = product.Standard;
                     values["Type"] = product.Type;
                     values["Area"] = product.Area;

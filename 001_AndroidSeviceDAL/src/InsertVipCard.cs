@@ -336,7 +336,11 @@ namespace AndroidSevice.DAL
 
                         Dcode = "";
                         if (dt.Rows.Count > 0)
+                        {
                             Dcode = dt.Rows[0][0].ToString().Trim();
+                            if (Dcode != "" && !string.IsNullOrEmpty(back.Graph))
+                                stock.Writre(" UPDATE dbo.JC_InitData4CardDetail SET JC_InitData4CardDetail.Appendix = @BugPic WHERE  Dcode = " + Dcode + " ", Convert.FromBase64String(back.Graph));
+                        }
                         else
                         {
                             DataTable check = stock.Query("Select Dcode,* from JC_InitData4CardDetail where Carddetail_INFO4USE  like '" + EscapeSql(back.CardNO) + "_" + EscapeSql(back.Person) + "'").Tables[0];

@@ -23,6 +23,14 @@ namespace LanvaTro
             return "'" + (value ?? "").Replace("'", "''") + "'";
         }
 
+        private static string DateRange(string column, string bdate, string edate)
+        {
+            string cond = bdate.Trim() != "" ? column + ">='" + bdate.Replace("'", "''") + " 0:0:0'" : "";
+            if (edate.Trim() != "")
+                cond += (cond != "" ? " and " : "") + column + "<='" + edate.Replace("'", "''") + " 23:59:59'";
+            return cond;
+        }
+
         /// <summary>
         /// Returns the top-level categories (Pid '0'), excluding Parameter3 '401', in display
         /// order.
@@ -57,9 +65,9 @@ namespace LanvaTro
             string strSql2 = "";
             string date = "";
             // A row passes if either Parameter35 or Updatedate is in range. The end date is
-            // extended to 23:59:59 so the whole last day counts.
+            // extended to 23:59:59 so the whole last day counts; a blank bound is left out.
             if (bdate.Trim() != "" || edate.Trim() != "")
-                date = " and ((Parameter35>='" + bdate.Replace("'", "''") + " 0:0:0' and Parameter35<='" + edate.Replace("'", "''") + " 23:59:59') or (Updatedate>='" + bdate.Replace("'", "''") + " 0:0:0' and Updatedate<='" + edate.Replace("'", "''") + " 23:59:59'))";
+                date = " and ((" + DateRange("Parameter35", bdate, edate) + ") or (" + DateRange("Updatedate", bdate, edate) + "))";
             // Each optional filter starts with " and" so it can follow the fixed where clause in
             // any combination.
             if (btypeid.Trim() != "")

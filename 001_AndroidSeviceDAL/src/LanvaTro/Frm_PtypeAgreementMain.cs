@@ -160,7 +160,7 @@ namespace LanvaTro
         {
             DataTable dt = new DataTable();
 
-            string sql = @"SELECT  FMASTERTABLE.*  FROM [dbo].[Frm_PtypeAgreement] AS FMASTERTABLE  WHERE FMASTERTABLE.FID='" + SqlValue(billid) + "'";
+            string sql = @"SELECT  FSUBTABLE.*  FROM [dbo].[Frm_PtypeAgreementEntry] AS FSUBTABLE  WHERE FSUBTABLE.FID='" + SqlValue(billid) + "' ORDER BY FSUBTABLE.FENTRYID ASC";
 
             dt = stock.Query(sql).Tables[0];
 

@@ -126,7 +126,7 @@ dbo.udft_Touchlist(
 ,convert(varchar(10),GETDATE()-1,120) drr
 from tmyyn+)
  j2 on 1=1
-"+ string.Format(@" where j1.ptype_id ={0} AND j1.brand_id={1}", PTypeID, BTypeID)+@"");
+"+ string.Format(@" where j1.ptype_id in ({0}) AND j1.brand_id={1}", PTypeID, BTypeID)+@"");
                     stock.sql_table(strSql.ToString(), datatable);
                     break;
                 case "16TG":

@@ -124,7 +124,7 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
 
             StringBuilder strTemp = new StringBuilder();
-            string strsql = "select CustomID,Tel,CustomName,Sheng,shi,Xian,Address,LoginName,alpha,LalClass,YouBian,submenu,trade,DepartmentName,UserAcount,MyCustomerType.TypeName as typename,QualificationName+'（'+case when datediff(day,getdate(),QualificationDate) <0 then '已过期' else Convert(varchar,datediff(day,getdate(),QualificationDate))+'天' end +'）' as QualificationName,SaleAreaName+'（资料填写：'+Convert(varchar,SalePC)+'%；市容：'+CONVERT(varchar,SaleMarketCapacity)+'%；覆盖率：'+CONVERT(varchar,SaleCoverage)+'%）' as SaleAreaName,IndustryTypeName from T_BLL_MyCustomerNetwork";
+            string strsql = "select CustomID,Tel,CustomName,Sheng,shi,Xian,Address,LoginName,alpha,LalClass,YouBian,submenu,trade,DepartmentName,UserAcount,TypeName as typename,QualificationName+'（'+case when datediff(day,getdate(),QualificationDate) <0 then '已过期' else Convert(varchar,datediff(day,getdate(),QualificationDate))+'天' end +'）' as QualificationName,SaleAreaName+'（资料填写：'+Convert(varchar,SalePC)+'%；市容：'+CONVERT(varchar,SaleMarketCapacity)+'%；覆盖率：'+CONVERT(varchar,SaleCoverage)+'%）' as SaleAreaName,IndustryTypeName from T_BLL_MyCustomerNetwork where 1=1 ";
             if (!string.IsNullOrEmpty(loginid))
             {
                 strTemp = strTemp.Append("  and Loginid='" + SafeSql(loginid) + "'");
@@ -241,7 +241,7 @@ namespace AndroidSevice.DAL
 
         public DataTable GetDataIndustryType(DbHelperSQL stock, string where, int pageSize, int pIndex, ref int recordCount, string order)
         {
-            string strSql = "select count(*) from PtypeIndustryType where 1 = 1" + where + order;
+            string strSql = "select count(*) from PtypeIndustryType where 1 = 1" + where;
 
             DataTable dt = stock.Query(strSql).Tables[0];
             recordCount = int.Parse(dt.Rows[0][0].ToString());

@@ -488,6 +488,10 @@ namespace AndroidSevice.DAL
                     strSql.Append(" FROM PTypeBarCode ");
                     strSql.Append(" WHERE (SizeBar NOT LIKE 'PB%') AND left(PTypeID_,1)!='P' and left(PTypeID_,1)!='Z' and left(PTypeID_,1)!='B' AND left(FullBarCode,5)='25461' AND SizeBar NOT IN  ('00','001')  and PTypeID_ Not like '%[%'  and Right(SizeBar,1)='0' and Not ColorBar is null");
                     strSql.Append(" AND FullBarCode NOT IN (SELECT FullBarCode FROM (SELECT FullBarCode, COUNT(FullBarCode) AS a FROM [Android].[dbo].[PTypeBarCode] GROUP BY FullBarCode) A WHERE A.a>1)");
+                    if (strWhere.Trim() != "")
+                    {
+                        strSql.Append(" AND " + strWhere);
+                    }
                     break;
                 case "东莞凯茂":
                     strSql.Append("select FullBarCode,PTypeID_,UnitID_,ColorID,ColorName,ColorBar,SizeID,SizeName,SizeBar,SysRow,Comment ");
@@ -681,7 +685,7 @@ namespace AndroidSevice.DAL
 			}
 			else
 			{
-				strSql.Append("order by T. asc");
+				strSql.Append("order by T.FullBarCode asc");
 			}
 			strSql.Append(")AS Row, T.*  from PTypeBarCode T ");
 			if (!string.IsNullOrEmpty(strWhere.Trim()))

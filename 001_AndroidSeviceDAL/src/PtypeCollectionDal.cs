@@ -139,7 +139,7 @@ namespace AndroidSevice.DAL
                 strSql.Append("select top " + pageSize + " * from `Belrator_PtypeCollection` ");
                 strSql.Append(" where Nub not in ( ");
                 strSql.Append("select top " + (pageSize * (pIndex - 1)) + " Nub from `Belrator_PtypeCollection` ");
-                strSql.Append(" where 1=1 " + strWhere + order + ") " + strWhere);
+                strSql.Append(" where 1=1 " + strWhere + order + ") " + strWhere + order);
 
                 string cc1 = "Select count(1) FROM `Belrator_PtypeCollection` where 1=1" + strWhere;
                 DataTable ddd1 = stock.Query(cc1).Tables[0];

@@ -196,7 +196,7 @@ namespace AndroidSevice.DAL
             }
             else
             {
-                strSql.Append("order by T. desc");
+                strSql.Append("order by T.RightID desc");
             }
             strSql.Append(")AS Row, T.*  from Ralmevel_KRight T ");
             if (!string.IsNullOrEmpty(strWhere.Trim()))

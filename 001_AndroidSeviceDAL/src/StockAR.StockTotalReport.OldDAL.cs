@@ -191,7 +191,7 @@ namespace AndroidSevice.DAL
                         }
                         else if (PNum == "")
                         {
-                            str3 = @" and B.FBillerID in('" + loginSql + @"'));";
+                            str3 = @" and B.FBillerID in('" + loginSql + @"')";
                             str4 = @" and B.FCheckerID in('" + loginSql + @"')";
                             str5 = @" and B.FSManagerID in('" + loginSql + @"')";
                             str6 = @" and B.FFManagerID in('" + loginSql + @"')";
@@ -209,17 +209,17 @@ namespace AndroidSevice.DAL
                     // and 3 uses FDCStockID. The counts are summed into one row.
                     sb.Append(@"select sum(GoodsNumber) as GoodsNumber from (");
                     sb.Append(@"select count(*) as GoodsNumber from ICStockBill B");
-                    sb.Append(@" where B.FManagerType=1 " + str3 + @" and B.KTypeID in(" + KTypeID_ + @") and B.FStatus=0");
+                    sb.Append(@" where B.FManagerType=1 " + str3 + (string.IsNullOrEmpty(KTypeID_) ? "" : @" and B.KTypeID in(" + KTypeID_ + @")") + @" and B.FStatus=0");
                     // UNION ALL is required here. With plain UNION, equal counts collapse: counts
                     // 3, 3, 0, 1 would sum to 4 instead of 7.
                     sb.Append(@" union all select count(*) as GoodsNumber from ICStockBill B");
-                    sb.Append(@" where B.FManagerType=1 " + str4 + @" and B.FSCStockID in(" + KTypeID_ + @") and B.FStatus=1");
+                    sb.Append(@" where B.FManagerType=1 " + str4 + (string.IsNullOrEmpty(KTypeID_) ? "" : @" and B.FSCStockID in(" + KTypeID_ + @")") + @" and B.FStatus=1");
                     sb.Append(@" union all");
                     sb.Append(@" select count(*) as GoodsNumber from ICStockBill B");
-                    sb.Append(@" where B.FManagerType=1 " + str5 + @" and B.FSCStockID in(" + KTypeID_ + @") and B.FStatus=2");
+                    sb.Append(@" where B.FManagerType=1 " + str5 + (string.IsNullOrEmpty(KTypeID_) ? "" : @" and B.FSCStockID in(" + KTypeID_ + @")") + @" and B.FStatus=2");
                     sb.Append(@" union all");
                     sb.Append(@" select count(*) as GoodsNumber from ICStockBill B");
-                    sb.Append(@" where B.FManagerType=1 " + str6 + @" and B.FDCStockID in(" + KTypeID_ + @") and B.FStatus=3");
+                    sb.Append(@" where B.FManagerType=1 " + str6 + (string.IsNullOrEmpty(KTypeID_) ? "" : @" and B.FDCStockID in(" + KTypeID_ + @")") + @" and B.FStatus=3");
                     sb.Append(@") as t");
                     dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
                     if (!dt.Columns.Contains("GoodsNumber"))

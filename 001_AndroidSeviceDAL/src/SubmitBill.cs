@@ -117,6 +117,7 @@ namespace AndroidSevice.DAL
             parameters[3] = new SqlParameter("@yanshouid", yanshouid);
             parameters[4] = new SqlParameter("@tag", "");
             parameters[5] = new SqlParameter("@etypeid", etypeid);
+            parameters[6] = new SqlParameter("@BILLNUMBERID", BillNumberID);
 
             if (stock.IsRunProcedure("ERP.SUBMITBILL.pro_PHFZToPhone", parameters))
                 return true;

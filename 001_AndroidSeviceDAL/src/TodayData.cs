@@ -210,7 +210,7 @@ namespace AndroidSevice.DAL
                     else
                         sql = "and (dtDate >='" + StartTime + "' and dtDate<='" + EndTime + "')";
                     if (stypeid != "") sql += " and BetType='" + stypeid + "'";
-                    strSql.Append("SELECT LoginID,UserName,parentagent,agent,vise,stock,Open_Time,(ok+okHistory) AS ok,(ChildAgentMoney+ChildAgentMoneyHistory) AS ChildAgentMoney,(ChildAgentProfit+ChildAgentProfitHistory) AS ChildAgentProfit,(VisitorGelt+VisitorJur) AS VisitorGelt,(VisitorProfit+VisitorProfitHistory) AS VisitorProfit,(Gelt+GeltHistory) AS Gelt,(jur+jurHistory) AS jur,(Financing+FinancingHistory) AS Financing,(InOutCash+InOutCashHistory) AS InOutCash ");
+                    strSql.Append("SELECT a.LoginID,a.UserName,a.parentagent,a.agent,a.vise,a.stock,a.Open_Time,(ok+ISNULL(okHistory,0)) AS ok,(ChildAgentMoney+ISNULL(ChildAgentMoneyHistory,0)) AS ChildAgentMoney,(ChildAgentProfit+ISNULL(ChildAgentProfitHistory,0)) AS ChildAgentProfit,(VisitorGelt+ISNULL(VisitorGleltHistory,0)) AS VisitorGelt,(VisitorProfit+ISNULL(VisitorProfitHistory,0)) AS VisitorProfit,(Gelt+ISNULL(GeltHistory,0)) AS Gelt,(jur+ISNULL(jurHistory,0)) AS jur,(Financing+ISNULL(FinancingHistory,0)) AS Financing,(InOutCash+ISNULL(InOutCashHistory,0)) AS InOutCash ");
                     strSql.Append(" FROM ( ");
                     strSql.Append("SELECT LoginID,UserName,parentagent,agent,vise,stock,Open_Time, ");
                     strSql.Append("SUM(ok) AS ok, ");

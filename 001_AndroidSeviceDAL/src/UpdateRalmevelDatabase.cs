@@ -327,7 +327,10 @@ namespace AndroidSevice.DAL
                         // database; it holds one entry named DbName.zdat, which is the fresh
                         // export. ZipFile catches its own exceptions, so the catch below only sees
                         // failures from the delete and move steps.
-                        ZipFile(pathfile + DbName + ".zdat", pathfile + DbName + ".sqlite", out err);
+                        if (!ZipFile(pathfile + DbName + ".zdat", pathfile + DbName + ".sqlite", out err))
+                        {
+                            return path;
+                        }
 
                         // The stamp is written only here, after the new package is in place. An
                         // export that fails or returns early keeps the old stamp, so the next call
@@ -341,9 +344,8 @@ namespace AndroidSevice.DAL
                     }
                     catch (Exception ex)
                     {
-                        // Fallback name: the last two characters are dropped and .sqlite is
-                        // appended, so Shop<stamp>.zdat becomes Shop<stamp>.zd.sqlite.
-                        path = pathname.Substring(0, pathname.Length - 2) + ".sqlite";
+                        // A failed delete or move returns the failure result 不能更新.
+                        path = "不能更新";
                     }
                 }
 
@@ -368,9 +370,9 @@ namespace AndroidSevice.DAL
 
             string filevalue = "";
 
-            // lock(this) only serializes calls on this same instance, and it covers only the
-            // reads. The stamp update and the export below run outside it.
-            lock (this)
+            // The static lock covers the reads and the stamp update across all instances. The
+            // export below runs outside it.
+            lock (ObjectLock)
             {
 
 
@@ -404,7 +406,6 @@ namespace AndroidSevice.DAL
                 }
 
 
-            }
 
             // Unlike UpdateRalmevelDatabases, the stamp is written before the export starts and claims
             // a ten-minute window. With a stamp of 10:00:00, a call at 10:09:59 gives 9.98 minutes
@@ -430,6 +431,8 @@ namespace AndroidSevice.DAL
             }
 
 
+
+            }
 
             //停止之前启用用户
             string messageway = "select top 1 MessageWay from Pub_Dbname where Ischange=1";
@@ -643,7 +646,10 @@ namespace AndroidSevice.DAL
 
                     fi.MoveTo(Path.Combine(pathfile + DbName + "temp.sqlite"));
 
-                    ZipFile(pathfile + DbName + "temp.sqlite", pathfile + DbName + ".sqlite", out err);
+                    if (!ZipFile(pathfile + DbName + "temp.sqlite", pathfile + DbName + ".sqlite", out err))
+                    {
+                        return path;
+                    }
 
                     // On success the stamp is cleared to an empty string, so the ten-minute wait
                     // applies only while a build is running, or after one that stopped before
@@ -656,9 +662,8 @@ namespace AndroidSevice.DAL
                 }
                 catch (Exception ex)
                 {
-                    // Same fallback as in UpdateRalmevelDatabases: Shop<stamp>temp.sqlite becomes
-                    // Shop<stamp>temp.sqli.sqlite.
-                    path = pathname.Substring(0, pathname.Length - 2) + ".sqlite";
+                    // As in UpdateRalmevelDatabases, a failed delete or move returns 不能更新.
+                    path = "不能更新";
                 }
             }
 
@@ -784,15 +789,17 @@ namespace AndroidSevice.DAL
 
                     fi.MoveTo(Path.Combine(pathfile + DbName + "temp.sqlite"));
 
-                    ZipFile(pathfile + DbName + "temp.sqlite", (pathfile + DbName + "Pic.sqlite"), out err);
+                    if (!ZipFile(pathfile + DbName + "temp.sqlite", (pathfile + DbName + "Pic.sqlite"), out err))
+                    {
+                        return path;
+                    }
                     path = DbName + "Pic.sqlite";
 
                 }
                 catch (Exception ex)
                 {
-                    // Same fallback: the last two characters of pathname are dropped and .sqlite
-                    // is appended.
-                    path = pathname.Substring(0, pathname.Length - 2) + ".sqlite";
+                    // A failed delete or move returns the failure result 不能更新.
+                    path = "不能更新";
                 }
             }
 

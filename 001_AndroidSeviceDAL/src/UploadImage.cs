@@ -148,11 +148,11 @@ namespace AndroidSevice.DAL
             if (sortid.Trim() == "0") strWhereSummary = " order by BillDate desc,createtime desc";
             else if (sortid.Trim() == "1") strWhereSummary = " order by BillDate";
             else if (sortid.Trim() == "2") strWhereSummary = " order by createtime desc";
-            // Either bound alone turns the date filter on, but both parameters are always bound
-            // together.
+            // Either bound alone turns the date filter on and a blank bound is left out, but both
+            // parameters are always bound together.
             if (bdate.Trim() != "" || edate.Trim() != "")
             {
-                strWhere += " and BillDate between @bdate and @edate";
+                strWhere += bdate.Trim() == "" ? " and BillDate<=@edate" : edate.Trim() == "" ? " and BillDate>=@bdate" : " and BillDate between @bdate and @edate";
                 parameters.Add(new SqlParameter("@bdate", bdate));
                 parameters.Add(new SqlParameter("@edate", edate));
             }

@@ -40,7 +40,6 @@ namespace AndroidSevice.DAL.财贸
             sb.Append("cmaker nvarchar(20) default '',");
             sb.Append("dstatedate datetime ,");
             sb.Append("ts timestamp ,");
-            sb.Append("CorpID nvarchar(8) default '' ,");
             sb.Append("isyn BIT DEFAULT 0 NOT NULL ");
             sb.Append(")");
             sb.Append("update bas_pricetype set ");

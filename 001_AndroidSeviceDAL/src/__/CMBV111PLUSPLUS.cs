@@ -250,7 +250,7 @@ strSql.Append("GROUP BY  c.Memo,a.Thesamecommentsname1,a.Thesamecommentsname2  \
             sqlselect = "Select uuid,xbdname,Thesamecommentsname1,Thesamecommentsname2,Price,Price1,Price2,Price3,Price4,beizhu1,beizhu2,beizhu3,beizhu4,beizhu5,beizhu6 From Belrator_HandbillssumPauP ";
             blok = SQLiteFill.SQLiteDataFill(stock, sqlselect, "Belrator_HandbillssumPauP", connectstr, EditionName);
             if (!blok) { return ret; }
-            sqlselect = "Select uuid,xbdname,Thesamecommentsname1,Thesamecommentsname2,val,val1,val2 From Belrator_HandbillssumPauPY ";
+            sqlselect = "Select uuid,xbdname,Thesamecommentsname1,Thesamecommentsname2,Price,Price1,Price2,Price3,Price4 From Belrator_HandbillssumPauPY ";
             blok = SQLiteFill.SQLiteDataFill(stock, sqlselect, "Belrator_HandbillssumPauPY", connectstr, EditionName);
             if (!blok) { return ret; }
             sqlselect = "Select xbdname,Details,Imeino,countno,Thesamecommentsname1,Thesamecommentsname2,clientguid,serialno From Belrator_Handbillssum ";

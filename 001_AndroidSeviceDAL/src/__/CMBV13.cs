@@ -65,21 +65,21 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("create table Belrator_BasicInfoData( ");
             // The identity seed comes from the current date in yyyyMMdd form followed by 0001. It
             // applies only when this statement creates the table.
-            strSql.Append("		[NO] [int] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd0001") + ",1),");
+            strSql.Append("		[NO] [bigint] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd0001") + ",1),");
             strSql.Append("		[mySQL] [nvarchar](50) NULL,");
             strSql.Append("		[ModeType] [int]  NOT NULL");
             strSql.Append(") ");
-            strSql.Append("ALTER TABLE [dbo].[Belrator_BasicInfoData]");
+            strSql.Append("ALTER TABLE [dbo].[Belrator_BasicInfoData] SET (LOCK_ESCALATION = TABLE)");
             result = stock.ExecuteSql(strSql.ToString());
             if (result < 0) return bReturn;
             strSql.Length = 0;
             strSql.Append("if (OBJECT_ID(N'[dbo].[Belrator_TableValueHelper]',N'U') IS NULL)");
             strSql.Append("create table Belrator_TableValueHelper( ");
-            strSql.Append("		[NO] [int] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd0001") + ",1),");
+            strSql.Append("		[NO] [bigint] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd0001") + ",1),");
             strSql.Append("		[TableName] [nvarchar](50) NULL,");
             strSql.Append("		[mypk] [int]  NOT NULL");
             strSql.Append(") ");
-            strSql.Append("ALTER TABLE [dbo].[Belrator_TableValueHelper]");
+            strSql.Append("ALTER TABLE [dbo].[Belrator_TableValueHelper] SET (LOCK_ESCALATION = TABLE)");
             result = stock.ExecuteSql(strSql.ToString());
             if (result < 0) return bReturn;
             Dictionary<string, object> dicParam = new Dictionary<string, object>();

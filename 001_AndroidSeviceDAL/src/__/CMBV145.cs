@@ -58,9 +58,9 @@ namespace AndroidSevice.DAL.财贸
             if (editionname == "sw" || editionname == "swwjs" || editionname == "tob" || editionname == "tobwjs" || editionname == "dps")
             {
                 sql.Length = 0;
-                // No existence check is made before this insert. The row has PRI_TYPE 0, so
+                // The insert is skipped when a PRI_TYPE 0 row already exists. The row has PRI_TYPE 0, so
                 // neither branch of the earlier update matches it.
-                sql.Append(@"INSERT INTO PT_T_PriceType(PRI_TYPE,PRI_TYPE_NAME,PRI_STATUS,PRI_FLAG,PRI_REMARK) VALUES (0, '原价', 1, 0, 'Single');");
+                sql.Append(@"INSERT INTO PT_T_PriceType(PRI_TYPE,PRI_TYPE_NAME,PRI_STATUS,PRI_FLAG,PRI_REMARK) SELECT 0, '原价', 1, 0, 'Single' WHERE NOT EXISTS (SELECT 1 FROM PT_T_PriceType WHERE PRI_TYPE=0);");
                 i = stock.ExecuteSql(sql.ToString());
                 if (i < 0) return result;
             }
@@ -118,7 +118,7 @@ namespace AndroidSevice.DAL.财贸
             string sqlprice = "";
             // The collation is upper-cased so that the case-sensitive comparisons below can use
             // upper-case literals.
-            string sql_collate = @"select @aa=upper(SERVERPROPERTY('Collation')) ";
+            string sql_collate = @"select upper(convert(varchar(128),SERVERPROPERTY('Collation'))) ";
             DataTable dt = stock.Query(sql_collate).Tables[0];
             if (dt.Rows.Count > 0)
             {

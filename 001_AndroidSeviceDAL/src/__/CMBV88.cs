@@ -262,7 +262,7 @@ namespace AndroidSevice.DAL.财贸
                         // Page i skips the first i*1000 Codes. Page 0 uses "top 0", an empty set,
                         // so it reads the first 1000 rows, and page 2 skips 2000. Every page is
                         // written to the same GoodsInfoData target.
-                        sql = "select top 1000 * from GoodsInfoData where Code not in (select top " + start + " Code from GoodsInfoData)";
+                        sql = "select top 1000 * from GoodsInfoData where Code not in (select top " + start + " Code from GoodsInfoData order by Code) order by Code";
                         mark = SQLiteFill.SQLiteDataFill(stock, sql, "GoodsInfoData", connectstr, EditionName);
                         if (!mark)
                         {
@@ -294,7 +294,7 @@ namespace AndroidSevice.DAL.财贸
                     {
                         int start = i * 1000;
                         // Paged the same way as the goods table, keyed on ClientInfoData.Code.
-                        sql = "select top 1000 * from ClientInfoData where Code not in (select top " + start + " Code from ClientInfoData)";
+                        sql = "select top 1000 * from ClientInfoData where Code not in (select top " + start + " Code from ClientInfoData order by Code) order by Code";
                         mark = SQLiteFill.SQLiteDataFill(stock, sql, "ClientInfoData", connectstr, EditionName);
                         if (!mark)
                         {

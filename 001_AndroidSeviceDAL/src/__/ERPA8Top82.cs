@@ -36,7 +36,7 @@ namespace AndroidSevice.DAL.分销
                 {
                     strSql.Length = 0;
                     strSql.Append("insert into PriceType (PropID,PropertyCaption");
-                    strSql.Append(")values(" + i + ",N'" + i + ",N'售价" + i + ".')");
+                    strSql.Append(")values(" + i + ",N'售价" + i + ".')");
                      I = stock.ExecuteSql(strSql.ToString());
                     if (I < 0)
                     {

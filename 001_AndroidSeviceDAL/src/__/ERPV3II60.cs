@@ -34,14 +34,14 @@ namespace AndroidSevice.DAL.分销
                 Sqltext.Length = 0;
                 string fkeytable = "";
                 // Runs for i = 1 to 4 and builds four inserts into one batch. For i = 3 the row is
-                // ('fPriceType3', '3级价格策略', 3), so fendid takes the level number.
+                // ('fPriceType3', '3级价格策略', 5), so every key is stored under end 5.
                 for (Int32 i = 1; i < 5; i++)
                 {
                     fkeytable = "fPriceType" + i.ToString();
                     // The leading space keeps each insert separate from the previous one in the
                     // batch.
                     Sqltext.Append(@" ");
-                    Sqltext.Append(@"insert into syskey(fkeytable,fkeyname,fendid) values('" + fkeytable + @"','" + i.ToString() + @"级价格策略'," + i.ToString() + @")");
+                    Sqltext.Append(@"insert into syskey(fkeytable,fkeyname,fendid) values('" + fkeytable + @"','" + i.ToString() + @"级价格策略',5)");
                 }
                 result = stock.ExecuteSql(Sqltext.ToString());
                 if (result < 0)
@@ -49,8 +49,8 @@ namespace AndroidSevice.DAL.分销
                 Sqltext.Length = 0;
                 // For each end-2 type id, one status-1 option row is added per distinct end-5 key
                 // name. The option value starts equal to the name.
-                Sqltext.Append(@"declare sysetype_cursor cursor for
-                                              select fetypeid from sysetype where fendid=2 
+                Sqltext.Append(@"declare sysetype_cursor cursor static for
+                                              select distinct fetypeid from sysetype where fendid=2 
                                               open sysetype_cursor
                                               declare @fetypeid int
                                               fetch next from sysetype_cursor into @fetypeid

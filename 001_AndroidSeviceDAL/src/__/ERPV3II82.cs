@@ -47,11 +47,11 @@ namespace AndroidSevice.DAL.分销
 
             strSql.Length = 0;
             // For each row, level 1 is replaced by the level 1 of the first row with the same
-            // InvNo whose level 1 is nonzero. If no such row exists, the subquery yields NULL and
-            // so does pricelevel1.
+            // InvNo whose level 1 is nonzero. If no such row exists, the row's own first nonzero
+            // higher level is used instead.
             strSql.Append(" update t set pricelevel1=(select top 1 case when pricelevel1=0 and pricelevel2<>0 then pricelevel2 when pricelevel1=0 and " +
                 " pricelevel3<>0 then pricelevel3 when pricelevel1=0 and  pricelevel4<>0 then pricelevel4 when pricelevel1=0 and pricelevel5<>0 then pricelevel5 else" +
-                " pricelevel1 end as PriceOutTaxPriceLevel1 from BelraTorAndroidDat_InvPrice where InvNo=t.InvNo and pricelevel1<>0 ) ");
+                " pricelevel1 end as PriceOutTaxPriceLevel1 from BelraTorAndroidDat_InvPrice where InvNo=t.InvNo order by case when pricelevel1<>0 then 0 when InvID=t.InvID then 1 else 2 end ) ");
             strSql.Append(" from  BelraTorAndroidDat_InvPrice t ");
             i = stock.ExecuteSql(strSql.ToString());
             if (i < 0) return flag;

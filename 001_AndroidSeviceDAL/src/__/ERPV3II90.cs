@@ -22,23 +22,19 @@ namespace AndroidSevice.DAL.分销
             b = stock.ExecuteSql(strSql.ToString());
             if (b < 0) return SQLtoSQLite;
             string m_Presetprice = "";
+            // Each ExecuteSql opens its own connection, and #11 lives only in its session, so
+            // everything from SELECT INTO to DROP TABLE #11 goes as one batch.
+            strSql.Length = 0;
             for (int i = 1; i < 11; i++)
             {
-                strSql.Length = 0;
                 // Preset price columns are zero-padded to two digits: i=3 reads f_presetprice03,
                 // and i=10 reads f_presetprice10.
                 if (i < 10) m_Presetprice = "f_presetprice0" + i; else m_Presetprice = "f_presetprice" + i;
                 // The stored type is one less than the source code, so f_prictypecode 1 becomes
                 // type 0.
-                strSql.Append("SELECT f_prictypecode-1 AS 类型,");
-                strSql.Append("Isnull(" + m_Presetprice + ",'') AS 价格分类名称,'" + i + "' as 排序 INTO #11 FROM AA_RelatedDataPresetPrice WITH(NOLOCK) where f_prictypecode =" + i + " order by f_prictypecode ");
-                b = stock.ExecuteSql(strSql.ToString());
-                if (b < 0)
-                {
-                    return SQLtoSQLite;
-                }
+                strSql.Append((i == 1 ? "" : "union all ") + "SELECT f_prictypecode-1 AS 类型,");
+                strSql.Append("Isnull(" + m_Presetprice + ",'') AS 价格分类名称,'" + i + "' as 排序 " + (i == 1 ? "INTO #11 " : "") + "FROM AA_RelatedDataPresetPrice WITH(NOLOCK) where f_prictypecode =" + i + " ");
             }
-            strSql.Length = 0;
             // Price types 1 to 5 with no name get the default name 价格n and sort n. Types 6 to 9
             // keep an empty name.
             for (int f = 1; f < 6; f++)
@@ -46,10 +42,6 @@ namespace AndroidSevice.DAL.分销
                 strSql.Append("update #11 set 价格分类名称 = ");
                 strSql.Append("'价格" + f + "',排序 = '" + f + "' where 类型 = " + f + " and (价格分类名称 = '' OR 价格分类名称 IS NULL);");
             }
-            // All five updates are sent as one batch, so a single failure check covers them.
-            b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
-            strSql.Length = 0;
             // The retail row 'a' always goes in before the temp-table rows. The cost row 'z' is
             // added only for the three listed editions.
             strSql.Append("insert into PriceType(f_id,f_Name,f_type,f_sort) ");
@@ -59,20 +51,12 @@ namespace AndroidSevice.DAL.分销
                 strSql.Append("insert into PriceType(f_id,f_Name,f_type,f_sort) ");
                 strSql.Append("values('z','【成本()】','0','0')");
             }
-            b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
-            strSql.Length = 0;
             strSql.Append("insert into PriceType(f_id,f_Name,f_type,f_sort) ");
             strSql.Append("select 排序,价格分类名称,类型,排序 from #11  order by 排序 ");
             strSql.Append("insert into PriceType(f_id,f_Name,f_type,f_sort) ");
             strSql.Append("values('c','最近进价()','0','0')");
             strSql.Append("insert into PriceType(f_id,f_Name,f_type,f_sort) ");
             strSql.Append("values('x','最近特价()','0','0')");
-            b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
-            strSql.Length = 0;
-            // #11 is dropped only after its rows have been copied into PriceType. An earlier
-            // failure returns before this point and leaves the temp table in place.
             strSql.Append("DROP TABLE #11;");
             b = stock.ExecuteSql(strSql.ToString());
             if (b < 0) return SQLtoSQLite;
@@ -286,7 +270,7 @@ namespace AndroidSevice.DAL.分销
                     {
                         return false;
                     }
-                    s = "select * from AA_RelatedDataRela  where f_ptypecode=1  and f_ctypecode=10 with(nolock) ";
+                    s = "select * from AA_RelatedDataRela with(nolock) where f_ptypecode=1  and f_ctypecode=10 ";
                     if (!SQLiteFill.SQLiteDataFill(stock, s, "AA_RelatedDataRela", connectstr, EditionName))
                     {
                         return false;

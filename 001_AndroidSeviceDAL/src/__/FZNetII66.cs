@@ -24,16 +24,13 @@ namespace AndroidSevice.DAL.服装
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price2 money; ");
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price3 money; ");
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price4 money; ");
-           ia = stock.ExecuteSql(sb.ToString());
-           // A negative count from ExecuteSql is treated as failure and ends the method before the
-           // later steps.
-           if (ia < 0) return flag;
-           sb.Length = 0;
            // Every right-hand side reads the values from before the update, so prices shift down
            // one slot. Price1 50 and Price2 40 become SalePrice 50 and Price1 40, with Price2 to
            // Price4 set to 0.
-           sb.Append("UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=isnull(Price2,0),Price2=0,Price3=0,Price4=0; END ");
+           sb.Append("EXEC('UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=isnull(Price2,0),Price2=0,Price3=0,Price4=0'); END ");
            ia = stock.ExecuteSql(sb.ToString());
+           // A negative count from ExecuteSql is treated as failure and ends the method before the
+           // later steps.
            if (ia < 0) return flag;
            
            /***完成表名：条码表 免扫码内容更改 假如实施没有按照标准规范更改表结构字段部分仅修复售价问题***/
@@ -46,13 +43,13 @@ namespace AndroidSevice.DAL.服装
            if (ia < 0) return flag;
            /**保障唯一性**/
            sb.Length = 0;
-           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int counter,PriceText Text(255))'); ");
+           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int identity(1,1),PriceText nvarchar(255))'); ");
            ia = stock.ExecuteSql(sb.ToString());
            if (ia < 0) return flag;
 
            /**保障唯一性**/
            sb = new StringBuilder();
-           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int counter,PriceText Text(255))'); ");
+           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int identity(1,1),PriceText nvarchar(255))'); ");
            sb.Append("if not exists(select * from TZ_BasicInfoData where FileName='Belrator_PriceType') insert into TZ_BasicInfoData(FileName,[Status],LastUpdateDate) values('Belrator_PriceType','1','2014-01-01');");
            sb.Append("if not exists(select FileName from TZ_BasicInfoData where FileName='TZ_GoodsUnit') insert into TZ_BasicInfoData(FileName,[Status],LastUpdateDate) values('TZ_GoodsUnit','1','2014-01-01');");
            sb.Append("if not exists(select FileName from TZ_BasicInfoData where FileName='TZ_GoodsUnitUni') insert into TZ_BasicInfoData(FileName,[Status],LastUpdateDate) values('TZ_GoodsUnitUni','1','2014-01-12');");
@@ -73,7 +70,7 @@ namespace AndroidSevice.DAL.服装
            int ia = -1;
            StringBuilder sb = new StringBuilder();
            sb.Append("if not exists(select * from TZ_BasicInfoData where FileName='TZ_IsPaging') BEGIN INSERT INTO TZ_BasicInfoData(FileName,[Status],LastUpdateDate) ");
-           sb.Append("VALUES('TZ_IsPaging',1,"+DateTime.Now.ToString("yyyyMMdd")+") END ");
+           sb.Append("VALUES('TZ_IsPaging',1,'"+DateTime.Now.ToString("yyyyMMdd")+"') END ");
            // PriceText is written only while the table is empty, so a later PriceSaleType does not
            // replace the stored one.
            sb.Append("if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('" + PriceSaleType + "') ");

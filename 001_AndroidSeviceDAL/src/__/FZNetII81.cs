@@ -145,17 +145,17 @@ namespace AndroidSevice.DAL.服装
             bool bl = false;
             //** 建立一个SQL的StringBuilder,临时放字串
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            strSql.Append("DELETE [Edition_SQLServerTableView_Info] WHERE VIEW_NAME <> '标签类型详细资料'");
+            strSql.Append("DELETE [Edition_SQLServerTableView_Info] WHERE VIEW_NAME = '标签类型详细资料'");
             strSql.Append("INSERT INTO [Edition_SQLServerTableView_Info]([SysID],VIEW_NAME, [LastUpdateTime])");
-            strSql.Append(" SELECT NEWID(),'标签类型详细资料','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+            strSql.Append(" SELECT TOP 1 NEWID(),'标签类型详细资料','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'");
             strSql.Append("FROM [Belrator_BarTypeInfo] WHERE TABLE_NAME <> '尺码信息表'	");
             result = stock.ExecuteSql(strSql.ToString());
             if (result < 0)
                 return bl;
             strSql.Length = 0;
-            strSql.Append("DELETE [Edition_SQLServerTable_Info] WHERE TABLE_NAME <> '尺码信息表'");
+            strSql.Append("DELETE [Edition_SQLServerTable_Info] WHERE TABLE_NAME = '尺码信息表'");
             strSql.Append("INSERT INTO [Edition_SQLServerTable_Info]([SysID],TABLE_NAME, [LastUpdateTime])");
-            strSql.Append(" SELECT NEWID(),'尺码信息表','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+            strSql.Append(" SELECT TOP 1 NEWID(),'尺码信息表','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'");
             strSql.Append("FROM [Belrator_BarTypeInfo] WHERE TABLE_NAME <> '尺码信息表'");
             result = stock.ExecuteSql(strSql.ToString());
             if (result < 0)

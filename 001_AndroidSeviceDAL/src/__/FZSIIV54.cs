@@ -218,7 +218,7 @@ namespace AndroidSevice.DAL.服装
             //VIK_WT_Cm_Ta_Organse
 			sql = @"Select " +
 									"OCL_ID, OCL_Code, " +
-									"OCL_Name, OCbs_IsUse + " +
+									"OCL_Name, OCbs_IsUse " +
 									"from VIK_WT_Cm_Ta_Organse_Lev where " +
 									"OCbs_EditionCode=(Select top 1 EditionCode from V_Base_Edition)";
 			if (!(isSuccess = SQLiteFill.SQLiteDataFill(stock, sql, "SqliteDB.VIK_WT_Cm_Ta_Organse_Lev", connectstr, EditionName))) return false;
@@ -236,7 +236,7 @@ namespace AndroidSevice.DAL.服装
 			sql = @"Select top 1 " +
 								"Ocr_ID, PD_ID, PD_Code,'CurrentStock' 如需要建库表名  , " +
 								"Convert(decimal(25,8), 0.0 ) PD_SumQuantity," +
-								"PD_SumMoney + " +
+								"PD_SumMoney " +
 								"from VIK_PD_DispReg order by PD_AddTime desc";
 			if (!(isSuccess = SQLiteFill.SQLiteDataFill(stock, sql, "VIK_PD_DispReg", connectstr, EditionName))) return false;
 

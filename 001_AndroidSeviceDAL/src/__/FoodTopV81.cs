@@ -22,8 +22,9 @@ namespace AndroidSevice.DAL.食品
             int num = -1;
             bool flag = false;
             StringBuilder strSql = new StringBuilder();
-            // Only rows whose strKey ends in V81 are removed; all other PriceSource rows are kept.
-            strSql.Append("DELETE FROM PriceSource WHERE strKey LIKE '%V81'");
+            // Only rows whose strKey is one of the keys inserted below are removed; all other PriceSource rows are kept.
+            strSql.Append("DELETE FROM PriceSource WHERE strKey IN ('price01','price02','price03','price04','price05','price06','price07','price08','price09','price10',"
+                + "'saleprice1','saleprice2','saleprice3','saleprice4','saleprice5','FoodSalePrice','FoodSalePrice2','tax','LSTaxPrice')");
             num = stock.ExecuteSql(strSql.ToString());
             // Each batch runs as its own ExecuteSql call. A negative count stops the method with
             // false, and batches that already ran are not undone here.
@@ -112,7 +113,6 @@ namespace AndroidSevice.DAL.食品
             strSql.Append("BEGIN\r\n");
             strSql.Append("ALTER TABLE BaseSetting ADD FoodTopV81 NVARCHAR(200)\r\n");
             strSql.Append("END\r\n");
-            strSql.Append("GO\r\n");
             num = stock.ExecuteSql(strSql.ToString());
             if (num < 0)
                 return flag;
@@ -147,14 +147,11 @@ namespace AndroidSevice.DAL.食品
             for (int times = 1; times < 4; times++)
             {
                 stringBuilder.Append("\r\n");
-                // The constraint's default is the date this method ran, fixed as a yyyy-MM-dd
-                // literal. The column default added below is instead worked out with getdate() on
-                // each insert.
-                stringBuilder.Append("ALTER TABLE [dbo].[BasicInfoData] ADD CONSTRAINT [DF_BasicInfoData_time" + times + "] DEFAULT ('" + DateTime.Now.ToString("yyyy-MM-dd") + "')");
-                stringBuilder.Append(" FOR ");
-                stringBuilder.Append("[time" + times + "];\r\nif not exists (select name from syscolumns where id = OBJECT_ID('BasicInfoData') and name = 'time" + times + "')\r\n");
+                // The column is added with a named default constraint, worked out with getdate()
+                // on each insert.
+                stringBuilder.Append("if not exists (select name from syscolumns where id = OBJECT_ID('BasicInfoData') and name = 'time" + times + "')\r\n");
                 stringBuilder.Append("ALTER TABLE [dbo].[BasicInfoData] ");
-                stringBuilder.Append("ADD [time" + times + "] [datetime] NULL DEFAULT CONVERT([date],getdate())\r\n");
+                stringBuilder.Append("ADD [time" + times + "] [datetime] NULL CONSTRAINT [DF_BasicInfoData_time" + times + "] DEFAULT CONVERT([date],getdate())\r\n");
             }
             num = stock.ExecuteSql(stringBuilder.ToString());
             if (num < 0)

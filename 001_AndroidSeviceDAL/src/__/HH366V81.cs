@@ -103,10 +103,10 @@ namespace AndroidSevice.DAL.辉煌
             RowsEffected = stock.ExecuteSql(sbSQLCmd.ToString());
             if (RowsEffected < 0) return flag;
             sbSQLCmd.Length = 0;
-            sbSQLCmd.Append("IF NOT EXISTS(select column_name from information_schema.columns where table_name = 'SMDetailHH366系列81%' and column_name = 'GiveNum') ");
-            sbSQLCmd.Append("alter table SMDetailHH366系列81% add GiveNum int; ");
-            sbSQLCmd.Append("IF NOT EXISTS(select column_name from information_schema.columns where table_name = 'SMDetailHH366系列81%' and column_name = 'Broken') ");
-            sbSQLCmd.Append("alter table SMDetailHH366系列81% add Broken int; ");
+            sbSQLCmd.Append("IF NOT EXISTS(select column_name from information_schema.columns where table_name = 'SMDetailHH366系列81' and column_name = 'GiveNum') ");
+            sbSQLCmd.Append("alter table SMDetailHH366系列81 add GiveNum int; ");
+            sbSQLCmd.Append("IF NOT EXISTS(select column_name from information_schema.columns where table_name = 'SMDetailHH366系列81' and column_name = 'Broken') ");
+            sbSQLCmd.Append("alter table SMDetailHH366系列81 add Broken int; ");
             RowsEffected = stock.ExecuteSql(sbSQLCmd.ToString());
             if (RowsEffected < 0) return flag;
             sbSQLCmd.Length = 0;

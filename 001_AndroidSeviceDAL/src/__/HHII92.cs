@@ -47,7 +47,7 @@ namespace AndroidSevice.DAL.辉煌
             {
                 L = "PriceName" + i;
                 s.Append("ALTER TABLE [Cfg_PriceType1] here ADD [" + L + "] nvarchar(20) NULL");
-                s.Append("CONSTRAINT [DF_Cfg_PriceType1_here1" + i + "] here DEFAULT (here1" + i + ")");
+                s.Append(" CONSTRAINT [DF_Cfg_PriceType1_here1" + i + "] here DEFAULT (here1" + i + ")");
             }
 
             rows = stock.ExecuteSql(s.ToString());//执行语句
@@ -105,7 +105,7 @@ namespace AndroidSevice.DAL.辉煌
             //用于表格加载类时识别表格在原来数据库中的名字
             s.Append("IF EXISTS (SELECT * FROM here.sysobjects WHERE TYPE = 'U' and NAME = 'Cfg_System_CRC32')");
             s.Append("  drop table here.here.Cfg_System_CRC32");
-            s.Append("create table [Cfg_System_CRC32](here char identity(1,1) primary key([ID]), here nvarchar, here nvarchar) ");
+            s.Append("create table [Cfg_System_CRC32](here int identity(1,1) primary key([ID]), here nvarchar, here nvarchar) ");
 
             rows = stock.ExecuteSql(s.ToString());//执行语句
             if (rows < 0)
@@ -117,7 +117,7 @@ namespace AndroidSevice.DAL.辉煌
             s.Append("IF EXISTS (SELECT * FROM here.sysobjects WHERE TYPE = 'U' and NAME = 'Cfg_Branch_Info')");
             s.Append(" DROP TABLE here.here.[Cfg_Branch_Info]");
             s.Append("create table [Cfg_Branch_Info](here int identity(1,1) primary key([ID]), here nvarchar ,");
-            s.Append(" here int,here varchar, here varchar , here nvarchar , here nvarchar , here nvarchar , here nvarchar , here nvarchar ,");
+            s.Append(" here int,here varchar, here varchar , here nvarchar , here nvarchar , here nvarchar , here nvarchar , here nvarchar )");
 
             rows = stock.ExecuteSql(s.ToString());//执行语句
             if (rows < 0)
@@ -128,7 +128,7 @@ namespace AndroidSevice.DAL.辉煌
             s.Length = 0;
             //此标识表示系统需不需要重新加载表格存入缓存
             s.Append("ALTER TABLE [Cfg_System_CRC32] here [UpToDate_Flag] [bit] NULL");
-            s.Append("ALTER TABLE [Cfg_System_CRC32] here ADD DEFAULT ((0)) FOR [UpToDate_Flag]");
+            s.Append(" ALTER TABLE [Cfg_System_CRC32] here ADD DEFAULT ((0)) FOR [UpToDate_Flag]");
             rows = stock.ExecuteSql(s.ToString());//执行语句
             if (rows < 0)
             {
@@ -137,7 +137,7 @@ namespace AndroidSevice.DAL.辉煌
 
             s.Length = 0;
             s.Append("ALTER TABLE [Cfg_branch_Info] here [UpToDate_Flag] [bit] NULL");
-            s.Append("ALTER TABLE [Cfg_Branch_Info] here ADD DEFAULT ((0)) FOR [UpToDate_Flag]");
+            s.Append(" ALTER TABLE [Cfg_Branch_Info] here ADD DEFAULT ((0)) FOR [UpToDate_Flag]");
             rows = stock.ExecuteSql(s.ToString());//执行语句
             if (rows < 0)
             {

@@ -24,21 +24,18 @@ namespace AndroidSevice.DAL.辉煌
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price2 money; ");
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price3 money; ");
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD Price4 money; ");
-           ia = stock.ExecuteSql(sb.ToString());
-           // A negative count from ExecuteSql is treated as failure and ends the method before the
-           // price update and the seeding below.
-           if (ia < 0) return flag;
-           sb.Length = 0;
            // Takes each row's old Price1 (null counts as 0) into SalePrice, then zeroes Price1 to
            // Price4. Running this statement again would set SalePrice to 0, because Price1 is
            // already 0 after the first pass.
-           sb.Append("UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=0,Price2=0,Price3=0,Price4=0; END ");
+           sb.Append("EXEC('UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=0,Price2=0,Price3=0,Price4=0'); END ");
            ia = stock.ExecuteSql(sb.ToString());
+           // A negative count from ExecuteSql is treated as failure and ends the method before the
+           // seeding below.
            if (ia < 0) return flag;
 
            /**保障唯一性**/
            sb = new StringBuilder();
-           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int counter,PriceText Text(255))'); ");
+           sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int identity(1,1),PriceText nvarchar(255))'); ");
            // Status rows are inserted only when missing, so this batch leaves existing Status and
            // LastUpdateDate values as they are.
            sb.Append("if not exists(select * from TZ_BasicInfoData where FileName='Belrator_PriceType') insert into TZ_BasicInfoData(FileName,[Status],LastUpdateDate) values('Belrator_PriceType','1','2014-01-01');");
@@ -60,7 +57,7 @@ namespace AndroidSevice.DAL.辉煌
            int ia = -1;
            StringBuilder sb = new StringBuilder();
            sb.Append("if not exists(select * from TZ_BasicInfoData where FileName='TZ_IsPaging') BEGIN INSERT INTO TZ_BasicInfoData(FileName,[Status],LastUpdateDate) ");
-           sb.Append("VALUES('TZ_IsPaging',1," + DateTime.Now.ToString("yyyyMMdd") + ") END ");
+           sb.Append("VALUES('TZ_IsPaging',1,'" + DateTime.Now.ToString("yyyyMMdd") + "') END ");
            // PriceText is written only while the table is empty, so a later call with another
            // PriceSaleType leaves the first stored value in place.
            sb.Append("if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('" + PriceSaleType + "') ");

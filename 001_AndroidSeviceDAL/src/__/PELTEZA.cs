@@ -37,7 +37,8 @@ namespace AndroidSevice.DAL.千方
                    TypeServices = "SELLCHG" + j;
 
                Sqlstr.Append(" ");
-               Sqlstr.Append(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT " + TypeServices + " DEFAULT '" + j + "' FOR [TypeServices" + j + "];");
+               Sqlstr.Append(" if exists (select * from sysobjects where name ='" + TypeServices + "' and xtype='D') alter table Belrator_PriceType drop constraint " + TypeServices + ";");
+               Sqlstr.Append(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT " + TypeServices + " DEFAULT '" + j + "' FOR [TypeServices" + j.ToString("00") + "];");
 
            }
            i = stock.ExecuteSql(Sqlstr.ToString());
@@ -48,6 +49,7 @@ namespace AndroidSevice.DAL.千方
            {
 
                Sqlstr.Append("  ");
+               Sqlstr.Append(" if exists (select * from sysobjects where name ='SELLFORM" + j + "' and xtype='D') alter table Belrator_PriceType drop constraint SELLFORM" + j + ";");
                Sqlstr.Append(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT SELLFORM" + j + " DEFAULT '" + j + "' FOR [TypeSellsForm" + j + "];");
 
            }
@@ -62,7 +64,7 @@ namespace AndroidSevice.DAL.千方
            if (i < 0) { return IsSuccess; }
            Sqlstr.Length = 0;
 
-           Sqlstr.Append(" ");
+           Sqlstr.Append(" INSERT Belrator_PriceType (TypeServices01) VALUES ('1'); ");
            Sqlstr.Append(" UPDATE Belrator_PriceType SET TypeServices01='1', TypeServices02='2', TypeServices03='3', " +
                          " TypeServices04='4', TypeServices05='5',");
            Sqlstr.Append(" ");

@@ -8,7 +8,7 @@ namespace AndroidSevice.DAL.汽配
     {
         /// <summary>
         /// Builds the price schema. It creates PartSale and fills it from Part, seeds five price
-        /// types, then creates Part, CarType and PartState and resets the Version row. It returns
+        /// types, then creates Part if missing, CarType and PartState and resets the Version row. It returns
         /// false at the first negative ExecuteSql result. Statements that already ran stay applied.
         /// </summary>
         public static bool Belrator_PriceType_QPTopV40(string editionname, DbHelperSQL stock)
@@ -68,7 +68,7 @@ namespace AndroidSevice.DAL.汽配
 
 
             strSql3.Length = 0;
-            strSql3.Append("create table Part(");
+            strSql3.Append("if object_id('Part') is null create table Part(");
 
             strSql3.Append("PartRowID varchar2(20) not null primary key,");
             strSql3.Append("PartID varchar2(50) Not Null,");

@@ -376,6 +376,9 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("UpdAuditingRecords_Storedprocedure", s[3].Sql);
             Assert.Equal("II", s[3].Parameters["@caccId"]);
             Assert.Equal("P", s[3].Parameters["@nState"]);
+
+            // Any other status answers what the procedure answered.
+            Assert.False(new GetReview().IsReview(new SqlServerStandIn().Fails("ExamineSCustomers_Storedprocedure"), "S1", "门店销售单", "op", "N-5", "N", "驳回", "销售出库", ""));
         }
 
         [Fact]
@@ -509,7 +512,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("ERP.SUBMITBILL.pro_PHFZToPhone", stock.Last.Sql);
             Assert.Equal(new[] { "@BILLNUMBERID" }, stock.Last.Parameters.Keys);
             Assert.True(dal.FZPosting(stock, "S1", "OV", "Y1", "E1", "分支版", "BN-7"));
-            Assert.Equal(new[] { "@stypeid", "@oldvchcode", "@billstatus", "@yanshouid", "@tag", "@etypeid" }, stock.Last.Parameters.Keys);
+            Assert.Equal(new[] { "@stypeid", "@oldvchcode", "@billstatus", "@yanshouid", "@tag", "@etypeid", "@BILLNUMBERID" }, stock.Last.Parameters.Keys);
+            Assert.Equal("BN-7", stock.Last.Parameters["@BILLNUMBERID"]);
         }
 
         [Fact]
@@ -583,6 +587,8 @@ namespace AndroidSevice.Tests.Jobs
             dal.GetList(stock, "DMN_ArrivePlace", "", "", "", "E5", "", "0");
             Assert.Equal("select * from SDM_UploadImage where 1=1  and etypeid=@userid ", stock.Last.Sql);
             Assert.Equal("E5", stock.Last.Parameters["@userid"]);
+            dal.GetList(stock, "DMN_BadPhoto", "2024-01-01", "", "", "", "", "9");
+            Assert.EndsWith("where 1=1  and BillDate>=@bdate ", stock.Last.Sql);
         }
 
         [Fact]

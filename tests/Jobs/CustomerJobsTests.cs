@@ -755,7 +755,7 @@ namespace AndroidSevice.Tests.Jobs
             int count = 0;
             dal.GetDataIndustryType(stock, " and Deleted='0'", 5, 3, ref count, " order by ID");
             Assert.Equal(9, count);
-            Assert.Equal("select count(*) from PtypeIndustryType where 1 = 1 and Deleted='0' order by ID", stock.Statements[3].Sql);
+            Assert.Equal("select count(*) from PtypeIndustryType where 1 = 1 and Deleted='0'", stock.Statements[3].Sql);
             Assert.Equal("select top 5 * from PtypeIndustryType where ID not in (select top 10 ID from PtypeIndustryType where 1=1  and Deleted='0' order by ID)  and Deleted='0' order by ID", stock.Last.Sql);
         }
 

@@ -118,7 +118,7 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn();
             Assert.True(Export(c => CMBV111PLUSPLUS.SQLServerReadToSQLite_CMBV111(stock, AllSets(), c, "财贸大众专业版")));
             Assert.Equal("Select * From [dbo].[Belrator_Handbillssum_Import]", stock.Statements[0].Sql);
-            Assert.Equal("Select uuid,xbdname,Thesamecommentsname1,Thesamecommentsname2,val,val1,val2 From Belrator_HandbillssumPauPY ", stock.Statements[3].Sql);
+            Assert.Equal("Select uuid,xbdname,Thesamecommentsname1,Thesamecommentsname2,Price,Price1,Price2,Price3,Price4 From Belrator_HandbillssumPauPY ", stock.Statements[3].Sql);
             Assert.Equal(13, stock.Statements.Count);
             Assert.Equal("Select * From Belrator_PriceType_S", stock.Last.Sql);
 
@@ -133,7 +133,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(CMBV13.Belrator_BasicInfoData_CMBV13(stock));
             Assert.StartsWith(" ALTER TABLE [dbo].[Belrator_PriceType]  ADD [ex_Sex] nvarchar(50) NULL ALTER TABLE", stock.Statements[0].Sql);
             Assert.Equal("update Belrator_PriceType set ex_nouse6=1 where ex_nouse6 is null or ex_nouse6=0", stock.Statements[1].Sql);
-            Assert.Contains("[NO] [int] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd") + "0001,1),", stock.Statements[3].Sql);
+            Assert.Contains("[NO] [bigint] IDENTITY(" + DateTime.Now.ToString("yyyyMMdd") + "0001,1),", stock.Statements[3].Sql);
+            Assert.Contains("ALTER TABLE [dbo].[Belrator_BasicInfoData] SET (LOCK_ESCALATION = TABLE)", stock.Statements[3].Sql);
             Assert.StartsWith("if (OBJECT_ID(N'[dbo].[Belrator_TableValueHelper]',N'U') IS NULL)create table", stock.Statements[4].Sql);
             Assert.Equal("Belrator_BasicInfoData", stock.Last.Parameters["@name"]);
 
@@ -172,7 +173,7 @@ namespace AndroidSevice.Tests.Jobs
             var sw = new SqlServerStandIn();
             Assert.True(CMBV145.Belrator_PriceType_CMBV145("sw", sw));
             Assert.Equal("update PT_T_PriceType set PRI_STATUS=2 where PRI_TYPE=1 or (PRI_TYPE=3 and PRI_FLAG=0) or (PRI_TYPE=4 and PRI_FLAG=0) or (PRI_TYPE=5 and PRI_FLAG=0)", sw.Statements[0].Sql);
-            Assert.StartsWith("INSERT INTO PT_T_PriceType(PRI_TYPE,PRI_TYPE_NAME,PRI_STATUS,PRI_FLAG,PRI_REMARK) VALUES (0, '原价'", sw.Statements[2].Sql);
+            Assert.StartsWith("INSERT INTO PT_T_PriceType(PRI_TYPE,PRI_TYPE_NAME,PRI_STATUS,PRI_FLAG,PRI_REMARK) SELECT 0, '原价', 1, 0, 'Single' WHERE NOT EXISTS (SELECT 1 FROM PT_T_PriceType WHERE PRI_TYPE=0);", sw.Statements[2].Sql);
             StopsAt(s => CMBV145.Belrator_PriceType_CMBV145("sw", s), "INSERT INTO PT_T_PriceType", 3);
         }
 
@@ -181,7 +182,7 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn().Returns("SERVERPROPERTY('Collation')", SqlServerStandIn.Table("c", new object[] { "CHINESE_PRC_BIN" }));
             Assert.True(Export(c => CMBV145.SQLServerReadToSQLite_CMBV145(stock, AllSets(), c, "财贸大众量贩版")));
-            Assert.Equal("select @aa=upper(SERVERPROPERTY('Collation')) ", stock.Statements[0].Sql);
+            Assert.Equal("select upper(convert(varchar(128),SERVERPROPERTY('Collation'))) ", stock.Statements[0].Sql);
             // The two price fills send the column fragment itself as their query.
             Assert.Equal(",rtrim(isnull(convert(varchar(20),c.STA_ID collate Chinese_PRC_BIN),'')) as [STA_ID],rtrim(isnull(c.STA_TYPEFLAG collate Chinese_PRC_BIN,0)) as [STA_TYPEFLAG]", stock.Statements[1].Sql);
             Assert.Equal(stock.Statements[1].Sql, stock.Statements[2].Sql);
@@ -215,9 +216,9 @@ namespace AndroidSevice.Tests.Jobs
                 .Returns("count(*) from ClientInfoData", SqlServerStandIn.Table("n", new object[] { 999 }));
             Assert.True(Export(c => CMBV88.SQLServerReadToSQLite_CMBV88(stock, AllSets(), c, "财贸大众门店BC版")));
             Assert.Equal(new[] { "select * from PriceType", "select * from BasicInfoData", "select count(*) from GoodsInfoData",
-                "select top 1000 * from GoodsInfoData where Code not in (select top 0 Code from GoodsInfoData)",
-                "select top 1000 * from GoodsInfoData where Code not in (select top 1000 Code from GoodsInfoData)",
-                "select top 1000 * from GoodsInfoData where Code not in (select top 2000 Code from GoodsInfoData)",
+                "select top 1000 * from GoodsInfoData where Code not in (select top 0 Code from GoodsInfoData order by Code) order by Code",
+                "select top 1000 * from GoodsInfoData where Code not in (select top 1000 Code from GoodsInfoData order by Code) order by Code",
+                "select top 1000 * from GoodsInfoData where Code not in (select top 2000 Code from GoodsInfoData order by Code) order by Code",
                 "select count(*) from ClientInfoData", "select * from ClientInfoData" }, stock.Statements.Take(8).Select(s => s.Sql));
             Assert.Equal(15, stock.Statements.Count);
             Assert.Equal("select * from UINameInfoData", stock.Last.Sql);
@@ -234,7 +235,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(ERPA8Top82.Belrator_PriceType_ERPV3II82(stock));
             Assert.Equal(19, stock.Statements.Count);
             Assert.Equal("delete PriceType  where 1=1", stock.Statements[0].Sql);
-            Assert.Equal("insert into PriceType (PropID,PropertyCaption)values(5,N'5,N'售价5.')", stock.Statements[5].Sql);
+            Assert.Equal("insert into PriceType (PropID,PropertyCaption)values(5,N'售价5.')", stock.Statements[5].Sql);
             Assert.Equal("delete from [Properties] where PropID = 'P010' and ParentPropID = 200 and PropID <> '10' and PropType <> 10", stock.Statements[16].Sql);
             Assert.Equal("update [Properties] set PropType = 1 where PropID = FormulaProp", stock.Last.Sql);
 
@@ -298,8 +299,8 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn().Returns("级价格策略','')", SqlServerStandIn.Table("keyname", new object[] { "[1],[2]" }));
             Assert.True(ERPV3II60.Belrator_PriceType_ERPV3II60(stock));
             Assert.Equal("delete sysetype where fendid=2 and fstatus=1", stock.Statements[0].Sql);
-            Assert.Equal(" insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType1','1级价格策略',1) insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType2','2级价格策略',2)"
-                + " insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType3','3级价格策略',3) insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType4','4级价格策略',4)", stock.Statements[1].Sql);
+            Assert.Equal(" insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType1','1级价格策略',5) insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType2','2级价格策略',5)"
+                + " insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType3','3级价格策略',5) insert into syskey(fkeytable,fkeyname,fendid) values('fPriceType4','4级价格策略',5)", stock.Statements[1].Sql);
             Assert.Equal(4, stock.Statements.Count);
 
             Assert.True(ERPV3II60.Belrator_BasicInfoData_ERPV3II60(stock));
@@ -369,21 +370,23 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn().Returns("sys.objects", Type("P"));
             Assert.True(ERPV3II90.Belrator_PriceType_ERPV3II90("ERPA8专业版", stock));
-            Assert.Equal(16, stock.Statements.Count);
-            Assert.Equal("SELECT f_prictypecode-1 AS 类型,Isnull(f_presetprice03,'') AS 价格分类名称,'3' as 排序 INTO #11 FROM AA_RelatedDataPresetPrice WITH(NOLOCK) where f_prictypecode =3 order by f_prictypecode ", stock.Statements[3].Sql);
-            Assert.Contains("Isnull(f_presetprice10,'')", stock.Statements[10].Sql);
-            Assert.Equal("insert into PriceType(f_id,f_Name,f_type,f_sort) values('a','【零售价()】','0','0')", stock.Statements[12].Sql);
+            // #11 lives only in one session, so it is filled, used and dropped in one batch.
+            Assert.Equal(3, stock.Statements.Count);
+            Assert.StartsWith("SELECT f_prictypecode-1 AS 类型,Isnull(f_presetprice01,'') AS 价格分类名称,'1' as 排序 INTO #11 FROM AA_RelatedDataPresetPrice WITH(NOLOCK) where f_prictypecode =1 union all ", stock.Statements[1].Sql);
+            Assert.Contains("union all SELECT f_prictypecode-1 AS 类型,Isnull(f_presetprice10,'') AS 价格分类名称,'10' as 排序 FROM AA_RelatedDataPresetPrice WITH(NOLOCK) where f_prictypecode =10 update #11", stock.Statements[1].Sql);
+            Assert.Contains("values('a','【零售价()】','0','0')insert into PriceType(f_id,f_Name,f_type,f_sort) select 排序", stock.Statements[1].Sql);
+            Assert.EndsWith("DROP TABLE #11;", stock.Statements[1].Sql);
 
             Assert.True(ERPV3II90.Belrator_BasicInfoData_ERPV3II90(stock));
-            Assert.Contains("delete from BasicInfoData where SUBSTR( FaTime,1,8)<>'" + DateTime.Now.ToString("yyyyMMdd") + "';", stock.Statements[16].Sql);
+            Assert.Contains("delete from BasicInfoData where SUBSTR( FaTime,1,8)<>'" + DateTime.Now.ToString("yyyyMMdd") + "';", stock.Statements[3].Sql);
             Assert.Equal("Z_ProcedureEdition", stock.Last.Sql);
             Assert.Equal(CommandType.StoredProcedure, stock.Last.Type);
 
             // The C editions add the cost row and clear rows without an id.
             var c = new SqlServerStandIn();
             Assert.True(ERPV3II90.Belrator_PriceType_ERPV3II90("KPlus_AsDataLand_C", c));
-            Assert.EndsWith("insert into PriceType(f_id,f_Name,f_type,f_sort) values('z','【成本()】','0','0')", c.Statements[12].Sql);
-            Assert.Equal("delete FROM PriceType where f_id is null;", c.Statements[15].Sql);
+            Assert.Contains("values('z','【成本()】','0','0')insert into PriceType(f_id,f_Name,f_type,f_sort) select 排序", c.Statements[1].Sql);
+            Assert.Equal("delete FROM PriceType where f_id is null;", c.Statements[2].Sql);
         }
 
         [Fact]
@@ -438,17 +441,17 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn();
             Assert.True(FoodTopV81.Belrator_PriceType_FoodTopV81(stock));
-            Assert.Equal("DELETE FROM PriceSource WHERE strKey LIKE '%V81'", stock.Statements[0].Sql);
+            Assert.Equal("DELETE FROM PriceSource WHERE strKey IN ('price01','price02','price03','price04','price05','price06','price07','price08','price09','price10','saleprice1','saleprice2','saleprice3','saleprice4','saleprice5','FoodSalePrice','FoodSalePrice2','tax','LSTaxPrice')", stock.Statements[0].Sql);
             Assert.EndsWith("VALUES ('price10','10','10','','CommAllSale')", stock.Statements[1].Sql);
             Assert.EndsWith("VALUES ('saleprice5','5','5','','CommAllSale')", stock.Statements[2].Sql);
-            Assert.EndsWith("END\r\nGO\r\n", stock.Statements[5].Sql);
+            Assert.EndsWith("END\r\n", stock.Statements[5].Sql);
             Assert.Equal(8, stock.Statements.Count);
 
             Assert.True(FoodTopV81.Belrator_BasicInfoData_FoodTopV81(stock));
-            Assert.Contains("ADD CONSTRAINT [DF_BasicInfoData_time3] DEFAULT ('" + DateTime.Now.ToString("yyyy-MM-dd") + "') FOR [time3];", stock.Statements[8].Sql);
+            Assert.Contains("ADD [time3] [datetime] NULL CONSTRAINT [DF_BasicInfoData_time3] DEFAULT CONVERT([date],getdate())", stock.Statements[8].Sql);
             Assert.StartsWith("UPDATE A SET A.time1=B.UpdateData0, A.time2=B.UpdateData2, A.time3=B.UpdateData3", stock.Last.Sql);
 
-            StopsAt(FoodTopV81.Belrator_PriceType_FoodTopV81, "GO\r\n", 6);
+            StopsAt(FoodTopV81.Belrator_PriceType_FoodTopV81, "ADD FoodTopV81 NVARCHAR(200)", 6);
             Assert.False(FoodTopV81.Belrator_BasicInfoData_FoodTopV81(new SqlServerStandIn().Fails("UPDATE A SET")));
         }
 
@@ -469,16 +472,17 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn().Returns("sys.objects", Type("U"));
             Assert.True(FZNetII66.Belrator_PriceType_FZNetII66(stock));
-            Assert.Equal(5, stock.Statements.Count);
-            Assert.EndsWith("ALTER TABLE TZ_GoodsUnit ADD Price4 money; ", stock.Statements[0].Sql);
-            Assert.Equal("UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=isnull(Price2,0),Price2=0,Price3=0,Price4=0; END ", stock.Statements[1].Sql);
+            Assert.Equal(4, stock.Statements.Count);
+            Assert.StartsWith("if col_length('tz_goodsunit','SalePrice') is null BEGIN ALTER TABLE TZ_GoodsUnit ADD SalePrice money; ", stock.Statements[0].Sql);
+            Assert.EndsWith("ALTER TABLE TZ_GoodsUnit ADD Price4 money; EXEC('UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=isnull(Price2,0),Price2=0,Price3=0,Price4=0'); END ", stock.Statements[0].Sql);
 
             Assert.True(FZNetII66.Belrator_BasicInfoData_FZNetII66(stock, 2));
-            Assert.Contains("if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('2') ", stock.Statements[5].Sql);
+            Assert.Contains("if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('2') ", stock.Statements[4].Sql);
+            Assert.Contains("VALUES('TZ_IsPaging',1,'" + DateTime.Now.ToString("yyyyMMdd") + "') END ", stock.Statements[4].Sql);
             Assert.Equal("HH,HH_II,TOP101,ZLG_G,ZLG_G,ZLG_HY", stock.Last.Parameters["@name"]);
 
             Assert.False(FZNetII66.Belrator_BasicInfoData_FZNetII66(new SqlServerStandIn(), 2));
-            StopsAt(FZNetII66.Belrator_PriceType_FZNetII66, "ALTER TABLE TZ_GoodsUnitUni ALTER COLUMN", 3);
+            StopsAt(FZNetII66.Belrator_PriceType_FZNetII66, "ALTER TABLE TZ_GoodsUnitUni ALTER COLUMN", 2);
         }
 
         [Fact]
@@ -506,7 +510,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("update Belrator_BarTypeInfo set IsTJView9=0,IsCPView10=0", stock.Last.Sql);
 
             Assert.True(FZNetII81.Belrator_BasicInfoData_FZNetII81(stock, 1));
-            Assert.StartsWith("DELETE [Edition_SQLServerTable_Info] WHERE TABLE_NAME <> '尺码信息表'INSERT INTO", stock.Statements[6].Sql);
+            Assert.StartsWith("DELETE [Edition_SQLServerTable_Info] WHERE TABLE_NAME = '尺码信息表'INSERT INTO", stock.Statements[6].Sql);
             Assert.Equal("尺码信息表", stock.Last.Parameters["@name"]);
 
             Assert.False(FZNetII81.Belrator_BasicInfoData_FZNetII81(new SqlServerStandIn(), 1));
@@ -624,10 +628,10 @@ namespace AndroidSevice.Tests.Jobs
 
             Assert.True(HH366V81.Belrator_BasicInfoData_HH366系列81(stock));
             Assert.Equal(4 + 4, stock.Statements.Count);
-            Assert.Contains("alter table SMDetailHH366系列81% add Broken int; ", stock.Statements[6].Sql);
+            Assert.Contains("alter table SMDetailHH366系列81 add Broken int; ", stock.Statements[6].Sql);
             Assert.EndsWith("alter table BasicRoute add GlideName_HH366系列81_3 nvarchar(100); ", stock.Last.Sql);
 
-            StopsAt(HH366V81.Belrator_BasicInfoData_HH366系列81, "alter table SMDetailHH366系列81%", 3);
+            StopsAt(HH366V81.Belrator_BasicInfoData_HH366系列81, "alter table SMDetailHH366系列81 add GiveNum", 3);
         }
 
         [Fact]
@@ -681,15 +685,15 @@ namespace AndroidSevice.Tests.Jobs
         {
             var stock = new SqlServerStandIn().Returns("sys.objects", Type("U"));
             Assert.True(HHIITOPJ1011.Belrator_PriceType_HHIIOrTop101(stock));
-            Assert.Equal(3, stock.Statements.Count);
-            Assert.Equal("UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=0,Price2=0,Price3=0,Price4=0; END ", stock.Statements[1].Sql);
+            Assert.Equal(2, stock.Statements.Count);
+            Assert.EndsWith("ADD Price4 money; EXEC('UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=0,Price2=0,Price3=0,Price4=0'); END ", stock.Statements[0].Sql);
 
             Assert.True(HHIITOPJ1011.Belrator_BasicInfoData_HHIIOrTop101(stock, 3));
-            Assert.Contains("VALUES('TZ_IsPaging',1," + DateTime.Now.ToString("yyyyMMdd") + ") END if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('3') ", stock.Statements[3].Sql);
+            Assert.Contains("VALUES('TZ_IsPaging',1,'" + DateTime.Now.ToString("yyyyMMdd") + "') END if(select count(*) from Belrator_PriceType)=0 insert into Belrator_PriceType(PriceText) values('3') ", stock.Statements[2].Sql);
             Assert.Equal("HH,HH_II,TOP101,ZLG_G,ZLG_G,ZLG_HY", stock.Last.Parameters["@name"]);
 
             Assert.False(HHIITOPJ1011.Belrator_BasicInfoData_HHIIOrTop101(new SqlServerStandIn(), 3));
-            StopsAt(HHIITOPJ1011.Belrator_PriceType_HHIIOrTop101, "UPDATE [TZ_GoodsUnit]", 2);
+            StopsAt(HHIITOPJ1011.Belrator_PriceType_HHIIOrTop101, "UPDATE [TZ_GoodsUnit]", 1);
         }
 
         [Fact]
@@ -711,7 +715,7 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn();
             Assert.True(PELTEZA.Belrator_PriceType_PELTEZA(stock));
             Assert.Equal(8, stock.Statements.Count);
-            Assert.StartsWith("  ALTER TABLE Belrator_PriceType ADD CONSTRAINT SELLCHG01 DEFAULT '1' FOR [TypeServices1];", stock.Statements[1].Sql);
+            Assert.StartsWith("  if exists (select * from sysobjects where name ='SELLCHG01' and xtype='D') alter table Belrator_PriceType drop constraint SELLCHG01; ALTER TABLE Belrator_PriceType ADD CONSTRAINT SELLCHG01 DEFAULT '1' FOR [TypeServices01];", stock.Statements[1].Sql);
             Assert.EndsWith(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT SELLCHG10 DEFAULT '10' FOR [TypeServices10];", stock.Statements[1].Sql);
             Assert.EndsWith(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT SELLFORM5 DEFAULT '5' FOR [TypeSellsForm5];", stock.Statements[2].Sql);
 

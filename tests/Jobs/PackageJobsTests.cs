@@ -283,7 +283,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.EndsWith("Total as 金额  FROM GoodsStocks ", stock.Last.Sql);
 
             dal.GetCYList(stock, "WebWt3159", "ABCDEFGHIJ");
-            Assert.EndsWith("where vchprotype in(,''ABCDE'',''ABCDEFGHIJ'')))", stock.Last.Sql);
+            Assert.EndsWith("FROM GoodsStocks v1 WHERE v1.PTypeID_ in(select vchhcode from tsptxa where vchprotype in('ABCDE','ABCDEFGHIJ'))", stock.Last.Sql);
             dal.GetCYList(stock, "'A01','B02'", "KTypeID_='K1'");
             Assert.EndsWith("FROM GoodsStocks v1 where KTypeID_='K1' and right(PTypeID_,3) in('A01','B02')", stock.Last.Sql);
 

@@ -475,6 +475,7 @@ namespace AndroidSevice.Tests.Jobs
                 .Returns("终端零售价", Table("price", new object[] { "9.9" }));
             Assert.Equal("1", new InsertPtype().UpdatePtype(stock, json));
             Assert.Equal("select count(*) from cm where ptype='A''01' and typeid='1001' and ss=0", stock.Statements[0].Sql);
+            Assert.Equal("select count(*) from cm where ptype='A''01' and typeid<>'1001' and ss=0", stock.Statements[1].Sql);
             Assert.Equal("update cm set ptype='A''01' where typeid='1001' and ss=0", stock.Statements[2].Sql);
             Assert.Equal("update cm set ptype01='690' where typeid='1001' and ss=0", stock.Statements[4].Sql);
             Assert.Equal("终端零售价", stock.Statements[5].Parameters["@类型"]);
@@ -504,7 +505,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.StartsWith("EXEC cm @typeid=@typeid, @ptype=@ptype, @cmname=@cmname", stock.Statements[0].Sql);
             Assert.Equal("A01", stock.Statements[0].Parameters["@ptype"]);
             Assert.Equal("4", stock.Statements[0].Parameters["@ptype55"]);
-            Assert.Equal("2.5,0,0,0,0,3,0,0,0,0,0,0,4,0,0,0,isee=1 where typeid=1001", stock.Last.Sql);
+            Assert.Equal("update cm set ptype39=2.5,ptype40=0,ptype41=0,ptype42=0,ptype43=0,ptype45=3,ptype46=0,ptype47=0,ptype48=0,ptype49=0,ptype50=0,ptype51=0,ptype55=4,ptype56=0,ptype44=0,ptype57=0,isee=1 where typeid=1001", stock.Last.Sql);
 
             stock = new SqlServerStandIn();
             Assert.Equal("修改失败，请检查参数是否正确！", new InsertPtype().UpdatePtype(stock, StoreProductJson("2.5;drop table cm")));

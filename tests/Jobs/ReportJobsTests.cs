@@ -289,20 +289,15 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J187_TodaysGoodsNumbers_AddMinimumIdOnlyWhenStockHasRows()
+        public void J187_TodaysGoodsNumbers_EndWithTheRankOrder()
         {
-            var stock = new SqlServerStandIn().Returns("MIN(ID)", T("m", R("5")))
-                .Returns("RankID", T("ID,GoodsNumber", R(9, "G9")));
+            var stock = new SqlServerStandIn().Returns("RankID", T("ID,GoodsNumber", R(9, "G9")));
             DataTable dt = new GetGoodsNumber().GetList(stock, "批发版", "K'1", " ");
-            Assert.Equal("Select MIN(ID) from Stock_Goods", stock.Statements[0].Sql);
+            Assert.Single(stock.Statements);
             Assert.Contains(" and Stock_Goods.KTypeId='K''1' ", stock.Last.Sql);
             Assert.DoesNotContain("GoodsBasic.PTypeId", stock.Last.Sql);
-            Assert.Contains(" and ID>=@min ", stock.Last.Sql);
+            Assert.EndsWith(" and RankID<=10  order by RankID asc ", stock.Last.Sql);
             Assert.Equal("G9", dt.Rows[0]["GoodsNumber"]);
-
-            stock.Returns("MIN(ID)", T("m", R("0")));
-            new GetGoodsNumber().GetList(stock, "批发版", "", "");
-            Assert.DoesNotContain("@min", stock.Last.Sql);
         }
 
         [Fact]
@@ -448,6 +443,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("B1", stock.Last.Parameters["@BillIndexType"]);
             Assert.Equal("E1", stock.Last.Parameters["@EtypeID"]);
             Assert.Single(split.IsSplit(stock, "", "销售退货单", "E1", "B1", "s_Other", "").Rows);
+            Assert.Empty(split.IsSplit(stock, "", "采购申请", "E1", "B1", "s_ApplicationBuyPU", "").Rows);
 
             split.GetData(stock, "", "采购订单", "s_SaleOrder", "E1", "B1");
             Assert.Equal("s_SOffer", stock.Last.Parameters["@BillIndexType"]);
@@ -465,7 +461,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(4, dt.Rows[0]["KNum"]);
 
             report.GetList("黑山东1号", stock, null, " ", "", "", "", "u'1");
-            Assert.Contains(" z.Area = '泉州市'  and  StockKezai LIKE '%u''1%' group by Area,AreaCode,Province", stock.Last.Sql);
+            Assert.Contains(" z.Area = '泉州市'  and  StockKezai LIKE '%u''1%' group by z.Area,z.AreaCode,z.Province", stock.Last.Sql);
         }
 
         [Fact]
@@ -474,7 +470,9 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn().Returns("UserArea", T("Area", R("泉州市")));
             var report = new GetStockAreaReport();
             DataTable dt = report.GetDelarsList("山东区", stock, "time", "", "", "", "1", "u'1");
-            Assert.Equal("SELECT DISTINCT Area FROM AndroidSevice.dbo.UserArea WITH (NOLOCK) where UserID = 'u''1' ORDER BY TIME ASC", stock.Last.Sql);
+            Assert.Equal("SELECT DISTINCT Area FROM AndroidSevice.dbo.UserArea WITH (NOLOCK) where UserID = 'u''1'", stock.Last.Sql);
+            report.GetDelarsList("山东区", stock, "area", "", "", "", "1", "u'1");
+            Assert.EndsWith("where UserID = 'u''1' ORDER BY Area ASC", stock.Last.Sql);
             Assert.Equal("泉州市", dt.Rows[0]["Area"]);
 
             report.GetDelarsList("其他", stock, null, "", "", "", "1", "admin");
@@ -487,12 +485,12 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn().Returns("t_StockInfo", T("PTypeName,Number", R("P", 3m)));
             var report = new GetStockMXReport();
             DataTable dt = report.GetList(stock, DbVersion.Base, "", null, "Red", "", 0, "L'1", "0", "1");
-            Assert.Contains("on a.KTypeID=b.KTypeID and (1=1 (a.KTypeID in(select KTypeID from t_LoginIDKType where LoginID='L''1')) ", stock.Last.Sql);
-            Assert.Contains(" where (1=1  and a.ColorID='Red') and a.Number>0 and a.PTypeID=dt.PTypeID", stock.Last.Sql);
+            Assert.Contains("on a.KTypeID=b.KTypeID and (1=1 and (a.KTypeID in(select KTypeID from t_LoginIDKType where LoginID='L''1'))) ", stock.Last.Sql);
+            Assert.Contains(" where (1=1  and a.ColorID='Red') and a.Number>0  Order by", stock.Last.Sql);
             Assert.Equal(3m, dt.Rows[0]["Number"]);
 
             report.GetList(stock, DbVersion.Base, "", null, "", "", 0, "-1", "0", "1");
-            Assert.Contains("on a.KTypeID=b.KTypeID and (1=1 1=1) ", stock.Last.Sql);
+            Assert.Contains("on a.KTypeID=b.KTypeID and (1=1 and 1=1) ", stock.Last.Sql);
         }
 
         [Fact]

@@ -88,7 +88,7 @@ namespace AndroidSevice.Tests.Jobs
             string file = "Data Source=" + TempFile("public.sqlite");
             SqlServerStandIn stock = new SqlServerStandIn().Returns("HolidayExplan", Row("ouared", "M'1"));
             // With empty answers every copy succeeds, the ones whose query and target were lost
-            // as empty literals (DbTable.2.cs l.225-226) included: they are sent as they stand.
+            // as empty literals (DbTable.Public.cs l.225-226) included: they are sent as they stand.
             Assert.True(DbTable.SQLServerReadToSQLite_Public("Android专用-换肤版6", stock, ".sqlite", file));
             List<string> sent = stock.Statements.Select(s => s.Sql).ToList();
             int rename = sent.IndexOf("UPDATE system_menu SET menuName ='国际机构' WHERE menuID = 'M''1'");

@@ -171,8 +171,8 @@ namespace Maticsoft.DBUtility
         /// <summary>字段最大值+1 (表为空时为1)</summary>
         public int GetMaxID(DbHelperSQL helper, string FieldName, string TableName)
         {
-            object obj = (helper ?? this).GetSingle("select max(" + FieldName + ")+1 from " + TableName);
-            return obj == null ? 1 : int.Parse(obj.ToString());
+            object nextId = (helper ?? this).GetSingle("select max(" + FieldName + ")+1 from " + TableName);
+            return nextId == null ? 1 : int.Parse(nextId.ToString());
         }
 
         /// <summary>执行查询, 结果填入 dt 并返回 dt</summary>

@@ -91,8 +91,8 @@ namespace Maticsoft.DBUtility
             using (SQLiteConnection conn = Open(connectionString))
             using (SQLiteCommand cmd = new SQLiteCommand(SQLString, conn))
             {
-                object obj = cmd.ExecuteScalar();
-                return obj == null || obj == DBNull.Value ? null : obj;
+                object value = cmd.ExecuteScalar();
+                return value == null || value == DBNull.Value ? null : value;
             }
         }
 
@@ -113,16 +113,16 @@ namespace Maticsoft.DBUtility
         /// <summary>字段最大值+1 (表为空时为1)</summary>
         public static int GetMaxID(string FieldName, string TableName)
         {
-            object obj = GetSingle("select max(" + FieldName + ")+1 from " + TableName);
-            return obj == null ? 1 : int.Parse(obj.ToString());
+            object nextId = GetSingle("select max(" + FieldName + ")+1 from " + TableName);
+            return nextId == null ? 1 : int.Parse(nextId.ToString());
         }
 
         /// <summary>第一行第一列(计数)大于0时为 true</summary>
         public static bool Exists(string strSql)
         {
-            object obj = GetSingle(strSql);
+            object value = GetSingle(strSql);
             long count;
-            return obj != null && long.TryParse(obj.ToString(), out count) && count > 0;
+            return value != null && long.TryParse(value.ToString(), out count) && count > 0;
         }
     }
 }

@@ -16,11 +16,11 @@ namespace AndroidSevice
         {
             if (string.IsNullOrWhiteSpace(filter))
                 return "";
-            string text = filter.Trim();
+            string condition = filter.Trim();
             const string head = "AND (";
-            if (!text.StartsWith(head, StringComparison.OrdinalIgnoreCase))
-                return " " + text;
-            string rest = text.Substring(head.Length).TrimStart();
+            if (!condition.StartsWith(head, StringComparison.OrdinalIgnoreCase))
+                return " " + condition;
+            string rest = condition.Substring(head.Length).TrimStart();
             const string column = "AutoID";
             if (rest.StartsWith(column, StringComparison.OrdinalIgnoreCase)
                 && (rest.Length == column.Length || !(char.IsLetterOrDigit(rest[column.Length]) || rest[column.Length] == '_')))

@@ -184,7 +184,7 @@ namespace AndroidSevice.DAL
         public bool InsertData(DbHelperSQL stock, string KaoqinWeeks, string KaoqinBeginTime, string KaoqinEndTime, string KaoqinLAteTime, string KaoqinLAteTime2, string KaoqinoverTime, string KaoqinoverTime2, string Kaoqincompanyaddress, string kaoqincompanylat, string Kaoqinrange, string ifPhoto)
         {
             string sql1 = "";
-            bool strID = false;
+            bool result = false;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select [KaoqinWeeks] from [Belrator_AutoSignSet] ");
             // Only the first row is checked. An empty table throws at dt.Rows[0].
@@ -212,8 +212,8 @@ namespace AndroidSevice.DAL
             }
             else
                 sql1 = "insert into Belrator_AutoSignSet(KaoqinWeeks,KaoqinEndTime,KaoqinLAteTime,KaoqinLAteTime2,KaoqinoverTime,KaoqinoverTime2,Kaoqincompanyaddress,kaoqincompanylat,KaoqinBeginTime,CreateTime,Kaoqinrange,ifphoto) values(@KaoqinWeeks,@KaoqinEndTime,@KaoqinLAteTime,@KaoqinLAteTime2,@KaoqinoverTime,@KaoqinoverTime2,@Kaoqincompanyaddress,@kaoqincompanylat,@KaoqinBeginTime,'" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',@Kaoqinrange,@ifPhoto)";
-            strID = stock.ExecuteSql(sql1, parameters) > 0;
-            return strID;
+            result = stock.ExecuteSql(sql1, parameters) > 0;
+            return result;
 
         }
 

@@ -69,9 +69,9 @@ namespace AndroidSevice.DAL
                 sql = @"select * from t_new_limitGroupSite where FGroupCode = '" + SafeSql(LimitCode) + "' and FGroupName = '" + SafeSql(LimitName) + "';";
                 DataTable result_db = stock.Query(sql).Tables[0];
 
-                string upstr = result_db.Rows[0]["FCreateTime"].ToString();
+                string createTime = result_db.Rows[0]["FCreateTime"].ToString();
 
-                sql = sql.TrimEnd(';') + " and FCreateTime >= '" + upstr + "' ;";
+                sql = sql.TrimEnd(';') + " and FCreateTime >= '" + createTime + "' ;";
 
                 stock.ExecuteSql(sql);
             }

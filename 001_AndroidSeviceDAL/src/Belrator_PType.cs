@@ -744,7 +744,7 @@ namespace AndroidSevice.DAL
             }
             #endregion
 
-            string StrSql = string.Empty;
+            string sqlCount = string.Empty;
             DataTable GoodDT = new DataTable();
             StringBuilder strSql = new StringBuilder();
 
@@ -767,8 +767,8 @@ namespace AndroidSevice.DAL
                 case "客户A14":
                 case "客户A15":
                 case "客户A16":
-                    StrSql = "select count(1) from Belrator_PType a left join Belrator_ETypeLink b on a.typeid_ = b.etypeid_  where 1 = 1 " + wsWhere;
-                    DataTable dt = stock.Query(StrSql).Tables[0];
+                    sqlCount = "select count(1) from Belrator_PType a left join Belrator_ETypeLink b on a.typeid_ = b.etypeid_  where 1 = 1 " + wsWhere;
+                    DataTable dt = stock.Query(sqlCount).Tables[0];
                     recordCount = int.Parse(dt.Rows[0][0].ToString());
                     //分组查询
                     strSql.Append("SELECT Top " + @pageSize + " * FROM ");
@@ -799,8 +799,8 @@ namespace AndroidSevice.DAL
                 case "客户C20":
                 case "客户C21":
                 case "客户C22":
-                    StrSql = "select count(1) from Belrator_PType a join Belrator_PTypelink b on a.Typeid_=b.PtypeID_ where 1 = 1 " + wsWhere;
-                    dt = stock.Query(StrSql).Tables[0];
+                    sqlCount = "select count(1) from Belrator_PType a join Belrator_PTypelink b on a.Typeid_=b.PtypeID_ where 1 = 1 " + wsWhere;
+                    dt = stock.Query(sqlCount).Tables[0];
                     recordCount = int.Parse(dt.Rows[0][0].ToString());
                     //分组查询
                     strSql.Append("SELECT Top " + @pageSize + " * FROM ");

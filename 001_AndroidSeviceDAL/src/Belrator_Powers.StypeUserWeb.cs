@@ -77,8 +77,8 @@ namespace AndroidSevice.DAL
                 else
                 {
                     string GetuserSql = "select * from [User_UserGroup] where ID='" + userCode + "' ";
-                    string namel = stock.sqltoname(GetuserSql, 0);//获取组名
-                    if (namel == "1")
+                    string groupName = stock.sqltoname(GetuserSql, 0);//获取组名
+                    if (groupName == "1")
                     {
                         string paging_sql = string.Format("select count(*) from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {0}", sqlWhere);
                         DataTable data = stock.Query(paging_sql).Tables[0];
@@ -88,7 +88,7 @@ namespace AndroidSevice.DAL
 ") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {3}" +
 " order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField, sqlWhere);
                     }
-                    else if (namel == "老师")
+                    else if (groupName == "老师")
                     {
                         string paging_sql = string.Format("select count(*) from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + " and {0}", sqlWhere);
                         DataTable data = stock.Query(paging_sql).Tables[0];
@@ -116,20 +116,20 @@ namespace AndroidSevice.DAL
             for (int i = 0; i < ddb.Rows.Count; i++)
             {
                 //遍历行
-                Powers hsddl = new Powers();
-                hsddl.Parid = ddb.Rows[i]["Parid"].ToString();
-                hsddl.Psonnum = ddb.Rows[i]["Psonnum"].ToString();
-                hsddl.Pusercode = ddb.Rows[i]["Pusercode"].ToString();
-                hsddl.Ptypeid = ddb.Rows[i]["Ptypeid"].ToString();
-                hsddl.Pcode = ddb.Rows[i]["Pcode"].ToString();
-                hsddl.PfullName = ddb.Rows[i]["PfullName"].ToString();
+                Powers model = new Powers();
+                model.Parid = ddb.Rows[i]["Parid"].ToString();
+                model.Psonnum = ddb.Rows[i]["Psonnum"].ToString();
+                model.Pusercode = ddb.Rows[i]["Pusercode"].ToString();
+                model.Ptypeid = ddb.Rows[i]["Ptypeid"].ToString();
+                model.Pcode = ddb.Rows[i]["Pcode"].ToString();
+                model.PfullName = ddb.Rows[i]["PfullName"].ToString();
                 if (ddb.Rows[i]["ZID"].ToString() == "1")
-                    hsddl.PZT = "文件夹";
+                    model.PZT = "文件夹";
                 else if (ddb.Rows[i]["ZID"].ToString() == "2")
-                    hsddl.PZT = "文件";
+                    model.PZT = "文件";
                 else
-                    hsddl.PZT = "";
-                list.Add(hsddl);
+                    model.PZT = "";
+                list.Add(model);
             }
             return list;
         }
@@ -183,14 +183,14 @@ namespace AndroidSevice.DAL
                 else
                 {
                     string sonSql = "select * from [User_UserGroup] where ID='" + userCode + "' ";
-                    string isson = stock.sqltoname(sonSql, 0);
-                    if (isson == "1")
+                    string groupName = stock.sqltoname(sonSql, 0);
+                    if (groupName == "1")
                     {
                         sql = "select " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
 " and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
 ") order by " + sql_paging_orderField;
                     }
-                    else if (isson == "老师")
+                    else if (groupName == "老师")
                     {
                         sql = "select " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
 " and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
@@ -216,20 +216,20 @@ namespace AndroidSevice.DAL
             for (int i = 0; i < ddb.Rows.Count; i++)
             {
                 //遍历行
-                Powers hsddl = new Powers();
-                hsddl.Parid = ddb.Rows[i]["Parid"].ToString();
-                hsddl.Psonnum = ddb.Rows[i]["Psonnum"].ToString();
-                hsddl.Pusercode = ddb.Rows[i]["Pusercode"].ToString();
-                hsddl.Ptypeid = ddb.Rows[i]["Ptypeid"].ToString();
-                hsddl.Pcode = ddb.Rows[i]["Pcode"].ToString();
-                hsddl.PfullName = ddb.Rows[i]["PfullName"].ToString();
+                Powers model = new Powers();
+                model.Parid = ddb.Rows[i]["Parid"].ToString();
+                model.Psonnum = ddb.Rows[i]["Psonnum"].ToString();
+                model.Pusercode = ddb.Rows[i]["Pusercode"].ToString();
+                model.Ptypeid = ddb.Rows[i]["Ptypeid"].ToString();
+                model.Pcode = ddb.Rows[i]["Pcode"].ToString();
+                model.PfullName = ddb.Rows[i]["PfullName"].ToString();
                 if (ddb.Rows[i]["ZID"].ToString() == "1")
-                    hsddl.PZT = "文件夹";
+                    model.PZT = "文件夹";
                 else if (ddb.Rows[i]["ZID"].ToString() == "2")
-                    hsddl.PZT = "文件";
+                    model.PZT = "文件";
                 else
-                    hsddl.PZT = "";
-                list.Add(hsddl);
+                    model.PZT = "";
+                list.Add(model);
             }
             return list;
         }

@@ -20,11 +20,11 @@ namespace AndroidSevice.DAL
         public DataTable GetAllEmployee(DbHelperSQL stock, string editionname, string pid, int pageSize, int pIndex, ref int recordCount, string order)
         {
 
-            DataTable dt3 = new DataTable();
+            DataTable dt = new DataTable();
       
-            string str4 = "";
+            string strWhere = "";
             string str5 = "";
-            string str3 = "";
+            string strSql = "";
 
             switch (editionname)
             {
@@ -61,29 +61,29 @@ namespace AndroidSevice.DAL
                 case "迷你版":
                     if (!string.IsNullOrEmpty(pid))
                     {
-                        str4 = " and  UserID like '" + pid.Replace("'", "''") + "%'";
+                        strWhere = " and  UserID like '" + pid.Replace("'", "''") + "%'";
                     }
 
-                    str3 = "select top " + pageSize + " * from (select *,row_number()over(" + str4 + " " + str5 + ")as RowNumber from Belrator_User) as a where RowNumber>" + (pageSize * (pIndex - 1)) + str4 + " " + str5 + "";
-                    string str6 = "select count(*) from Belrator_User where " + str4 + str5 + "";
-                    DataTable dt2 = stock.Query(str6).Tables[0];
-                    recordCount = int.Parse(dt2.Rows[0][0].ToString());
+                    strSql = "select top " + pageSize + " * from (select *,row_number()over(" + strWhere + " " + str5 + ")as RowNumber from Belrator_User) as a where RowNumber>" + (pageSize * (pIndex - 1)) + strWhere + " " + str5 + "";
+                    string sqlCount = "select count(*) from Belrator_User where " + strWhere + str5 + "";
+                    DataTable dtCount = stock.Query(sqlCount).Tables[0];
+                    recordCount = int.Parse(dtCount.Rows[0][0].ToString());
                     break;
 
                 case "企业微信版本":
                     if (pid.Trim() != "")
-                        str4 = " and  UserID like '" + pid.Replace("'", "''") + "%'";
-                    str3 = "select top " + pageSize + " * from (select *,row_number()over(" + str4 + " " + str5 + ")as RowNumber from Belrator_User) as a where RowNumber>" + (pageSize * (pIndex - 1)) + str4 + " " + str5 + "";
-                    string sqlCon = "select count(*)from Belrator_User where " + str4;
+                        strWhere = " and  UserID like '" + pid.Replace("'", "''") + "%'";
+                    strSql = "select top " + pageSize + " * from (select *,row_number()over(" + strWhere + " " + str5 + ")as RowNumber from Belrator_User) as a where RowNumber>" + (pageSize * (pIndex - 1)) + strWhere + " " + str5 + "";
+                    string sqlCon = "select count(*)from Belrator_User where " + strWhere;
                     DataTable dtCon = stock.Query(sqlCon).Tables[0];
                     recordCount = int.Parse(dtCon.Rows[0][0].ToString());
                     break;
             }
 
-            dt3 = stock.Query(str3).Tables[0];
+            dt = stock.Query(strSql).Tables[0];
 
 
-            return dt3;
+            return dt;
         }
 
     }

@@ -37,7 +37,7 @@ namespace AndroidSevice.DAL
 
             condition = condition + "and companyname='" + "公司' and FORMAT(createtime,'yyyy-mm-dd')>='" + EscapeSqlLiteral(stardate) + "' and FORMAT(createtime,'yyyy-mm-dd')<='" + EscapeSqlLiteral(enddate) + "'";
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            string relsql = string.Empty;
+            string sqlCount = string.Empty;
             switch (editionname)
             {
                 case "SAP报账":
@@ -53,7 +53,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("");
                     strSql.Append("");
                     strSql.Append("");
-                    relsql = "select COUNT(*)  from t_ispaydiary force index(idx_executetime) where 1=1 " + condition;
+                    sqlCount = "select COUNT(*)  from t_ispaydiary force index(idx_executetime) where 1=1 " + condition;
                     break;
                 case "发票":
                     if (!string.IsNullOrEmpty(customerId))
@@ -69,7 +69,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("");
                     strSql.Append("");
                     strSql.Append("");
-                    relsql = "select COUNT(*)  from t_ispaydiary  where 1=1 " + condition;
+                    sqlCount = "select COUNT(*)  from t_ispaydiary  where 1=1 " + condition;
                     break;
                 default:
                     if (!string.IsNullOrEmpty(customerId))
@@ -85,7 +85,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("");
                     strSql.Append("");
                     strSql.Append("");
-                    relsql = "select COUNT(*)  from t_ispaydiary  where 1=1 " + condition;
+                    sqlCount = "select COUNT(*)  from t_ispaydiary  where 1=1 " + condition;
                     break;
             }
             strSql.Append("");
@@ -97,7 +97,7 @@ namespace AndroidSevice.DAL
 
 
             dt = stock.Query(strSql.ToString()).Tables[0];
-            DataTable newdata = stock.Query(relsql).Tables[0];
+            DataTable newdata = stock.Query(sqlCount).Tables[0];
             recordCount = int.Parse(newdata.Rows[0][0].ToString());
             return dt;
         }

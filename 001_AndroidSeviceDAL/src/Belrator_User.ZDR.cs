@@ -179,10 +179,10 @@ namespace AndroidSevice.DAL
                    break;
            }
            string strSelect = string.Format(strPage,null, pageSize, pageSize * (pIndex - 1), wherestr, "", "");
-           string strSqlCount = strCount;
 
            #endregion          
-           DataTable dt1 = stock.Query(strSqlCount).Tables[0];
+           DataTable dt1 = stock.Query(strCount)
+.Tables[0];
            recordCount = int.Parse(dt1.Rows[0][0].ToString());
            return stock.sql_table(strSelect, dt);         
        }
@@ -193,18 +193,18 @@ namespace AndroidSevice.DAL
        public DataTable GetSelectZDR(DbHelperSQL stock, string editionname, string type, string typetext)
        {
            DataTable dt = new DataTable();
-           string b = "";
+           string wherestr = "";
 
            if (type == "aTeamName")
            {
-               b = @" and abb.aTeamName like '%" + typetext.Trim().Replace("'", "''") + @"%' ";
+               wherestr = @" and abb.aTeamName like '%" + typetext.Trim().Replace("'", "''") + @"%' ";
            }
            else if (type == "eename")
            {
-               b = @" and abb.eename like '%" + typetext.Trim().Replace("'", "''") + @"%' ";
+               wherestr = @" and abb.eename like '%" + typetext.Trim().Replace("'", "''") + @"%' ";
            }
 
-           string str = @" select  *from  View_ZDReEmployee abb  where Stop='F' " + b;
+           string str = @" select  *from  View_ZDReEmployee abb  where Stop='F' " + wherestr;
            dt = stock.Query(str).Tables[0];
            return dt;
        }

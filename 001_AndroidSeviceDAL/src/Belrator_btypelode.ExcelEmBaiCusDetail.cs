@@ -180,14 +180,14 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             // The export table is rebuilt on every call, so it never holds rows left by an earlier
             // export.
-            string xam = "drop TABLE Belrator_ExcelTo";
+            string dropSql = "drop TABLE Belrator_ExcelTo";
             string sqlname = stock.sqltoname("Belrator_ExcelTo", 0);
             // The drop runs only when sqltoname returns exactly the table's own name. Any other
             // result skips the drop and goes straight to create.
             if (sqlname == "Belrator_ExcelTo")
             {
                 strSql = new StringBuilder();
-                strSql.Append(xam);
+                strSql.Append(dropSql);
                 stock.ExecuteSql(strSql.ToString());
             }
             strSql = new StringBuilder();
@@ -273,10 +273,10 @@ namespace AndroidSevice.DAL
             // The insert names 65 of the 67 created columns, leaving out remark2 and tlst2. The
             // edition filter is appended at the end, so the filter text decides which source rows
             // are copied.
-            string where = "";
-            where = @"insert into Belrator_ExcelTo (id,orderid,SiemensNumber,PdNumber,Pdncodenum,opticalfiber,ProviderName,Cversion,Length,Remark1,CportInDate,Remark,FromPosition,ToPosition,Position,Number,Cportindate1,Operator,wl,DrumIn,demID,testType,testNumber,demLen,testFiber,testCable,testTime,PackageStatus,DrumStatus,InputStatus,FiberAttenuation,WavelengthAttenuation,Temperature,PMD,CD,ReturnLoss,NA,MFD,CableDiameter,Tension,TensionAttenuation,CompressAttenuation,TensionTime,CompressTime,Tensile,WholeDistance,TensionResult,TensionAttenuationSource,CompressAttenuationSource,HighTemperature,LowTemperature,PMDMax,CDMax,ReturnLossMax,ReturnLossMin,NAMax,NAMin,MFDMax,MFDMin,CableDiameterMax,CableDiameterMin,TensionSource,BadLength,BadLengthPer,tlst1) " + wheresql;
+            string insertSql = "";
+            insertSql = @"insert into Belrator_ExcelTo (id,orderid,SiemensNumber,PdNumber,Pdncodenum,opticalfiber,ProviderName,Cversion,Length,Remark1,CportInDate,Remark,FromPosition,ToPosition,Position,Number,Cportindate1,Operator,wl,DrumIn,demID,testType,testNumber,demLen,testFiber,testCable,testTime,PackageStatus,DrumStatus,InputStatus,FiberAttenuation,WavelengthAttenuation,Temperature,PMD,CD,ReturnLoss,NA,MFD,CableDiameter,Tension,TensionAttenuation,CompressAttenuation,TensionTime,CompressTime,Tensile,WholeDistance,TensionResult,TensionAttenuationSource,CompressAttenuationSource,HighTemperature,LowTemperature,PMDMax,CDMax,ReturnLossMax,ReturnLossMin,NAMax,NAMin,MFDMax,MFDMin,CableDiameterMax,CableDiameterMin,TensionSource,BadLength,BadLengthPer,tlst1) " + wheresql;
             // The rows copied by this statement are the only content the select below can return.
-            stock.Query(where);
+            stock.Query(insertSql);
             string selectsql  = @"SELECT * FROM Belrator_ExcelTo";
             // Every row in the rebuilt table is returned as the first table of the result set, in
             // whatever order the server yields.
@@ -438,13 +438,13 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             // The shared table is rebuilt per call, so only rows from this export are present
             // afterwards.
-            string xam = "drop TABLE Belrator_ExcelTo";
+            string dropSql = "drop TABLE Belrator_ExcelTo";
             string sqlname = stock.sqltoname("Belrator_ExcelTo", 0);
             // The drop happens only when sqltoname returns the exact table name.
             if (sqlname == "Belrator_ExcelTo")
             {
                 strSql = new StringBuilder();
-                strSql.Append(xam);
+                strSql.Append(dropSql);
                 stock.ExecuteSql(strSql.ToString());
             }
             strSql = new StringBuilder();
@@ -521,10 +521,10 @@ namespace AndroidSevice.DAL
             strSql.Append(")");
             // The table must exist before the insert, which fixes the order drop, create, insert.
             stock.ExecuteSql(strSql.ToString());
-            string where = "";
-            where = @"insert into Belrator_ExcelTo (id,orderid,SiemensNumber,PdNumber,Pdncodenum,opticalfiber,ProviderName,Cversion,Length,Remark1,CportInDate,Remark,FromPosition,ToPosition,Position,Number,Cportindate1,Operator,wl,DrumIn,demID,testType,testNumber,demLen,testFiber,testCable,testTime,PackageStatus,DrumStatus,InputStatus,FiberAttenuation,WavelengthAttenuation,Temperature,PMD,CD,ReturnLoss,NA,MFD,CableDiameter,Tension,TensionAttenuation,CompressAttenuation,TensionTime,CompressTime,Tensile,WholeDistance,TensionResult,TensionAttenuationSource,CompressAttenuationSource,HighTemperature,LowTemperature,PMDMax,CDMax,ReturnLossMax,ReturnLossMin,NAMax,NAMin,MFDMax,MFDMin,CableDiameterMax,CableDiameterMin,TensionSource,BadLength,BadLengthPer,tlst1) " + wheresql;
+            string insertSql = "";
+            insertSql = @"insert into Belrator_ExcelTo (id,orderid,SiemensNumber,PdNumber,Pdncodenum,opticalfiber,ProviderName,Cversion,Length,Remark1,CportInDate,Remark,FromPosition,ToPosition,Position,Number,Cportindate1,Operator,wl,DrumIn,demID,testType,testNumber,demLen,testFiber,testCable,testTime,PackageStatus,DrumStatus,InputStatus,FiberAttenuation,WavelengthAttenuation,Temperature,PMD,CD,ReturnLoss,NA,MFD,CableDiameter,Tension,TensionAttenuation,CompressAttenuation,TensionTime,CompressTime,Tensile,WholeDistance,TensionResult,TensionAttenuationSource,CompressAttenuationSource,HighTemperature,LowTemperature,PMDMax,CDMax,ReturnLossMax,ReturnLossMin,NAMax,NAMin,MFDMax,MFDMin,CableDiameterMax,CableDiameterMin,TensionSource,BadLength,BadLengthPer,tlst1) " + wheresql;
             // The appended edition filter decides which rows are copied into the table.
-            stock.Query(where);
+            stock.Query(insertSql);
             string selectsql = @"SELECT * FROM Belrator_ExcelTo";
             // All rows in the rebuilt table come back as the first table of the result.
             return stock.Query(selectsql.ToString()).Tables[0];

@@ -147,7 +147,6 @@ namespace AndroidSevice.DAL
                     break;
 
             }
-            string strcondition= strCategorys;
 
             StringBuilder strSql = new StringBuilder();
             // The database is switched only when FD_ERP exists on the server.
@@ -180,7 +179,8 @@ namespace AndroidSevice.DAL
             stock.ExecuteSql(strSql.ToString());
             // The matching models are copied into a per-call TempManyeCustomerDetail table, which is
             // then used for both the count and the page.
-            string strRecordCount = "select Model  into [" + tempTable + "] from [dbo].[m_OrderFormDetail_new] where  " + strcondition;
+            string strRecordCount = "select Model  into [" + tempTable + "] from [dbo].[m_OrderFormDetail_new] where  " + strCategorys;
+
 
             stock.Query(strRecordCount);
             try

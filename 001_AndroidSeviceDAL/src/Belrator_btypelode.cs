@@ -152,15 +152,15 @@ namespace AndroidSevice.DAL
             strSql.Append(strValue.ToString().Remove(strValue.Length - 1));
             strSql.Append(");select @@IDENTITY");
 
-            object stocks = stock.GetSingle(strSql.ToString());
+            object obj = stock.GetSingle(strSql.ToString());
             int newlodeid;
-            if (stocks == null)
+            if (obj == null)
             {
                 newlodeid = 0;
             }
             else
             {
-                newlodeid = Convert.ToInt32(stocks);
+                newlodeid = Convert.ToInt32(obj);
             }
             return newlodeid;
 

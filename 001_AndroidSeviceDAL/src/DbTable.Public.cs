@@ -13,11 +13,11 @@ namespace AndroidSevice.DAL
         /// </summary>
         public static bool CreateSqliteDbPic(string SqliteFileData)
         {
-            bool tempIfNo = false;
+            bool fileCreated = false;
             int optStatus = -1;
 
             //建立SqLite的图片数据库
-            tempIfNo = Maticsoft.DBUtility.DbHelperSQLite.CreateFile(SqliteFileData);
+            fileCreated = Maticsoft.DBUtility.DbHelperSQLite.CreateFile(SqliteFileData);
 
             // CreateFile must get the bare path, so the prefix is added only after that call. From
             // here on the variable holds a SQLite connection string, which is what ExecuteLSql
@@ -25,7 +25,7 @@ namespace AndroidSevice.DAL
             SqliteFileData = "Data Source =" + SqliteFileData;
 
             //如果图片数据库已经创建，并且创建文件成功就创建表
-            if (tempIfNo == true)
+            if (fileCreated == true)
             {
                 StringBuilder str = new StringBuilder();
                 optStatus = -1;
@@ -55,7 +55,7 @@ namespace AndroidSevice.DAL
             }
 
             // Only reached after both steps succeed, so this always returns true.
-            return tempIfNo;
+            return fileCreated;
         }
 
         /// <summary>
@@ -420,8 +420,8 @@ namespace AndroidSevice.DAL
             {
                 // The switch uses the value returned by sqltoname, not the EditionName parameter.
                 // The two can differ, so which group filter applies depends on stock.
-                string tempsql5 = stock.sqltoname("SELECT", 0);
-                switch (tempsql5)
+                string dbEditionName = stock.sqltoname("SELECT", 0);
+                switch (dbEditionName)
                 {
                     case "Android专用-换肤版1":
                     case "Android专用-换肤版2":
@@ -437,7 +437,7 @@ namespace AndroidSevice.DAL
                         tempsql = "SELECT [appPicGroupID],[appPicGroupName],[groupAddDate],[groupLastEditDate],[orderlist],[ouared] FROM [dbo].[AppPicGroup] where ouared != '绠€瑗楂樼'";
                         break;
                     default:
-                        if (tempsql5 == "" || tempsql5 == "" || tempsql5 == "" || tempsql5 == "" || tempsql5 == "" || tempsql5 == "" || tempsql5 == "")
+                        if (dbEditionName == "" || dbEditionName == "" || dbEditionName == "" || dbEditionName == "" || dbEditionName == "" || dbEditionName == "" || dbEditionName == "")
                         {
                             tempsql = "SELECT [appPicGroupID],[appPicGroupName],[groupAddDate],[groupLastEditDate],[orderlist],[ouared] FROM [dbo].[AppPicGroup] where ouared != '绠€瑗楂樼' and ouared != '2E81AD0B-853E-4F33-878B-77D8C2DF95D8' and ouared != '1D9E8BFD-77B7-4C9C-B31E-3EE236140AB9' ";
                         }

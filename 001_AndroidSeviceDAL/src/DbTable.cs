@@ -22,21 +22,21 @@ namespace AndroidSevice.DAL
         /// </summary>
         public static bool CreateSqliteDb(string SqliteFileData)
         {
-            // flag holds the file-creation result. Every failure returns early, so when control
-            // reaches the final return, flag can only be true.
-            bool flag = false;
+            // fileCreated holds the file-creation result. Every failure returns early, so when control
+            // reaches the final return, fileCreated can only be true.
+            bool fileCreated = false;
             int num = -1;
             // CreateFile must get the bare path before the next line turns the parameter into a
             // connection string. Swapping the two lines would pass a "Data Source=" string to
             // CreateFile as a file name.
-            flag = DbHelperSQLite.CreateFile(SqliteFileData);
+            fileCreated = DbHelperSQLite.CreateFile(SqliteFileData);
             // From here on SqliteFileData holds a connection string, not a path. For example, a
             // path of C:\data\m.db becomes "Data Source=C:\data\m.db", and every ExecuteLSql call
             // below receives that string.
             SqliteFileData = "Data Source=" + SqliteFileData;
             // No table statement is ever sent for a file that CreateFile reported it could not
             // create.
-            if (!flag) return false;
+            if (!fileCreated) return false;
             StringBuilder strSql = new StringBuilder();
             // Each fragment brings its own leading space or comma, so the pieces join into valid
             // SQL. A new column line must start with " ," or the two column definitions run
@@ -1273,8 +1273,8 @@ namespace AndroidSevice.DAL
             strSql90.Append(",PRIMARY KEY ([InsertTime],[ClientId],[UserID])) ");
             num = DbHelperSQLite.ExecuteLSql(strSql90.ToString(), SqliteFileData);
             if (num < 0) return false;
-            // Control reaches this line only when every statement succeeded, so flag is true here.
-            return flag;
+            // Control reaches this line only when every statement succeeded, so fileCreated is true here.
+            return fileCreated;
         }
     }
 }

@@ -288,7 +288,7 @@ namespace AndroidSevice.DAL
                      // below exists. isnull turns "no UO rows before starttime" into '0.0'.
                      string sqlStrssqq = string.Format(@"select isnull(sum(Qty),'0.0') from CheckMan_Main where InvType='UO' 
                     and CheckMan_Main.BTypeId='{0}' and BusDate<'{1}' ", EscapeSqlValue(BTypeID_), EscapeSqlValue(starttime));
-                     DataTable sqlStrssq = stock.Query(sqlStrssqq).Tables[0];
+                     DataTable dtBackqua = stock.Query(sqlStrssqq).Tables[0];
                      decimal backqua = new decimal(0);
 
                      decimal yssumqquantity = new decimal(0);
@@ -298,8 +298,8 @@ namespace AndroidSevice.DAL
                      // An empty opening amount leaves the starting figure at 0.
                      if (qichuyvssc.Rows.Count > 0 && qichuyvssc.Rows[0][0].ToString() != "")
                          yssumqquantity = decimal.Parse(qichuyvssc.Rows[0][0].ToString());
-                     if (sqlStrssq.Rows[0][0].ToString() != "")
-                         backqua = decimal.Parse(sqlStrssq.Rows[0][0].ToString());
+                     if (dtBackqua.Rows[0][0].ToString() != "")
+                         backqua = decimal.Parse(dtBackqua.Rows[0][0].ToString());
 
                      // Starting balance is the opening amount plus UO quantity before the window.
                      // For example, 500 + 120 = 620, and a row with Qty 300 and Discount 20 then
@@ -335,7 +335,7 @@ namespace AndroidSevice.DAL
 
                      string sqlStrsssyy = string.Format(@"select isnull(sum(Qty),'0.0') from CheckMan_Main 
                                 where InvType='UO' and CheckMan_Main.BTypeId='{0}' and BusDate<'{1}'", EscapeSqlValue(BTypeID_), EscapeSqlValue(starttime));
-                     DataTable sqlStrsssb = stock.Query(sqlStrsssyy).Tables[0];
+                     DataTable dtSabackqua = stock.Query(sqlStrsssyy).Tables[0];
                      decimal sabackqua = new decimal(0);
 
                      decimal sayssumqquanti = new decimal(0);
@@ -345,8 +345,8 @@ namespace AndroidSevice.DAL
                      // An empty or missing opening amount leaves the starting figure at 0.
                      if (qichuyvsss.Rows.Count > 0 && qichuyvsss.Rows[0][0].ToString() != "")
                          sayssumqquanti = decimal.Parse(qichuyvsss.Rows[0][0].ToString());
-                     if (sqlStrsssb.Rows[0][0].ToString() != "")
-                         sabackqua = decimal.Parse(sqlStrsssb.Rows[0][0].ToString());
+                     if (dtSabackqua.Rows[0][0].ToString() != "")
+                         sabackqua = decimal.Parse(dtSabackqua.Rows[0][0].ToString());
 
                      // Opening amount plus prior UO quantity. For example, 0 + 75 gives a starting
                      // balance of 75.
@@ -376,7 +376,7 @@ namespace AndroidSevice.DAL
 
                      String sqls22r = String.Format(@"select isnull(sum(Qty),'0.0') from CheckMan_Main 
                                 where InvType='UO' and CheckMan_Main.BTypeId='{0}' and BusDate<'{1}' ", EscapeSqlValue(BTypeID_), EscapeSqlValue(starttime));
-                     DataTable sqlss2r = stock.Query(sqls22r).Tables[0];
+                     DataTable dtBackquar = stock.Query(sqls22r).Tables[0];
                      decimal backquar = new decimal(0);
 
                      decimal yssumqquantityr = new decimal(0);
@@ -385,8 +385,8 @@ namespace AndroidSevice.DAL
                      if (!dt.Columns.Contains("SumJXC")) dt.Columns.Add("SumJXC", typeof(decimal));
                      if (qichuyvs1r.Rows.Count > 0 && qichuyvs1r.Rows[0][0].ToString() != "")
                          yssumqquantityr = decimal.Parse(qichuyvs1r.Rows[0][0].ToString());
-                     if (sqlss2r.Rows[0][0].ToString() != "")
-                         backquar = decimal.Parse(sqlss2r.Rows[0][0].ToString());
+                     if (dtBackquar.Rows[0][0].ToString() != "")
+                         backquar = decimal.Parse(dtBackquar.Rows[0][0].ToString());
 
                      // Starting balance is opening amount plus prior UO quantity, kept fixed in
                      // ysItemAmounttalr for every row.
@@ -413,7 +413,7 @@ namespace AndroidSevice.DAL
 
                      string sqlStray = string.Format(@"select isnull(sum(Qty),'0.0') from CheckMan_Main 
                                 where InvType='UO' and CheckMan_Main.BTypeId='{0}' and BusDate<'{1}' ", EscapeSqlValue(BTypeID_), EscapeSqlValue(starttime));
-                     DataTable sqlStra = stock.Query(sqlStray).Tables[0];
+                     DataTable dtBackquad = stock.Query(sqlStray).Tables[0];
                      decimal backquad = new decimal(0);
 
                      decimal yssumqquantityd = new decimal(0);
@@ -424,8 +424,8 @@ namespace AndroidSevice.DAL
                      // figure at 0.
                      if (qichuyvd.Rows.Count > 0 && qichuyvd.Rows[0][0].ToString() != "")
                          yssumqquantityd = decimal.Parse(qichuyvd.Rows[0][0].ToString());
-                     if (sqlStra.Rows[0][0].ToString() != "")
-                         backquad = decimal.Parse(sqlStra.Rows[0][0].ToString());
+                     if (dtBackquad.Rows[0][0].ToString() != "")
+                         backquad = decimal.Parse(dtBackquad.Rows[0][0].ToString());
 
                      // For example, an opening amount of 200 and prior UO of 0 give a starting
                      // balance of 200, which is repeated in SumJXC on every row.

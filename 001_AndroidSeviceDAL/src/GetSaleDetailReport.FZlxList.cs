@@ -71,10 +71,10 @@ namespace AndroidSevice.DAL
 					}
 					else
 					{
-						string lv = STypeID_;
                         char [] ch = new char[1];
                         ch[0]=',';
-						string[] jj = lv.Split(ch);
+						string[] jj = STypeID_.Split(ch);
+
 						if (jj.Length == 1)
 						{
 							usingexp = " (0 = 0 or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(STypeID_) + "') ";

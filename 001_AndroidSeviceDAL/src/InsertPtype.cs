@@ -98,14 +98,14 @@ namespace AndroidSevice.DAL
                 case "21":
                 case "22":
                 case "23":
-                    string key = "";
-                    string Unit1 = "";
+                    string strSql = "";
+                    string stockQtyFlag = "";
                     CmdText = "select isnull(isStockQty,'false') as isStockQty from CS_PlatForm with(nolock)";
                     DataTable isStockQty = Stock.Query(CmdText).Tables[0];
-                    if (isStockQty.Rows[0][0].ToString() == "0" || isStockQty.Rows[0][0].ToString() == "false") Unit1 = "false";
-                    if (isStockQty.Rows[0][0].ToString() == "TRUE") Unit1 = "TRUE";
-                    if (isStockQty.Rows[0][0].ToString() == "true") Unit1 = "true";
-                    if (isStockQty.Rows[0][0].ToString() == "True") Unit1 = "True";
+                    if (isStockQty.Rows[0][0].ToString() == "0" || isStockQty.Rows[0][0].ToString() == "false") stockQtyFlag = "false";
+                    if (isStockQty.Rows[0][0].ToString() == "TRUE") stockQtyFlag = "TRUE";
+                    if (isStockQty.Rows[0][0].ToString() == "true") stockQtyFlag = "true";
+                    if (isStockQty.Rows[0][0].ToString() == "True") stockQtyFlag = "True";
                     values["typeid"] = product.PtypeID;
                     values["ptype"] = product.FullName;
                     values["cmname"] = product.UserCode;
@@ -115,7 +115,7 @@ namespace AndroidSevice.DAL
                     values["ptype05"] = product.Type;
                     values["ptype07"] = product.Standard;
                     values["ptype08"] = product.Area;
-                    values["ptype11"] = Unit1;
+                    values["ptype11"] = stockQtyFlag;
                     values["ptype15"] = "false";
                     values["ptype16"] = "false";
                     values["ptype21"] = product.Comment;
@@ -130,25 +130,25 @@ namespace AndroidSevice.DAL
 
                     if ((product.Unit1 != "" ))
                     {
-                        key = "delete from relation where typeid=" + product.PtypeID + " and hhname='默认'";
-                        key = key + ";insert into relation(Relativeunit1,Relativeunit2,Relativevalue,Typeid,UserCode,hhname,hhcode,changdu)" + 
+                        strSql = "delete from relation where typeid=" + product.PtypeID + " and hhname='默认'";
+                        strSql = strSql + ";insert into relation(Relativeunit1,Relativeunit2,Relativevalue,Typeid,UserCode,hhname,hhcode,changdu)" + 
                             " values ('','',1," + product.PtypeID + 
                             ",'" + product.Barcode + "','默认','',0)";
-                        key = key + "" + product.PtypeID + "' and ss=0";
-                        key = key + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit1 + "";
+                        strSql = strSql + "" + product.PtypeID + "' and ss=0";
+                        strSql = strSql + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit1 + "";
                         if (product.RetailPrice != "" )
-                            key = key + ";update CS_Product_Price set UnitPrice=" + product.RetailPrice + " where typeid=" + product.PtypeID + " and priceType='终端零售价'";
+                            strSql = strSql + ";update CS_Product_Price set UnitPrice=" + product.RetailPrice + " where typeid=" + product.PtypeID + " and priceType='终端零售价'";
                         if (product.SalePrice1 != "")
-                            key = key + ";update CS_Product_Price set UnitPrice=" + product.SalePrice1 + " where typeid=" + product.PtypeID + " and priceType='批发价2'";
+                            strSql = strSql + ";update CS_Product_Price set UnitPrice=" + product.SalePrice1 + " where typeid=" + product.PtypeID + " and priceType='批发价2'";
                         if (product.SalePrice2 != "")
-                            key = key + ";update CS_Product_Price set UnitPrice=" + product.SalePrice2 + " where typeid=" + product.PtypeID + " and priceType='批发价4'";
+                            strSql = strSql + ";update CS_Product_Price set UnitPrice=" + product.SalePrice2 + " where typeid=" + product.PtypeID + " and priceType='批发价4'";
                         if (product.SalePrice3 != "")
-                            key = key + ";update CS_Product_Price set UnitPrice=" + product.SalePrice3 + " where typeid=" + product.PtypeID + " and priceType='批发价3'";
+                            strSql = strSql + ";update CS_Product_Price set UnitPrice=" + product.SalePrice3 + " where typeid=" + product.PtypeID + " and priceType='批发价3'";
                     }
                      
                     if ((product.Unit2 != ""))
                     {
-                        key = key + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit2 + "' " +
+                        strSql = strSql + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit2 + "' " +
                                 ";insert into relation(Relativeunit1,Relativeunit2,Relativevalue,Typeid,UserCode,hhname,hhcode,changdu)" +
                                 " values ('',''," + product.UnitRate2 +
                                 ",,'','','',0)";   
@@ -157,15 +157,15 @@ namespace AndroidSevice.DAL
 
                     if ((product.Unit3 != ""))
                     {
-                        key = key + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit3 + "' " +
+                        strSql = strSql + ";delete from relation where typeid=" + product.PtypeID + " and Relativeunit2='" + product.Unit3 + "' " +
                             ";insert into relation(Relativeunit1,Relativeunit2,Relativevalue,Typeid,UserCode,hhname,hhcode,changdu)" +
                             " values ('',''," + product.UnitRate3 +
                             ",,'','','',0)";
                     }
 
-                    if ((key != ""))
+                    if ((strSql != ""))
                     {
-                        key = key + ";update CS_HHFile set couldSale=" + product.PtypeID + " where  DbCode='" + product.PtypeID + "' ";
+                        strSql = strSql + ";update CS_HHFile set couldSale=" + product.PtypeID + " where  DbCode='" + product.PtypeID + "' ";
                     }
 
                     break;

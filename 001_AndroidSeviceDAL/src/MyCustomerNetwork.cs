@@ -216,18 +216,18 @@ namespace AndroidSevice.DAL
 
         public bool IfExists(DbHelperSQL stock, string nub)
         {
-            bool i = false;
+            bool exists = false;
             string strsql = "select * from PtypeIndustryType where ID='" + SafeSql(nub) + "'";
 
             DataTable dt = stock.Query(strsql).Tables[0];
             if (dt.Rows.Count > 0)
             {
-                i = true;
+                exists = true;
             }
             else {
-                i = false;
+                exists = false;
             }
-            return i;
+            return exists;
         }
 
         public bool insert(DbHelperSQL stock, string name)

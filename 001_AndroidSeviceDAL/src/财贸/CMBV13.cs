@@ -126,8 +126,8 @@ namespace AndroidSevice.DAL.财贸
                 if (!SQLiteFill.SQLiteDataFill(stock, strSql, TableName, connectstr, EditionName))
                     return false;
             }
-            bool TableNameTF = BasicInfoType[3];
-            if (TableNameTF)
+            if (BasicInfoType[3] == true)
+
             {
                 strSql = GetsqlESheet_SQLite();
                 if (!SQLiteFill.SQLiteDataFill(stock, strSql, TableName, connectstr, EditionName))

@@ -135,7 +135,7 @@ namespace AndroidSevice.DAL.辉煌
         public static Boolean SQLServerReadToSQLite_HH366系列81(Maticsoft.DBUtility.DbHelperSQL stock, Boolean[] BasicInfoType, string connectstr,string EditionName)
         {
             string sqlstr = "";
-            Boolean flag = false, rflag;
+            Boolean rflag;
             // This table is copied on every call, before any BasicInfoType flag is read.
             sqlstr = "SELECT * FROM SMHH366婚庆系列81";
             rflag = SQLiteFill.SQLiteDataFill(stock, sqlstr, PubConstant.TableName.SMHH366婚庆系列81, connectstr, EditionName);
@@ -169,8 +169,7 @@ namespace AndroidSevice.DAL.辉煌
             if (BasicInfoType[5]) { sqlstr = "SELECT EmployeeID AS ID, EmployeeFullName AS Name FROM BasicEmployee"; rflag = SQLiteFill.SQLiteDataFill(stock, sqlstr, PubConstant.TableName.BasicEmployee, connectstr, EditionName); if (rflag == false) return false; }
             if (BasicInfoType[8]) { sqlstr = "SELECT PTypeID AS ID, PFullName AS Name, PBarCode, PItemNumber AS PNumber FROM BasicGoods"; rflag = SQLiteFill.SQLiteDataFill(stock, sqlstr, PubConstant.TableName.BasicGoods, connectstr, EditionName); if (rflag == false) return false; }
             // Every false result has already returned, so rflag is always true here.
-            flag = rflag;
-            return flag;
+            return rflag;
         }
     }
 }

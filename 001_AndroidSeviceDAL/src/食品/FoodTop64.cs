@@ -94,7 +94,6 @@ namespace AndroidSevice.DAL.食品
 				stringBuilder.Append(ProtectedStrings.Get(38748));
 				stringBuilder.Append(ProtectedStrings.Get(3080) + i + ProtectedStrings.Get(38752));
 				stringBuilder.Append(ProtectedStrings.Get(3088));
-				StringBuilder stringBuilder2 = stringBuilder;
 				object[] obj = new object[5]
 				{
 					ProtectedStrings.Get(3092),
@@ -103,7 +102,7 @@ namespace AndroidSevice.DAL.食品
 					i,
 					ProtectedStrings.Get(3100)
 				};
-				stringBuilder2.Append(string.Concat(obj));
+				stringBuilder.Append(string.Concat(obj));
 				stringBuilder.Append(ProtectedStrings.Get(3104));
 				stringBuilder.Append(ProtectedStrings.Get(3108) + i + ProtectedStrings.Get(3112));
 			}

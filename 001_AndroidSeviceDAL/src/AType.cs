@@ -24,7 +24,7 @@ namespace AndroidSevice.DAL
         public DataSet GetfeiyongCYList(DbHelperSQL stock, string editionname,string strWhere)
         {
              StringBuilder strSql = new StringBuilder();
-            string suoyoverwsql = "";
+            string sql = "";
             switch (editionname)
             {
 
@@ -54,14 +54,14 @@ namespace AndroidSevice.DAL
                 case "金四泉":
                 case "卫五-18169":
                 case "孙三木-17516":
-                    suoyoverwsql = "exec GetfeiyongCYList " + strWhere + ",0";
+                    sql = "exec GetfeiyongCYList " + strWhere + ",0";
                     break;
                 default:
-                    suoyoverwsql = "exec GetfeiyongCYList " + strWhere + ",1";
+                    sql = "exec GetfeiyongCYList " + strWhere + ",1";
                     break;
 
             }
-             return stock.Query(suoyoverwsql.ToString());
+             return stock.Query(sql.ToString());
         }
 
 		/// <summary>
@@ -301,7 +301,7 @@ namespace AndroidSevice.DAL
         public DataSet GetCYList(DbHelperSQL stock,string editionname, string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            string suoyoverwsql = "";
+            string sql = "";
             switch (editionname)
             {
                
@@ -331,14 +331,14 @@ namespace AndroidSevice.DAL
                 case "金四泉":
                 case "卫五-18169":
                 case "孙三木-17516":
-                    suoyoverwsql = "EXEC GetAType " + strWhere + ",0";
+                    sql = "EXEC GetAType " + strWhere + ",0";
                     break;
                 default:
-                    suoyoverwsql = "EXEC GetAType " + strWhere + ",1";
+                    sql = "EXEC GetAType " + strWhere + ",1";
                     break;
 
             }
-            return stock.Query(suoyoverwsql.ToString());
+            return stock.Query(sql.ToString());
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace AndroidSevice.DAL
         public DataSet GetRalmevelCYList(DbHelperSQL stock, string EditionName, string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            string suoyoverwsql = "";
+            string sql = "";
             switch (EditionName)
             {
                
@@ -392,13 +392,13 @@ namespace AndroidSevice.DAL
                 case "孙三木-18789":
                 case "韦二汀-17659":
                 case "何十山-16661":
-                    suoyoverwsql = "EXEC GetAType N'" + SqlText(EditionName) + "','" + SqlText(strWhere) + "',0";
+                    sql = "EXEC GetAType N'" + SqlText(EditionName) + "','" + SqlText(strWhere) + "',0";
                     break;
                 default:
-                    suoyoverwsql = "EXEC GetAType N'" + SqlText(EditionName) + "','" + SqlText(strWhere) + "',1";
+                    sql = "EXEC GetAType N'" + SqlText(EditionName) + "','" + SqlText(strWhere) + "',1";
                     break;
             }
-            return stock.Query(suoyoverwsql.ToString());
+            return stock.Query(sql.ToString());
         }
 
 		/// <summary>

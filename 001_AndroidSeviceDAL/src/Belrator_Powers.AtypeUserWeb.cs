@@ -255,10 +255,10 @@ select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Woo
                     else
                     {
                         string exeSql = "select execType from [Wool_Powers] where PUserCode='" + UserId + "' and PCode='41'";  //读写1，只读0 
-                        string mySql = stock.sqltoname(exeSql, 0);
+                        string execType = stock.sqltoname(exeSql, 0);
 
 
-                        if (mySql == "True")
+                        if (execType == "True")
                         {
                             string sqlCountSql = "select count(*) from Wool_Powers where PUserCode='" + UserId + "'" + s1SqlWhere + " " + sqlWhere + "";
                             DataTable dtCountSql = stock.Query(sqlCountSql).Tables[0];
@@ -270,7 +270,7 @@ select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Woo
 select ROW_NUMBER() over(order by {3}) as rownumber,*,(select count(3) from [Wool_Powers] where PUserCode='{4}'{5}{2} and P_ParID=[Wool_Powers].P_Id) as PRsonnum,
 (select PFullName from Wool_Powers where [Wool_Powers].P_Id = a.P_ParID) as parname from [Wool_Powers] a where PUserCode='{4}'{5}{2} {6}) as t where rownumber between {7} and {8} ORDER BY t.P_typeID", sqlWhere, p5Name, s1SqlWhere, order, UserId, a, p3Name, pageSize * (pIndex - 1) + 1, pageSize * pIndex);
                         }
-                        else if (mySql == filterconvert.join)
+                        else if (execType == filterconvert.join)
                         {
                             string sqlCountSql = "select count(*) from Wool_Powers where PUserCode='" + UserId + "'" + s1SqlWhere + " " + sqlWhere + "";
                             DataTable dtCountSql = stock.Query(sqlCountSql).Tables[0];

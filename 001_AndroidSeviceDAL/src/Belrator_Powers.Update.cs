@@ -25,13 +25,13 @@ namespace AndroidSevice.DAL
             // This name is not run as a command. It is sent as @tableName to
             // Belrator_PowersChangeLog_Proc, and it selects which setting that procedure changes
             // and logs.
-            const string cmdText = "Belrator_Basic_Update";
+            const string tableName = "Belrator_Basic_Update";
             // The array is built fresh on each call because a SqlParameter can belong to only one
             // command's parameter collection at a time. A null argument leaves its parameter value
             // null, and SqlClient then does not send that parameter at all, so the procedure sees
             // it as missing rather than as NULL.
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",PCode),
                                    new SqlParameter("@powers",PZT), 
@@ -55,9 +55,9 @@ namespace AndroidSevice.DAL
         {
             // Same five parameters as UpdatePtype. Only the target name sent as @tableName
             // differs, and here it selects department settings.
-            const string cmdText = "Belrator_NewBranch_Update";
+            const string tableName = "Belrator_NewBranch_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",BCode),
                                    new SqlParameter("@powers",BZT), 
@@ -79,9 +79,9 @@ namespace AndroidSevice.DAL
         {
             // The target name here selects storage location settings. The parameter set is
             // otherwise identical to the other methods.
-            const string cmdText = "Belrator_NewGoodsLocation_Update";
+            const string tableName = "Belrator_NewGoodsLocation_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",SCode),
                                    new SqlParameter("@powers",SZT), 
@@ -103,9 +103,9 @@ namespace AndroidSevice.DAL
         {
             // AtypeId is passed as @code, in the same place as the code arguments of the other
             // methods.
-            const string cmdText = "Belrator_Product_Update";
+            const string tableName = "Belrator_Product_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",AtypeId),
                                    new SqlParameter("@powers",PZT), 
@@ -127,9 +127,9 @@ namespace AndroidSevice.DAL
         {
             // The target name here selects product category settings. UpdateFZStype sends this
             // same name.
-            const string cmdText = "Belrator_ProductCategory_Update";
+            const string tableName = "Belrator_ProductCategory_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",PCode),
                                    new SqlParameter("@powers",PZT), 
@@ -151,9 +151,9 @@ namespace AndroidSevice.DAL
         {
             // This target is the same as UpdateStype's, so this call sends exactly the same
             // parameters as UpdateStype. The logging procedure cannot tell the two apart.
-            const string cmdText = "Belrator_ProductCategory_Update";
+            const string tableName = "Belrator_ProductCategory_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",PCode),
                                    new SqlParameter("@powers",PZT), 
@@ -174,9 +174,9 @@ namespace AndroidSevice.DAL
         public bool UpdateeType(DbHelperSQL stock, string EditionName, string AtypeId, string PZT, string UserId)
         {
             // The target name here selects process settings. AtypeId is again passed as @code.
-            const string cmdText = "Belrator_Process_Update";
+            const string tableName = "Belrator_Process_Update";
             IDataParameter[] parameters ={ 
-                                   new SqlParameter("@tableName",cmdText),
+                                   new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),
                                    new SqlParameter("@code",AtypeId),
                                    new SqlParameter("@powers",PZT), 

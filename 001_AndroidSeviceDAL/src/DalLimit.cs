@@ -27,17 +27,17 @@ namespace AndroidSevice.DAL
             for (int i = 0; i < dt.Rows.Count; i++)
             {
 
-                Limit mUser = new Limit();
-                mUser.Num = int.Parse(dt.Rows[i]["Num"].ToString());
-                mUser.TypeID_ = dt.Rows[i]["TypeID_"].ToString();
-                mUser.Sort = dt.Rows[i]["Sort"].ToString();
-                mUser.SortName = dt.Rows[i]["SortName"].ToString();
-                mUser.LimitType = dt.Rows[i]["LimitType"].ToString();
-                mUser.LimitValue = dt.Rows[i]["LimitValue"].ToString();
-                mUser.LimitName = dt.Rows[i]["LimitName"].ToString();
-                mUser.Deleted = dt.Rows[i]["Deleted"].ToString();
-                mUser.Comment = dt.Rows[i]["Comment"].ToString();
-                mlist.Add(mUser);
+                Limit limit = new Limit();
+                limit.Num = int.Parse(dt.Rows[i]["Num"].ToString());
+                limit.TypeID_ = dt.Rows[i]["TypeID_"].ToString();
+                limit.Sort = dt.Rows[i]["Sort"].ToString();
+                limit.SortName = dt.Rows[i]["SortName"].ToString();
+                limit.LimitType = dt.Rows[i]["LimitType"].ToString();
+                limit.LimitValue = dt.Rows[i]["LimitValue"].ToString();
+                limit.LimitName = dt.Rows[i]["LimitName"].ToString();
+                limit.Deleted = dt.Rows[i]["Deleted"].ToString();
+                limit.Comment = dt.Rows[i]["Comment"].ToString();
+                mlist.Add(limit);
 
 
 

@@ -109,7 +109,6 @@ namespace AndroidSevice.DAL
                     sql.Append(" union select '0') u(HjTotalID)) is not null THEN  (isnull(a.Price,0))* (isnull(100-a.MaxOffPercentNo,100)/100) ELSE (g.SalePrice)* (isnull(100-g.MaxOffPercentNo,100)/100) END");
                     sql.Append(") from APTarget a inner join Stk_SaleBillDt g on g.BTypeId=a.RelABTypeID inner join VWCustomerBasic2 E on E.OptID=a.OptID where 1=1 " + employeeFilter + " " + sTypeFilter);
                     sql.Append(" and a.APYear=@Year and a.APMonth=@Month");
-                    System.Text.StringBuilder lineBuilder = sql;
                     // Appends " and (a.RelABTypeID='X' or '0'='X')", with X the customer id.
                     parts = new string[5];
                     parts[0] = " and (a.RelABTypeID='";
@@ -117,7 +116,7 @@ namespace AndroidSevice.DAL
                     parts[2] = "' or '0'='";
                     parts[3] = BTypeID_;
                     parts[4] = "')";
-                    lineBuilder.Append(string.Concat(parts));
+                    sql.Append(string.Concat(parts));
                     break;
                 case "BTypedes,Line":
                 case "BTypeName,Line":
@@ -175,7 +174,6 @@ namespace AndroidSevice.DAL
                     sql.Append(" AND E.CorpType='销售'");
                     sql.Append(" AND E.IsBlackList = 0");
                     sql.Append(" ");
-                    System.Text.StringBuilder lineRateBuilder = sql;
                     // With BTypeID_ "0" the second test, '0'='0', holds for every row, so all
                     // customers pass. Any other id restricts v.BTypeId to that id.
                     parts = new string[5];
@@ -184,7 +182,8 @@ namespace AndroidSevice.DAL
                     parts[2] = "' or '0'='";
                     parts[3] = BTypeID_;
                     parts[4] = "')";
-                    lineRateBuilder.Append(string.Concat(parts));
+                    sql.Append(string.Concat(parts));
+
                     sql.Append(" ");
                     break;
                 case "Z1":

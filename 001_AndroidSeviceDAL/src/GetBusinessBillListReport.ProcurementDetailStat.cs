@@ -19,32 +19,32 @@ namespace AndroidSevice.DAL
             PNum = Quote(PNum);
             DataTable table2 = new DataTable();
             StringBuilder builder = new StringBuilder();
-            string str = "";
+            string sortColumn = "";
             if (SortID != null)
             {
                 if (SortID.ToString().Trim() == "0")
                 {
-                    str = "客户名称";
+                    sortColumn = "客户名称";
                 }
                 else if (SortID.ToString().Trim() == "1")
                 {
-                    str = "支付户头";
+                    sortColumn = "支付户头";
                 }
                 else if (SortID.ToString().Trim() == "2")
                 {
-                    str = "业务部门";
+                    sortColumn = "业务部门";
                 }
                 else if (SortID.ToString().Trim() == "3")
                 {
-                    str = "单据号";
+                    sortColumn = "单据号";
                 }
                 else if (SortID.ToString().Trim() == "4")
                 {
-                    str = "经办人";
+                    sortColumn = "经办人";
                 }
                 else if (SortID.ToString().Trim() == "5")
                 {
-                    str = "品牌";
+                    sortColumn = "品牌";
                 }
             }
             string str3 = "";
@@ -97,9 +97,8 @@ namespace AndroidSevice.DAL
                         builder.Append(" , (cost*Qty) 成本金额, Conversion, (CASE WHEN CalculateType = 1 THEN ROUND(Qty / Weight, 2)  else  round(Qty*Weight , 2)  END)运算系数 ");
                         builder.Append(" , (CASE WHEN CalculateType = 0 THEN round(ROUND(qty, 3) / (case  when ComQty is null then 1 else  CASE  when ComQty =0 then 1 else ComQty end  end  ), 2) ELSE round(qty*weight, 2) END)双数量 ");
                         builder.Append("  , (CASE WHEN isnull(ComUnitName, '') = '' THEN MzUnitName ELSE ComUnitName END) AS F运算单位 , 'a' + QF.TypeName parent_column, 'a' + QF.TypeName parent_id;");
-                        StringBuilder builder2 = builder;
                         values = new string[] { " SELECT  WareHouseBill.ID as factoryid, WareHouseBill.BillDate AS BillDate,0 as ID,0 order_ref_id,WareHouseBill.BillNumber AS BillNumber, WareHouseBill.AddDate AS AddDate ,WareHouseBill.AddUserID,WareHouseBill.EditDate AS EditDate ,WareHouseBill.EditUserID AS EditUserID ,WareHouseBill.EmployeeNumber,WareHouseBill.Rate,WareHouseBill.CustomerAccountNumber,isnull((select CusPushMoney from BusinessTarget where ComputerTypeID=employeenumber),0)  CusPushMoney,WareHouseBill.SkinRate,WareHouseBill.Tax,WareHouseBill.Gathering,WareHouseBill.EmployeeNumber,WareHouseBill.CustomerAccountNumber,WareHouseBill.OldCustomerNumber,WareHouseBill.StorageAccountNumber,WareHouseBill.IsKP,WareHouseBill.Source,WareHouseBill.SourceID,WareHouseBill.SourceBN,WareHouseBill.SourceBillDate,WareHouseBill.PayBill,WareHouseBill.CusAccountID,WareHouseBill.PayAccountID,WareHouseBill.DjType,isnull((select DiscountRate from F_SR_AddSalesInitial where addsaleID=WareHouseBillDetail.scID),0)*100 djrate,PaytypeBillDetail.DetailID AS paytypeID, '1' WareHouseBill.DetailID,WareHouseBill.ID AS WHID FROM dbo.PaytypeBillDetail  INNER JOIN dbo.PaytypeBill ON dbo.PaytypeBillDetail.IID = dbo.PaytypeBill.ID  " + " AND (dbo.PaytypeBill.Enabled = 'True') AND (dbo.PaytypeBill.Status = 'True') " + str5 + " AND  " + KTypeID_ + "  AND   " + PTypeID_ + " AND (dbo.PaytypeBillDetail.SumPayment > 0) AND (dbo.PaytypeBill.BillDate >= '" + BeginDate + "') AND (dbo.PaytypeBill.BillDate <= '" + EndDate + "') INNER JOIN dbo.ct_customer ON dbo.PaytypeBillDetail.CustomerAccountNumber = dbo.ct_customer.FullName " + " INNER JOIN dbo.WareHouseBillDetail  ON  PaytypeBillDetail.DetailID = WareHouseBillDetail.DetailID  INNER JOIN dbo.WareHouseBill ON  " + str7 + "  AND  " + KTypeID_ + " AND  " + BTypeID_ + "  AND WareHouseBill.ID= dbo.WareHouseBillDetail.IID All INNER JOIN dbo.EType ON dbo.WareHouseBill.EmployeeNumber = dbo.EType.FullName  ", str9, "   left JOIN dbo.F_ProductType QF ON dbo.WareHouseBillDetail.ProductTypeID = QF.ID LEFT OUTER JOIN dbo.K_Type K_Type ON dbo.WareHouseBill.StorageAccountNumber = K_Type.FullName  INNER JOIN dbo.T_User T_User ON dbo.WareHouseBill.AddUserID = T_User.ID  Where WareHouseBill.BillTypeID=5801 " + str8 + " " };
-                        builder2.Append(string.Concat(values));
+                        builder.Append(string.Concat(values));
                         builder.Append(" UNION ");
                         builder.Append("  SELECT distinct dbo.WareHouseBill.ID as factoryid, dbo.WareHouseBill.BillDate AS BillDate,1 as ID,0 order_ref_id,dbo.WareHouseBill.BillNumber AS BillNumber, dbo.WareHouseBill.AddDate AS AddDate ,WareHouseBill.AddUserID, WareHouseBill.EditDate AS EditDate , WareHouseBill.EditUserID AS EditUserID , WareHouseBill.EmployeeNumber, WareHouseBill.Rate, WareHouseBill.CustomerAccountNumber,isnull((select CusPushMoney from BusinessTarget where ComputerTypeID=employeenumber),0)  CusPushMoney,WareHouseBill.SkinRate,WareHouseBill.Tax,Gathering,dbo.WareHouseBill.EmployeeNumber, " +
                             "dbo.WareHouseBill.CustomerAccountNumber,WareHouseBill.OldCustomerNumber, " +
@@ -118,7 +117,7 @@ namespace AndroidSevice.DAL
                         builder.Append("  ORDER BY dbo.WareHouseBill.ID,ID, dbo.WareHouseBill.BillNumber, dbo.WareHouseBill.BillDate ");
                         builder.Append("  ,dbo.WareHouseBill.Rate, dbo.WareHouseBill.Tax " + " , dbo.WareHouseBill.Gathering,dbo.WareHouseBill.EmployeeNumber,dbo.WareHouseBill.CustomerAccountNumber, " + " dbo.WareHouseBill.AddDate,dbo.WareHouseBill.AddUserID,  ");
                         builder.Append(" dbo.WareHouseBill.EditDate,dbo.WareHouseBill.OldCustomerNumber, " + " dbo.WareHouseBill.EditUserID,dbo.WareHouseBill.StorageAccountNumber, " + " dbo.WareHouseBill.IsKP, dbo.WareHouseBill.Source,dbo.WareHouseBill.SourceID, dbo.WareHouseBill.SourceBN, " + " dbo.WareHouseBill.SourceBillDate,dbo.WareHouseBill.PayBill,dbo.WareHouseBill.CusAccountID, " + " dbo.WareHouseBill.PayAccountID,dbo.WareHouseBill.DjType,dbo.WareHouseBill.DetailID,WareHouseBill.SkinRate ");
-                        builder.Append(str);
+                        builder.Append(sortColumn);
                         return stock.sql_table(builder.ToString(), table2);
                     }
 
@@ -192,9 +191,8 @@ namespace AndroidSevice.DAL
                         str3 = string.Concat(new object[] { " ", str9, " left JOIN dbo.F_ProductType QF ON dbo.Product.TypeID = QF.ID INNER JOIN  dbo.Brand ON dbo.Product.Brand = dbo.Brand.ID   WHERE dbo.WareHouseBill.BillTypeID = 5801 and ", KTypeID_, " and ", PTypeID_, " and ", BTypeID_, " AND (dbo.WareHouseBill.BillDate >= '", BeginDate, "') AND (dbo.WareHouseBill.BillDate <= '", EndDate, "') ", str8, " " });
                         builder.Append(str3);
                         builder.Append(" UNION ");
-                        StringBuilder builder3 = builder;
                         values = new string[] { " SELECT  0 as factoryid, 0 as ID,0 order_ref_id,2 vergenum,'进货退货', WareHouseBill.CustomerAccountNumber, WareHouseBill.StorageAccountNumber, WareHouseBill.BillDate ,   WareHouseBill.BillNumber, '' AS BarCode, F_ProductType.TypeName , Product.Model,0,  '','' ,'' ,'' , dbo.WareHouseBillDetail.Qty, dbo.WareHouseBillDetail.UnitName, dbo.WareHouseBillDetail.price,dbo.WareHouseBillDetail.cost,    round(dbo.WareHouseBillDetail.Qty * dbo.WareHouseBillDetail.TaxRate,2 ) F基本数量,(case when dbo.Product.CalculateType = 1 then '' else  dbo.WareHouseBillDetail.TaxRate end)  TaxRate,0 F副数量,  '' as Conversion, '' AS AssignAmount,dbo.WareHouseBillDetail.Remark,   Product.BarCode,dbo.Product.ID,WareHouseBill.AddDate, WareHouseBill.AddUserID,  dbo.WareHouseBill.EditDate, dbo.WareHouseBill.EditUserID,  dbo.WareHouseBill.Remark, dbo.WareHouseBill.ID, dbo.WareHouseBill.Rate, dbo.WareHouseBill.Gathering,  dbo.WareHouseBill.Tax, dbo.WareHouseBillDetail.Weight, dbo.WareHouseBillDetail.CostPrice ,  dbo.WareHouseBillDetail.TaxPrice, dbo.WareHouseBillDetail.BatchNumber, '", "退货", "' AS Expr1,  CONVERT(decimal(10, 2), dbo.WareHouseBillDetail.Tax) AS Tax, dbo.WareHouseBillDetail.TotalPrice, dbo.WareHouseBillDetail.TotalCost, dbo.WareHouseBillDetail.Discount, dbo.T_User.TrueName, dbo.F_DJCheckOut.TrueName AS Expr2,  dbo.WareHouseBill.IsKP, dbo.WareHouseBill.Source, dbo.WareHouseBill.SourceID, dbo.WareHouseBill.SourceBN, dbo.WareHouseBill.SourceBillDate, dbo.WareHouseBill.PayBill,   dbo.WareHouseBillDetail.TaxPrice AS Expr3, dbo.WareHouseBillDetail.TaxedCost, isnull(dbo.WareHouseBillDetail.Qty * dbo.Product.Weight, dbo.WareHouseBillDetail.Qty), dbo.WareHouseBill.CusAccountID,  dbo.WareHouseBill.PayAccountID, dbo.WareHouseBill.DjType ,(case when dbo.Product.CalculateType=0 then  ROUND(qty,3)/" };
-                        builder3.Append(string.Concat(values));
+                        builder.Append(string.Concat(values));
                         builder.Append("副单位换算");
                         builder.Append(" AS " + "双数量" + ",  " + " (CASE WHEN Product.CalculateType = 0 THEN ComUnitName ELSE  MzUnitName END) AS " + "F运算单位" + ", isnull(WareHouseBill.Gathering-(paymoney+DiscountMoney),0) AS " + "F退款" + ",  'a' + QF.TypeName AS parent_id,dbo.WareHouseBill.DetailID FROM  dbo.WareHouseBill INNER JOIN  " + " All dbo.WareHouseBillDetail ON dbo.WareHouseBill.ID = dbo.WareHouseBillDetail.IID INNER JOIN  " + " dbo.Product ON dbo.WareHouseBillDetail.ProductID = dbo.Product.ID LEFT OUTER JOIN  " + " dbo.T_User ON dbo.WareHouseBill.CustomerAccountNumberUserID = dbo.T_User.ID LEFT OUTER JOIN  " + " ");
                         builder.Append(str9);
@@ -207,7 +205,7 @@ namespace AndroidSevice.DAL
                         builder.Append(" AND (dbo.WareHouseBill.BillDate >= '" + BeginDate + "') AND (dbo.WareHouseBill.BillDate <= '" + EndDate + "') ");
                         builder.Append(str8);
                         builder.Append("  ORDER BY vergenum, ID ");
-                        builder.Append(str);
+                        builder.Append(sortColumn);
                         return stock.sql_table(builder.ToString(), table2);
                     }
 
@@ -312,7 +310,7 @@ namespace AndroidSevice.DAL
                             "仓库, " +
                             "单据日期, " +
                             "单据编号 ");
-                        builder.Append(str);
+                        builder.Append(sortColumn);
                         return stock.sql_table(builder.ToString(), table2);
                     }
                 default:
@@ -328,36 +326,36 @@ namespace AndroidSevice.DAL
             }
             else
             {
-                string[] textArray3 = KTypeID_.Split(new char[] { ',' });
-                for (int i = 0; i < textArray3.Length; i++)
+                string[] kTypeIds = KTypeID_.Split(new char[] { ',' });
+                for (int i = 0; i < kTypeIds.Length; i++)
                 {
                     if (i == 0)
                     {
-                        str13 = str13 + "( " + "(" + textArray3[i] + "" + PTypeID_ + ")";
+                        str13 = str13 + "( " + "(" + kTypeIds[i] + "" + PTypeID_ + ")";
                     }
-                    else if (i == (textArray3.Length - 1))
+                    else if (i == (kTypeIds.Length - 1))
                     {
-                        str13 = str13 + " Or" + "(" + textArray3[i] + "" + PTypeID_ + ")))";
+                        str13 = str13 + " Or" + "(" + kTypeIds[i] + "" + PTypeID_ + ")))";
                     }
                     else
                     {
-                        str13 = str13 + " Or " + "(" + textArray3[i] + "" + PTypeID_ + ")";
+                        str13 = str13 + " Or " + "(" + kTypeIds[i] + "" + PTypeID_ + ")";
                     }
                 }
-                string[] textArray4 = STypeID_.Split(new char[] { ',' });
-                for (int j = 0; j < textArray4.Length; j++)
+                string[] sTypeIds = STypeID_.Split(new char[] { ',' });
+                for (int j = 0; j < sTypeIds.Length; j++)
                 {
                     if (j == 0)
                     {
-                        str14 = str14 + "( " + "(" + textArray4[j] + "" + PTypeID_ + ")";
+                        str14 = str14 + "( " + "(" + sTypeIds[j] + "" + PTypeID_ + ")";
                     }
-                    else if (j == (textArray4.Length - 1))
+                    else if (j == (sTypeIds.Length - 1))
                     {
-                        str14 = str14 + " Or" + "(" + textArray4[j] + "" + PTypeID_ + ")))";
+                        str14 = str14 + " Or" + "(" + sTypeIds[j] + "" + PTypeID_ + ")))";
                     }
                     else
                     {
-                        str14 = str14 + " Or " + "(" + textArray4[j] + "" + PTypeID_ + ")";
+                        str14 = str14 + " Or " + "(" + sTypeIds[j] + "" + PTypeID_ + ")";
                     }
                 }
             }
@@ -403,9 +401,8 @@ namespace AndroidSevice.DAL
             str3 = string.Concat(new object[] { " , dbo.F_ProductType.ID AS parent_id FROM  dbo.WareHouseBill INNER JOIN " + " dbo.WareHouseBillDetail ON dbo.WareHouseBill.ID = dbo.WareHouseBillDetail.IID INNER JOIN " + " dbo.Product AS Product ON WareHouseBillDetail.ProductID = Product.ID INNER JOIN dbo.F_ProductType ON " + " dbo.Product.TypeID = dbo.F_ProductType.ID  INNER JOIN  dbo.Brand ON dbo.Product.Brand = dbo.Brand.ID  " + str17 + "  ", str9, " INNER JOIN dbo.PaytypeBillDetail ON dbo.WareHouseBillDetail.DetailID = dbo.PaytypeBillDetail.DetailID INNER JOIN " + " dbo.PaytypeBill ON dbo.PaytypeBillDetail.IID = dbo.PaytypeBill.ID AND (dbo.PaytypeBill.Enabled = 'True') AND (dbo.PaytypeBill.Status = 'True') ", str15, "  AND  ", BTypeID_, "  AND   ", PTypeID_, " AND (dbo.PaytypeBillDetail.SumPayment > 0) AND (dbo.PaytypeBill.BillDate >= '", BeginDate, "') AND (dbo.PaytypeBill.BillDate <= '", EndDate, "') INNER JOIN dbo.ct_customer ON " + " dbo.PaytypeBillDetail.CustomerAccountNumber = dbo.ct_customer.FullName LEFT OUTER JOIN dbo.K_Type AS K_Type ON " + " dbo.WareHouseBill.StorageAccountNumber = K_Type.FullName INNER JOIN dbo.T_User AS T_User ON dbo.WareHouseBill.AddUserID = T_User.ID   And ((WareHouseBill.BillTypeID=" + ETypeID + ") or (WareHouseBill.BillTypeID=6105 )or  (dbo.WareHouseBill.BillTypeID=5807)) ", str13, "  Where   " + str16 + "  " });
             builder.Append(str3);
             builder.Append(" UNION  ");
-            StringBuilder builder4 = builder;
             values = new string[] { "  SELECT  0 as factoryid,1 ID,0 order_ref_id,dbo.F_ProductType.ID PTID,'出货', ", "FullName", " ,dbo.WareHouseBill.StorageAccountNumber, dbo.WareHouseBill.BillDate, dbo.WareHouseBill.BillNumber AS BillNumber, dbo.Product.TypeID,", "0", ", dbo.Product.Model,  ", "isnull( dbo.Product.ComQty,1)", ",dbo.Product.ComUnitName,  ISNULL(dbo.Product.ComUnitID,'') as ComUnitID,dbo.WareHouseBillDetail.TaxRate,dbo.Product.Weight ,dbo.Product.CalculateType,ISNULL(dbo.Product.CombinationID,'') as CombinationID,0, '',0,  (CASE WHEN dbo.Product.CalculateType = 1  THEN  round(dbo.WareHouseBillDetail.Qty * dbo.Product.Weight,2) +'' ELSE   round(dbo.WareHouseBillDetail.Qty * dbo.WareHouseBillDetail.TaxRate,2 ) + '' END),  (CASE WHEN dbo.Product.CalculateType = 1 THEN '' ELSE dbo.WareHouseBillDetail.TaxRate END)  TaxRate , (CASE WHEN dbo.Product.CalculateType = 0 THEN   round(", "0", "dbo.WareHouseBillDetail.Qty ", "/副单位换算", "副单位换算", " ,2) ELSE 0 END) ", "0", " , ", "dbo.WareHouseBillDetail.Conversion", " , ", "dbo.WareHouseBillDetail.Conversion", ", ", "0", " , ", "0", ", dbo.Product.TypeID  parent_id  FROM  dbo.WareHouseBill INNER JOIN   All dbo.WareHouseBillDetail ON dbo.WareHouseBill.ID = dbo.WareHouseBillDetail.IID INNER JOIN  dbo.Product AS Product ON WareHouseBillDetail.ProductID = Product.ID INNER JOIN dbo.F_ProductType ON  dbo.Product.TypeID = dbo.F_ProductType.ID Left JOIN dbo.ct_customer ON dbo." };
-            builder4.Append(string.Concat(values));
+            builder.Append(string.Concat(values));
             builder.Append("WareHouse");
             builder.Append("Bill");
             builder.Append(".CustomerAccountNumber = dbo.ct_customer.FullName  INNER JOIN  dbo.Brand ON dbo.Product.Brand = dbo.Brand.ID LEFT OUTER JOIN dbo.K_Type AS K_Type ON ");
@@ -421,7 +418,7 @@ namespace AndroidSevice.DAL
             builder.Append(str17);
             builder.Append(" ORDER BY dbo.WareHouseBill.StorageAccountNumber, dbo.WareHouseBill.BillDate ");
             builder.Append("  , dbo.WareHouseBill.BillNumber  ");
-            builder.Append(str);
+            builder.Append(sortColumn);
             return stock.sql_table(builder.ToString(), table2);
         }
 

@@ -20,8 +20,7 @@ namespace AndroidSevice.DAL
 			{
 				// Only these two tables run the query with no parameter. Every other table passes
 				// TablesName as the single query argument.
-				bool flag = TablesName == HxLAHLRy47(8820) || TablesName == HxLAHLRy47(8824);
-				if (flag)
+				if (TablesName == HxLAHLRy47(8820) || TablesName == HxLAHLRy47(8824))
 				{
 					dataSet = stock.Query(sqlstr);
 				}
@@ -35,13 +34,11 @@ namespace AndroidSevice.DAL
 				// The three image branches are tested in this order, and at most one runs. A query
 				// containing more than one marker takes only the first match. Contains is a
 				// case-sensitive ordinal match.
-				bool flag2 = sqlstr.Contains(HxLAHLRy47(8828));
-				if (flag2)
+				if (sqlstr.Contains(HxLAHLRy47(8828)))
 				{
 					// Only the first row is converted in this branch. DBNull.ToString() is empty,
 					// so a null image is skipped, while a byte array's ToString() is never empty.
-					bool flag3 = dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows[0][HxLAHLRy47(8832)].ToString() != "";
-					if (flag3)
+					if (dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows[0][HxLAHLRy47(8832)].ToString() != "")
 					{
 						object obj = dataSet.Tables[0].Rows[0][HxLAHLRy47(8832)];
 						byte[] data = obj as byte[];
@@ -62,18 +59,15 @@ namespace AndroidSevice.DAL
 				}
 				else
 				{
-					bool flag4 = sqlstr.Contains(HxLAHLRy47(8840));
-					if (flag4)
+					if (sqlstr.Contains(HxLAHLRy47(8840)))
 					{
-						bool flag5 = dataSet.Tables[0].Rows.Count > 0;
-						if (flag5)
+						if (dataSet.Tables[0].Rows.Count > 0)
 						{
 							for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
 							{
 								// This branch converts every row, reading HxLAHLRy47(8844) and
 								// skipping null or empty values.
-								bool flag6 = !string.IsNullOrEmpty(dataSet.Tables[0].Rows[i][HxLAHLRy47(8844)].ToString());
-								if (flag6)
+								if (!string.IsNullOrEmpty(dataSet.Tables[0].Rows[i][HxLAHLRy47(8844)].ToString()))
 								{
 									object obj = dataSet.Tables[0].Rows[i][HxLAHLRy47(8844)];
 									byte[] data = obj as byte[];
@@ -87,15 +81,13 @@ namespace AndroidSevice.DAL
 					}
 					else
 					{
-						bool flag7 = sqlstr.Contains(HxLAHLRy47(8848)) && dataSet.Tables[0].Rows.Count > 0;
-						if (flag7)
+						if (sqlstr.Contains(HxLAHLRy47(8848)) && dataSet.Tables[0].Rows.Count > 0)
 						{
 							for (int j = 0; j < dataSet.Tables[0].Rows.Count; j++)
 							{
 								// This branch converts every row, writing into HxLAHLRy47(8852),
 								// not HxLAHLRy47(8836).
-								bool flag8 = dataSet.Tables[0].Rows[j][HxLAHLRy47(8832)].ToString() != "".ToString();
-								if (flag8)
+								if (dataSet.Tables[0].Rows[j][HxLAHLRy47(8832)].ToString() != "".ToString())
 								{
 									object obj2 = dataSet.Tables[0].Rows[j][HxLAHLRy47(8832)];
 									byte[] data = obj2 as byte[];
@@ -113,9 +105,8 @@ namespace AndroidSevice.DAL
 				return false;
 			}
 			int count = dataSet.Tables[0].Rows.Count;
-			bool flag9 = count < 0;
 			bool result;
-			if (flag9)
+			if (count < 0)
 			{
 				result = false;
 			}
@@ -220,8 +211,7 @@ namespace AndroidSevice.DAL
 				{
 					// For this table the statement depends on the edition. EditionName must not be
 					// null, because Contains on null throws here, outside the try.
-					bool flag10 = EditionName.Contains(HxLAHLRy47(9284));
-					if (flag10)
+					if (EditionName.Contains(HxLAHLRy47(9284)))
 					{
 						text = HxLAHLRy47(9288);
 					}
@@ -246,8 +236,7 @@ namespace AndroidSevice.DAL
 					text = HxLAHLRy47(9320);
 				else if (TablesName == HxLAHLRy47(3164))
 				{
-					bool flag11 = EditionName.Contains(HxLAHLRy47(9284));
-					if (flag11)
+					if (EditionName.Contains(HxLAHLRy47(9284)))
 					{
 						text = HxLAHLRy47(9324) + TablesName;
 					}
@@ -262,8 +251,7 @@ namespace AndroidSevice.DAL
 				{
 					// This table checks a different edition marker than the two other
 					// edition-dependent tables.
-					bool flag12 = EditionName.Contains(HxLAHLRy47(8672));
-					if (flag12)
+					if (EditionName.Contains(HxLAHLRy47(8672)))
 					{
 						text = HxLAHLRy47(9336) + TablesName;
 					}
@@ -364,8 +352,7 @@ namespace AndroidSevice.DAL
 			string text = "";
 			try
 			{
-				bool flag = TablesName == HxLAHLRy47(8820);
-				if (flag)
+				if (TablesName == HxLAHLRy47(8820))
 				{
 					dataSet = stock.Query(sqlstr);
 				}
@@ -376,15 +363,13 @@ namespace AndroidSevice.DAL
 						TablesName
 					});
 				}
-				bool flag2 = sqlstr.Contains(HxLAHLRy47(8848)) && dataSet.Tables[0].Rows.Count > 0;
-				if (flag2)
+				if (sqlstr.Contains(HxLAHLRy47(8848)) && dataSet.Tables[0].Rows.Count > 0)
 				{
 					for (int i = 0; i < dataSet.Tables[0].Rows.Count; i++)
 					{
 						// Converts every non-null image in HxLAHLRy47(8832) into HxLAHLRy47(8852),
 						// the same rule as the matching branch in SQLiteDataFill.
-						bool flag3 = dataSet.Tables[0].Rows[i][HxLAHLRy47(8832)].ToString() != "".ToString();
-						if (flag3)
+						if (dataSet.Tables[0].Rows[i][HxLAHLRy47(8832)].ToString() != "".ToString())
 						{
 							object obj = dataSet.Tables[0].Rows[i][HxLAHLRy47(8832)];
 							byte[] data = obj as byte[];
@@ -401,9 +386,9 @@ namespace AndroidSevice.DAL
 				return false;
 			}
 			int count = dataSet.Tables[0].Rows.Count;
-			bool flag4 = count < 0;
 			bool result;
-			if (flag4)
+			if (count < 0)
+
 			{
 				result = false;
 			}
@@ -414,8 +399,7 @@ namespace AndroidSevice.DAL
 					dataSet.Tables[0].Rows[j].SetAdded();
 				}
 				string key;
-				bool flag5 = (key = TablesName) != null && key == HxLAHLRy47(8848);
-				if (flag5)
+				if ((key = TablesName) != null && key == HxLAHLRy47(8848))
 				{
 					text = HxLAHLRy47(9476);
 				}
@@ -440,87 +424,73 @@ namespace AndroidSevice.DAL
 		{
 			string query = "";
 			query = HxLAHLRy47(9480);
-			bool flag2 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9012), connectstr, EditionName);
-			if (flag2)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9012), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9484);
-			bool flag3 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9016), connectstr, EditionName);
-			if (flag3)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9016), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9488);
-			bool flag4 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9020), connectstr, EditionName);
-			if (flag4)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9020), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9492);
-			bool flag5 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9024), connectstr, EditionName);
-			if (flag5)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9024), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9496);
-			bool flag6 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9028), connectstr, EditionName);
-			if (flag6)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9028), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9500);
-			bool flag7 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9000), connectstr, EditionName);
-			if (flag7)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9000), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9504);
-			bool flag8 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9004), connectstr, EditionName);
-			if (flag8)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9004), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9508);
-			bool flag9 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9008), connectstr, EditionName);
-			if (flag9)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9008), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9512);
-			bool flag10 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9032), connectstr, EditionName);
-			if (flag10)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9032), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9516);
-			bool flag11 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(8960), connectstr, EditionName);
-			if (flag11)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(8960), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9520);
 			// This table's insert statement depends on EditionName.
-			bool flag12 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(8984), connectstr, EditionName);
-			if (flag12)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(8984), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9524);
-			bool flag13 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9528), connectstr, EditionName);
-			if (flag13)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9528), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9532);
-			bool flag14 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9536), connectstr, EditionName);
-			if (flag14)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9536), connectstr, EditionName))
 			{
 				return false;
 			}
 			query = HxLAHLRy47(9540);
-			bool flag15 = !SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9544), connectstr, EditionName);
-			if (flag15)
+			if (!SQLiteFill.SQLiteDataFill(stock, query, HxLAHLRy47(9544), connectstr, EditionName))
 			{
 				return false;
 			}

@@ -15,12 +15,12 @@ namespace AndroidSevice.DAL.分销
         public static bool Belrator_PriceType_ERPV3II90( string editionname, Maticsoft.DBUtility.DbHelperSQL stock)
         {
             int b = -1;
-            bool SQLtoSQLite = false;
+            bool result = false;
             StringBuilder strSql = new StringBuilder();
             strSql.Length = 0;
             strSql.Append("delete from PriceType;");
             b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
+            if (b < 0) return result;
             string m_Presetprice = "";
             // Each ExecuteSql opens its own connection, and #11 lives only in its session, so
             // everything from SELECT INTO to DROP TABLE #11 goes as one batch.
@@ -59,13 +59,13 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("values('x','最近特价()','0','0')");
             strSql.Append("DROP TABLE #11;");
             b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
+            if (b < 0) return result;
             if (editionname == "KCCPlus_AsDataLand" || editionname == "KPlus_AsDataLand_XHL" || editionname == "KCCPlus_AsDataLand_XHL" || editionname == "KCCPlus_AsDataLand_C" || editionname == "KPlus_AsDataLand_C")
             {
                 strSql.Length = 0;
                 strSql.Append("delete FROM PriceType where f_id is null;");
                 b = stock.ExecuteSql(strSql.ToString());
-                if (b < 0) return SQLtoSQLite;
+                if (b < 0) return result;
             }
             strSql = new StringBuilder();
             strSql.Append("if object_id('tempdb..#data') is not null ");
@@ -79,7 +79,7 @@ namespace AndroidSevice.DAL.分销
         public static bool Belrator_BasicInfoData_ERPV3II90(Maticsoft.DBUtility.DbHelperSQL stock)
         {
             int b = -1;
-            bool SQLtoSQLite = false;
+            bool result = false;
             StringBuilder strSql = new StringBuilder();
 
             strSql.Append("declare @currentFaTime as varchar(50) ;");
@@ -95,10 +95,10 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("--SELECT * FROM SysDir_DeptInfo_bak ORDER BY DeptCode ");
 
             b = stock.ExecuteSql(strSql.ToString());
-            if (b < 0) return SQLtoSQLite;
+            if (b < 0) return result;
             // A failure of the Z_ProcedureEdition step also makes the method return false.
-            bool a = stock.sql_table_run("Z_ProcedureEdition");
-            if (a != true) return SQLtoSQLite;
+            if (!stock.sql_table_run("Z_ProcedureEdition")) return result;
+
             return true;
         }
         /// <summary>

@@ -231,8 +231,8 @@ namespace AndroidSevice.DAL.服装
             sql_str = "select * from [v_Belrator_PriceType]";
             if (!(haveinsert = SQLiteFill.SQLiteDataFill(stock, sql_str, "v_Belrator_PriceType", connectstr, EditionName)))
                 return bl;
-            bl = haveinsert;
-            return bl;
+            return haveinsert;
+
         }
 
     }

@@ -13,8 +13,8 @@ namespace AndroidSevice.DAL.汽配
         /// </summary>
         public static bool Belrator_PriceType_QPTopV40(string editionname, DbHelperSQL stock)
         {
-            bool resualt = false;
-            StringBuilder strSql3 = null; int tatol = -1;
+            bool result = false;
+            StringBuilder strSql3 = null; int total = -1;
             strSql3 = new StringBuilder();
             strSql3.Length = 0;
             strSql3.Append("create table PartSale (");
@@ -27,28 +27,28 @@ namespace AndroidSevice.DAL.汽配
             strSql3.Append("PartPrice decimal(18,2) )");
             // Every later step depends on PartSale existing, so a failure here stops the method
             // before any insert runs.
-            tatol = stock.ExecuteSql(strSql3.ToString());
-            if (tatol < 0)
-                return resualt;
-            string strSql2 = "";
+            total = stock.ExecuteSql(strSql3.ToString());
+            if (total < 0)
+                return result;
+            string priceColumn = "";
             // Runs for i = 1..10. The column name is zero-padded below 10, giving Priceprew01 …
             // Priceprew09, then Priceprew10. The source Part table must have all ten columns.
             for (int i = 1; i < 11; i++)
             {
                 strSql3.Length = 0;
                 if (i < 10)
-                    strSql2 = "Priceprew0" + i;
+                    priceColumn = "Priceprew0" + i;
                 else
-                    strSql2 = "Priceprew" + i;
+                    priceColumn = "Priceprew" + i;
                 strSql3.Append("insert into PartSale(PartRowID,StoreID,PartPrice,PriceType,origianlpriceType,type,enabled)");
                 // Each pass copies every Part row once. So one part gives ten PartSale rows, all
                 // in store '01' with type 0 and enabled 1. PriceType and origianlpriceType both
                 // start as i.
-                strSql3.Append(" select PartRowID,'01'," + strSql2 + "," + i + "," + i + ",0,1 from Part;");
-                tatol = stock.ExecuteSql(strSql3.ToString());
-                if (tatol < 0)
+                strSql3.Append(" select PartRowID,'01'," + priceColumn + "," + i + "," + i + ",0,1 from Part;");
+                total = stock.ExecuteSql(strSql3.ToString());
+                if (total < 0)
                 {
-                    return resualt;
+                    return result;
                 }
             }
 
@@ -62,9 +62,9 @@ namespace AndroidSevice.DAL.汽配
                 strSql3.Append("','价格" + i);
                 strSql3.Append("');");
             }
-            tatol = stock.ExecuteSql(strSql3.ToString());
-            if (tatol < 0)
-                return resualt;
+            total = stock.ExecuteSql(strSql3.ToString());
+            if (total < 0)
+                return result;
 
 
             strSql3.Length = 0;
@@ -77,9 +77,9 @@ namespace AndroidSevice.DAL.汽配
             strSql3.Append("RefCarID varchar2(1000)  Null,");
             strSql3.Append("PriceType int Not Null, ");
             strSql3.Append("CategoryId varchar2(20)  Null)");
-            tatol = stock.ExecuteSql(strSql3.ToString());
-            if (tatol < 0)
-                return resualt;
+            total = stock.ExecuteSql(strSql3.ToString());
+            if (total < 0)
+                return result;
 
 
             strSql3.Length = 0;
@@ -89,17 +89,17 @@ namespace AndroidSevice.DAL.汽配
             strSql3.Append("Prdbrand varchar2(100) Null,");
             strSql3.Append("PrdModel varchar2(300) Null,");
             strSql3.Append("AutoYear varchar2(50) Null)");
-            tatol = stock.ExecuteSql(strSql3.ToString());
-            if (tatol < 0)
-                return resualt;
+            total = stock.ExecuteSql(strSql3.ToString());
+            if (total < 0)
+                return result;
             strSql3.Length = 0;
             strSql3.Append("Create table PartState");
             strSql3.Append("(StateID varchar2(20) Not Null,");
 
             strSql3.Append("PartStatename varchar2(100) Null)");
-            tatol = stock.ExecuteSql(strSql3.ToString());
-            if (tatol < 0)
-                return resualt;
+            total = stock.ExecuteSql(strSql3.ToString());
+            if (total < 0)
+                return result;
             strSql3 = new StringBuilder();
             strSql3.Append("Update [Version] SET [PriceVersion] ='2011-03-09 00:00:00.000',");
             strSql3.Append("[BasicInfoVersion]='2011-03-09 00:00:00.000',");
@@ -117,7 +117,7 @@ namespace AndroidSevice.DAL.汽配
         /// </summary>
         public static bool Belrator_BasicInfoData_QPTopV40(DbHelperSQL stock, int PriceSaleType)
         {
-            int total = -1; bool resualt = false; StringBuilder strSql3 = null;
+            int total = -1; bool result = false; StringBuilder strSql3 = null;
 
             strSql3 = new StringBuilder();
             strSql3.Append("create table Store (");
@@ -127,24 +127,24 @@ namespace AndroidSevice.DAL.汽配
 
             total = stock.ExecuteSql(strSql3.ToString());
             if (total < 0)
-                return resualt;
+                return result;
             strSql3.Length = 0;
             strSql3.Append("    insert into  Store ( StoreID,StoreName,IntegratedPlatformFlag)    ");
             strSql3.Append("                       values " + "('01','汽配通',''); ");
 
             total = stock.ExecuteSql(strSql3.ToString());
             if (total < 0)
-                return resualt;
+                return result;
             strSql3.Length = 0;
             // This overwrites PriceType on every PartSale row with one value. origianlpriceType
             // keeps the per-column number set at creation.
             strSql3.Append("update PartSale set PriceType=" + PriceSaleType + ";");
             total = stock.ExecuteSql(strSql3.ToString());
             if (total < 0)
-                return resualt;
+                return result;
             // This final call must succeed, or the whole step reports failure.
             if (!stock.sql_table_run("sqlite_master"))
-                return resualt;
+                return result;
             return true;
         }
         /// <summary>
@@ -155,22 +155,22 @@ namespace AndroidSevice.DAL.汽配
         /// </summary>
         public static bool SQLServerReadToSQLite_QPTopV40(string editionname, DbHelperSQL stock, bool[] BasicInfoType, string connectstr,string EditionName)
         {
-            bool rulst = false;
+            bool result = false;
             string customsql = "";
             bool fin = false;
             customsql = @" Select PartRowID,StoreID,Type,enabled,PriceType,PartPrice,origianlpriceType  from PartSale";
             fin = SQLiteFill.SQLiteDataFill(stock, customsql, "PartSale", connectstr,EditionName);
             if (!fin)
             {
-                rulst = false;
-                return rulst;
+                result = false;
+                return result;
             }
             customsql = @" Select ParTRowID,PartID,PartName,Specification,RefCarID,PriceType,CategoryId from Part";
             fin = SQLiteFill.SQLiteDataFill(stock, customsql, "Part", connectstr, EditionName);
              if (!fin)
             {
-                rulst = false;
-                return rulst;
+                result = false;
+                return result;
             }
             // Flag 1 controls three tables together: Flag, FlagCategory and PartCategory.
             if (BasicInfoType[1])
@@ -180,8 +180,8 @@ namespace AndroidSevice.DAL.汽配
                 fin = SQLiteFill.SQLiteDataFill(stock, customsql, "Flag", connectstr, EditionName);
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
                 customsql = @" Select  FlagID,CategoryName from FlagCategory";
                 fin = SQLiteFill.SQLiteDataFill(stock, customsql, "FlagCategory", connectstr, EditionName);
@@ -189,16 +189,16 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
                 customsql = @" Select CategoryId,ParentID,CategoryLevel,CategoryCode,CategoryName from PartCategory";
                 fin = SQLiteFill.SQLiteDataFill(stock, customsql, "PartCategory", connectstr, EditionName);
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
             if (BasicInfoType[2])
@@ -208,8 +208,8 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
             if (BasicInfoType[3])
@@ -219,8 +219,8 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
             if (BasicInfoType[4])
@@ -230,8 +230,8 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
             if (BasicInfoType[5])
@@ -241,8 +241,8 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
             if (BasicInfoType[8])
@@ -252,8 +252,8 @@ namespace AndroidSevice.DAL.汽配
 
                 if (!fin)
                 {
-                    rulst = false;
-                    return rulst;
+                    result = false;
+                    return result;
                 }
             }
 
@@ -263,12 +263,12 @@ namespace AndroidSevice.DAL.汽配
 
             if (!fin)
             {
-                rulst = false;
-                return rulst;
+                result = false;
+                return result;
             }
 
-            rulst = true;
-            return rulst;
+            result = true;
+            return result;
         }
     }
 }

@@ -14,8 +14,8 @@ namespace AndroidSevice.DAL
         public DataTable GetData(Maticsoft.DBUtility.DbHelperSQL stock)
         {
             DataTable dt = new DataTable();
-            string cc = "select nub as id,TypeId_ as pId,fullName as name,comment as title from Belrator_CustomerSetType where deleted<=0 and obligate1<={0} order by TypeId_";
-            dt = stock.Query(cc).Tables[0];
+            string sql = "select nub as id,TypeId_ as pId,fullName as name,comment as title from Belrator_CustomerSetType where deleted<=0 and obligate1<={0} order by TypeId_";
+            dt = stock.Query(sql).Tables[0];
             return dt;
         }
         public DataSet GetCYList(Maticsoft.DBUtility.DbHelperSQL stock, string strWhere)
@@ -35,11 +35,11 @@ namespace AndroidSevice.DAL
         /// <returns></returns>
         public DataTable GetData(Maticsoft.DBUtility.DbHelperSQL stock, string strWhere, int pageSize, int pIndex, ref int recordCount, string order)
         {
-            string cc = "select count(nub) from Belrator_CustomerSetType where deleted<=0 and obligate1<=1  " + strWhere;
-            DataTable dt = stock.Query(cc).Tables[0];
+            string sql = "select count(nub) from Belrator_CustomerSetType where deleted<=0 and obligate1<=1  " + strWhere;
+            DataTable dt = stock.Query(sql).Tables[0];
             recordCount = Int32.Parse(dt.Rows[0][0].ToString());
-            cc = "select top " + pageSize + " * from Belrator_CustomerSetType  where TypeId_ not in (select top " + (pageSize * (pIndex - 1)) + " nub from Belrator_CustomerSetType  where deleted<=0  and obligate1<=2  " + strWhere + order + ") where deleted<=0  and obligate1<=3 " + strWhere + order;
-            return stock.Query(cc.ToString()).Tables[0];
+            sql = "select top " + pageSize + " * from Belrator_CustomerSetType  where TypeId_ not in (select top " + (pageSize * (pIndex - 1)) + " nub from Belrator_CustomerSetType  where deleted<=0  and obligate1<=2  " + strWhere + order + ") where deleted<=0  and obligate1<=3 " + strWhere + order;
+            return stock.Query(sql.ToString()).Tables[0];
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace AndroidSevice.DAL
         public DataTable GetoneData(Maticsoft.DBUtility.DbHelperSQL stock, string id)
         {
             DataTable dt = new DataTable();
-            string cc = "select * from Belrator_CustomerSetType where deleted<=0 and obligate1<=3 and nub=" + id + "";
-            dt = stock.Query(cc).Tables[0];
+            string sql = "select * from Belrator_CustomerSetType where deleted<=0 and obligate1<=3 and nub=" + id + "";
+            dt = stock.Query(sql).Tables[0];
             return dt;
         }
         /// <summary>
@@ -63,8 +63,8 @@ namespace AndroidSevice.DAL
         public DataTable GetDatabyidname(Maticsoft.DBUtility.DbHelperSQL stock, string id, string name)
         {
             DataTable dt = new DataTable();
-            string cc = "select ISNULL(MAX(nub),0) as nub from Belrator_CustomerSetType where [TypeId_]=" + name + " and obligate1<= 3 and TypeId_=" + id + "";
-            dt = stock.Query(cc).Tables[0];
+            string sql = "select ISNULL(MAX(nub),0) as nub from Belrator_CustomerSetType where [TypeId_]=" + name + " and obligate1<= 3 and TypeId_=" + id + "";
+            dt = stock.Query(sql).Tables[0];
             return dt;
         }
         /// <summary>
@@ -76,8 +76,8 @@ namespace AndroidSevice.DAL
         {
             bool s = false;
             DataTable dt = new DataTable();
-            string cc = "select * from Belrator_CustomerSetType where fullName=" + name + " and obligate1<= 4 ";
-            dt = stock.Query(cc).Tables[0];
+            string sql = "select * from Belrator_CustomerSetType where fullName=" + name + " and obligate1<= 4 ";
+            dt = stock.Query(sql).Tables[0];
             if (dt.Rows.Count > 0) s = true;
             return s;
         }
@@ -93,8 +93,8 @@ namespace AndroidSevice.DAL
             string[] cusids = btypeid.Split(',');
             for (int i = 0; i < cusids.Length; i++)
             {
-                string cc = "update Belrator_CustomerSetType set  [obligate1]=0,TypeId_=" + btypeid + " where TypeId_=" + btypeid + " and obligate1<=3 and TypeId_=" + typeid + "";
-                bflg = (stock.ExecuteSql(cc) > 0 ? true : false);
+                string sql = "update Belrator_CustomerSetType set  [obligate1]=0,TypeId_=" + btypeid + " where TypeId_=" + btypeid + " and obligate1<=3 and TypeId_=" + typeid + "";
+                bflg = (stock.ExecuteSql(sql) > 0 ? true : false);
             }
             return bflg;
         }
@@ -106,8 +106,8 @@ namespace AndroidSevice.DAL
         /// <returns></returns>
         public bool deldata(Maticsoft.DBUtility.DbHelperSQL stock, string btypeid)
         {
-            string cc = "update Belrator_CustomerSetType set [obligate1]=6 where TypeId_=" + btypeid + "";
-            return (stock.ExecuteSql(cc) > 0 ? true : false);
+            string sql = "update Belrator_CustomerSetType set [obligate1]=6 where TypeId_=" + btypeid + "";
+            return (stock.ExecuteSql(sql) > 0 ? true : false);
         }
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace AndroidSevice.DAL
         /// <returns></returns>
         public bool deldataNub(Maticsoft.DBUtility.DbHelperSQL stock, string nub)
         {
-            string cc = "update Belrator_CustomerSetType set [obligate1]=6 where nub=" + nub + "";
-            return (stock.ExecuteSql(cc) > 0 ? true : false);
+            string sql = "update Belrator_CustomerSetType set [obligate1]=6 where nub=" + nub + "";
+            return (stock.ExecuteSql(sql) > 0 ? true : false);
         }
 
         /// <summary>

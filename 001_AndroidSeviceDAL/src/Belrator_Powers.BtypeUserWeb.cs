@@ -415,26 +415,26 @@ namespace AndroidSevice.DAL
            }
 
            db = stock.Query(sql).Tables[0];
-           List<Powers> comments = new List<Powers>();
+           List<Powers> list = new List<Powers>();
            for (int m = 0; m < db.Rows.Count; m++)
            {
-               Powers comment = new Powers();
-               comment.Parid = db.Rows[m]["Parid"].ToString();
-               comment.Psonnum = db.Rows[m]["Psonnum"].ToString();
-               comment.Pusercode = db.Rows[m]["Pusercode"].ToString();
-               comment.Ptypeid = db.Rows[m]["Ptypeid"].ToString();
-               comment.Pcode = db.Rows[m]["Pcode"].ToString();
-               comment.PfullName = db.Rows[m]["PfullName"].ToString();
+               Powers model = new Powers();
+               model.Parid = db.Rows[m]["Parid"].ToString();
+               model.Psonnum = db.Rows[m]["Psonnum"].ToString();
+               model.Pusercode = db.Rows[m]["Pusercode"].ToString();
+               model.Ptypeid = db.Rows[m]["Ptypeid"].ToString();
+               model.Pcode = db.Rows[m]["Pcode"].ToString();
+               model.PfullName = db.Rows[m]["PfullName"].ToString();
                if (db.Rows[m]["Pzt"].ToString() == "Y")
-                   comment.PZT = "开启";
+                   model.PZT = "开启";
                else if (db.Rows[m]["Pzt"].ToString() == "N")
-                   comment.PZT = "禁用";
+                   model.PZT = "禁用";
                else
-                   comment.PZT = "";
-               comments.Add(comment);
+                   model.PZT = "";
+               list.Add(model);
 
            }
-           return comments;
+           return list;
        }
 
        #endregion

@@ -31,24 +31,24 @@ namespace AndroidSevice.DAL
         /// <returns>所有商品类别</returns>
 		 public DataTable GetAtypeList(DbHelperSQL stock, string typeId, string UserId, string aparidd)
         {
-            string Height = "";
-            string Width = "";
+            string Name = "";
+            string Url = "";
             string No = "";
             string Time = "";
             string strSql = "";
-            string fff = "";
+            string strWhere = "";
             DataTable dt = new DataTable(); dt.Clear();
 
-            if (typeId == "0") fff += "";
-            else if (typeId.Length >= 5) fff += " and len(aaa.No)>=5";
+            if (typeId == "0") strWhere += "";
+            else if (typeId.Length >= 5) strWhere += " and len(aaa.No)>=5";
             Time = " aaa.UTime";
             No = " aaa.No";
             // These fixed texts come back as the Name and Url of every row.
-            Height = "示例网";
-            Width = "www.shop.example";
+            Name = "示例网";
+            Url = "www.shop.example";
             if (UserId == "0")
             {
-                strSql = "select " + No + " as Id,'" + Width + "' as Url," + Time + " as UTime,'" + Height + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and" + Time + ">" + UserId + " and aaa.No<>'9001'" + fff;
+                strSql = "select " + No + " as Id,'" + Url + "' as Url," + Time + " as UTime,'" + Name + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and" + Time + ">" + UserId + " and aaa.No<>'9001'" + strWhere;
             }
             else
             {
@@ -62,20 +62,20 @@ namespace AndroidSevice.DAL
                     // Only typeId "0" keeps code 9001 in the list.
                     if (typeId == "0")
                     {
-                        strSql = "select " + No + " as Id,'" + Width + "' as Url," + Time + " as UTime,'" + Height + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2)" + fff + "  Order By aaa.UTime desc";
+                        strSql = "select " + No + " as Id,'" + Url + "' as Url," + Time + " as UTime,'" + Name + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2)" + strWhere + "  Order By aaa.UTime desc";
                     }
                     else
                     {
-                        strSql = "select " + No + " as Id,'" + Width + "' as Url," + Time + " as UTime,'" + Height + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and aaa.No<>'9001'" + fff + "  Order By aaa.UTime desc";
+                        strSql = "select " + No + " as Id,'" + Url + "' as Url," + Time + " as UTime,'" + Name + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and aaa.No<>'9001'" + strWhere + "  Order By aaa.UTime desc";
                     }
                 }
                 else if (type == "0")
                 {
-                    strSql = "select " + No + " as Id,'" + Width + "' as Url," + Time + " as UTime,'" + Height + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and aaa.No<>'9001' and left(aaa.No,2)='01'" + fff + "  Order By aaa.UTime desc";
+                    strSql = "select " + No + " as Id,'" + Url + "' as Url," + Time + " as UTime,'" + Name + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and aaa.No<>'9001' and left(aaa.No,2)='01'" + strWhere + "  Order By aaa.UTime desc";
                 }
                 else
                 {
-                    strSql = "select " + No + " as Id,'" + Width + "' as Url," + Time + " as UTime,'" + Height + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and left(aaa.No,2)='01' and" + Time + ">" + SqlNumber(UserId) + " and aaa.No<>'9001'" + fff;
+                    strSql = "select " + No + " as Id,'" + Url + "' as Url," + Time + " as UTime,'" + Name + "' as Name,img As img from Base_ServerContent as aaa Where (aaa.typeId=2) and left(aaa.No,2)='01' and" + Time + ">" + SqlNumber(UserId) + " and aaa.No<>'9001'" + strWhere;
                 }
             }
             return stock.sql_table(strSql, dt);
@@ -87,26 +87,26 @@ namespace AndroidSevice.DAL
         /// <returns>所有商品类别</returns>
         public DataTable GetBtypeList(DbHelperSQL stock, string ParId, string UserId)
         {
-            string Height = "";
+            string Name = "";
             string Width = "";
             string No = "";
             string Time = "";
             string strSql = "";
-            string fff = "";
+            string strWhere = "";
             DataTable dt = new DataTable(); dt.Clear();
             // Children are rows whose first five code characters equal ParId, so a ParId longer
             // than five characters matches nothing.
-            if (ParId != "") fff = " and left(No,5)='" + SqlText(ParId) + "'";
+            if (ParId != "") strWhere = " and left(No,5)='" + SqlText(ParId) + "'";
             // Top-level nodes are codes whose first three characters are the same, e.g. "11105"
             // matches but "11205" does not.
-            if (ParId == "") fff = " and left(No,3)=left(No,1)+left(No,1)+left(No,1)";
+            if (ParId == "") strWhere = " and left(No,3)=left(No,1)+left(No,1)+left(No,1)";
             Time = " UTime";
             No = " No";
-            Height = " Name";
+            Name = " Name";
             Width = ",Width";
             if (UserId == "0")
             {
-                strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=1 and" + Time + ">" + UserId + " and No<>'0'" + fff;
+                strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=1 and" + Time + ">" + UserId + " and No<>'0'" + strWhere;
             }
             else
             {
@@ -118,28 +118,28 @@ namespace AndroidSevice.DAL
                     // ParId lists TypeId 8 rows under that parent.
                     if (ParId == "0")
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=1  Order By UTime desc";
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=1  Order By UTime desc";
                     }
                     else
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=8" + fff;
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=8" + strWhere;
                     }
                 }
                 else if (type == "0")
                 {
                     if (ParId == "0")
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=1  and left(No,2)='01'  Order By UTime desc";
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=1  and left(No,2)='01'  Order By UTime desc";
                     }
                     else
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=8 and left(No,2)='01'" + fff;
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=8 and left(No,2)='01'" + strWhere;
                     }
                 }
                 else
                 {
                     // Unlike GetAtypeList, other classes are not limited to the "01" prefix here.
-                    strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=8 and" + Time + ">" + SqlNumber(UserId) + " and No<>'0'" + fff;
+                    strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=8 and" + Time + ">" + SqlNumber(UserId) + " and No<>'0'" + strWhere;
                 }
             }
             return stock.sql_table(strSql, dt);
@@ -152,23 +152,23 @@ namespace AndroidSevice.DAL
         /// <returns>所有商品类别</returns>
         public DataTable GetStockList(DbHelperSQL stock, string ParId, string UserId)
         {
-            string Height = "";
+            string Name = "";
             string Width = "";
             string No = "";
             string Time = "";
             string strSql = "";
-            string fff = "";
+            string strWhere = "";
             DataTable dt = new DataTable(); dt.Clear();
-            if (ParId != "") fff = " and left(No,5)='" + SqlText(ParId) + "'";
-            if (ParId == "") fff = " and left(No,3)=left(No,1)+left(No,1)+left(No,1)";
+            if (ParId != "") strWhere = " and left(No,5)='" + SqlText(ParId) + "'";
+            if (ParId == "") strWhere = " and left(No,3)=left(No,1)+left(No,1)+left(No,1)";
             Time = " UTime";
             No = " No";
-            Height = " Name";
+            Name = " Name";
             Width = ",Width";
 
             if (UserId == "0")
             {
-                strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=12 and" + Time + ">" + UserId + " and No<>'0'" + fff;
+                strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=12 and" + Time + ">" + UserId + " and No<>'0'" + strWhere;
             }
             else
             {
@@ -180,27 +180,27 @@ namespace AndroidSevice.DAL
                    // here the ParId "0" lists sort by UTime ascending.
                    if (ParId == "0")
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=12 Order By UTime";
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=12 Order By UTime";
                     }
                     else
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=13" + fff;
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=13" + strWhere;
                     }
                 }
                 else if (type == "0")
                 {
                      if (ParId == "0")
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=12 and left(No,2)='01'  Order By UTime";
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=12 and left(No,2)='01'  Order By UTime";
                     }
                     else
                     {
-                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=13 and left(No,2)='01'" + fff;
+                        strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=13 and left(No,2)='01'" + strWhere;
                     }
                 }
                 else
                 {
-                    strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Height + " as Name,img As img from Base_ServerContent  where TypeId=13 and" + Time + ">" + SqlNumber(UserId) + " and No<>'0'" + fff;
+                    strSql = "select " + No + " as Id,No as OldId" + Width + ",No as typeId," + Time + " as UTime," + Time + " as Sort," + Name + " as Name,img As img from Base_ServerContent  where TypeId=13 and" + Time + ">" + SqlNumber(UserId) + " and No<>'0'" + strWhere;
                 }
             }
             return stock.sql_table(strSql, dt);

@@ -39,14 +39,14 @@ namespace AndroidSevice.DAL
                 strSql1.Append("Deleted,");
                 strSql2.Append("'" + SafeValue(model.Deleted) + "',");
             }
-            StringBuilder strSql12 = new StringBuilder();
-            strSql12.Append("insert into Belrator_PtypeClass_Related(");
-            strSql12.Append(strSql1.ToString().Remove(strSql1.Length - 1));
-            strSql12.Append(")");
-            strSql12.Append(" values (");
-            strSql12.Append(strSql2.ToString().Remove(strSql2.Length - 1));
-            strSql12.Append(")");
-            int rows = stock.ExecuteSql(strSql12.ToString());
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("insert into Belrator_PtypeClass_Related(");
+            strSql.Append(strSql1.ToString().Remove(strSql1.Length - 1));
+            strSql.Append(")");
+            strSql.Append(" values (");
+            strSql.Append(strSql2.ToString().Remove(strSql2.Length - 1));
+            strSql.Append(")");
+            int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
                 return true;
             else

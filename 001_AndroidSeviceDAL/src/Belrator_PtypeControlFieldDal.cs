@@ -56,8 +56,8 @@ namespace AndroidSevice.DAL
 			int n = strSql.ToString().LastIndexOf(",");
 			strSql.Remove(n, 1);
 			strSql.Append(" where Nub='" + Esc(model.Nub) + "'");
-			int cc = stock.ExecuteSql(strSql.ToString());
-			if (cc > 0)
+			int rows = stock.ExecuteSql(strSql.ToString());
+			if (rows > 0)
 			{
 				return true;
 			}

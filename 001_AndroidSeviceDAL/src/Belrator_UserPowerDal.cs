@@ -28,10 +28,10 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             // paraid 555 is the row GetTimeset reads back, so both methods must keep the same id.
             strSql.Append(@" UPDATE ServerParameters SET ParametersValue=" + tine + @" where paraid=555 ");
-            int indexnum = stock.ExecuteSql(strSql.ToString());
+            int rows = stock.ExecuteSql(strSql.ToString());
             // ExecuteSql's count is the number of rows changed. If no row with paraid 555 exists,
             // the count is zero and this returns false, because an UPDATE never creates the row.
-            if (indexnum > 0)
+            if (rows > 0)
             {
                 return true;
             }
@@ -57,10 +57,10 @@ namespace AndroidSevice.DAL
             // paraid 556 is the row GetTimeSpanSign reads, so the ids in the two methods must
             // match.
             strSql.Append(@" UPDATE ServerParameters SET ParametersValue=" + tine + @" where paraid=556 ");
-            int indexnum = stock.ExecuteSql(strSql.ToString());
+            int rows = stock.ExecuteSql(strSql.ToString());
             // A result of false also covers a missing paraid 556 row, since the UPDATE changes
             // nothing in that case.
-            if (indexnum > 0)
+            if (rows > 0)
             {
                 return true;
             }

@@ -13,8 +13,8 @@ namespace AndroidSevice.DAL
         public DataTable IsApproved(DbHelperSQL stock, string STypeID_, string editionname , string OperatorId, string StartDate, string EndDate, string BillCode, string BillTypeID, string Comment, string IfAudit)
         {
             DataTable dt = new DataTable();
-            string editionnames = editionname; 
-            switch (editionnames)
+            switch (editionname)
+
             {
                 case "单位":
                 if (BillTypeID == "石景山供电物资公司")

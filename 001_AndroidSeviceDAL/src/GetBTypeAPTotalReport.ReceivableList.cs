@@ -16,8 +16,8 @@ namespace AndroidSevice.DAL
             DataTable Uppeterm = new DataTable();//存放初始化表
             StringBuilder strSql = new StringBuilder();
 
-            string EditionName_switch = EditionName;
-            switch (EditionName_switch)
+            switch (EditionName)
+
             {
                 //"厨房设备行业(商品非序列号版)"
                 case "厨房设备行业(商品非序列号版)": 

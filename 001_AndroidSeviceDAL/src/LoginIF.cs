@@ -16,9 +16,8 @@ namespace AndroidSevice.DAL {
             DataTable Dt = new DataTable();
 
             Dt = stock.Query(strSql).Tables[0];
-            string IsOK = Dt.Rows[0][0].ToString();
+            return Dt.Rows[0][0].ToString();
 
-            return IsOK;
         }
 
 

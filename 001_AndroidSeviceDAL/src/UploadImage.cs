@@ -142,12 +142,12 @@ namespace AndroidSevice.DAL
             string strWhere = "";
             DataTable ds = new DataTable();
             List<SqlParameter> parameters = new List<SqlParameter>();
-            string strWhereSummary = "";
+            string orderBy = "";
             // Trim is called on sortid and every filter argument, so none of them may be null. A
             // sortid other than "0", "1" or "2" adds no order by.
-            if (sortid.Trim() == "0") strWhereSummary = " order by BillDate desc,createtime desc";
-            else if (sortid.Trim() == "1") strWhereSummary = " order by BillDate";
-            else if (sortid.Trim() == "2") strWhereSummary = " order by createtime desc";
+            if (sortid.Trim() == "0") orderBy = " order by BillDate desc,createtime desc";
+            else if (sortid.Trim() == "1") orderBy = " order by BillDate";
+            else if (sortid.Trim() == "2") orderBy = " order by createtime desc";
             // Either bound alone turns the date filter on and a blank bound is left out, but both
             // parameters are always bound together.
             if (bdate.Trim() != "" || edate.Trim() != "")
@@ -236,7 +236,7 @@ namespace AndroidSevice.DAL
                 case "DMN_UploadPicture":
                 case "DMN_Xinjiandoor":
                     // Only this group applies the sortid ordering, after all filters.
-                    strSql = "select * from SDM_UploadImage where 1=1 " + strWhereimagetype + strWhere + strWhereSummary + " ";
+                    strSql = "select * from SDM_UploadImage where 1=1 " + strWhereimagetype + strWhere + orderBy + " ";
                     break;
                 default:
                     // An editionname not listed above, including null, leaves the statement empty.

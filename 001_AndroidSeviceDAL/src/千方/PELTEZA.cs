@@ -28,17 +28,17 @@ namespace AndroidSevice.DAL.千方
            if (i < 0) { return IsSuccess; }
            Sqlstr.Length = 0;
 
-           string TypeServices = "";
+           string constraintName = "";
            for (int j = 1; j < 11; j++)
            {
                if (j < 10)
-                   TypeServices = "SELLCHG0" + j;
+                   constraintName = "SELLCHG0" + j;
                else
-                   TypeServices = "SELLCHG" + j;
+                   constraintName = "SELLCHG" + j;
 
                Sqlstr.Append(" ");
-               Sqlstr.Append(" if exists (select * from sysobjects where name ='" + TypeServices + "' and xtype='D') alter table Belrator_PriceType drop constraint " + TypeServices + ";");
-               Sqlstr.Append(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT " + TypeServices + " DEFAULT '" + j + "' FOR [TypeServices" + j.ToString("00") + "];");
+               Sqlstr.Append(" if exists (select * from sysobjects where name ='" + constraintName + "' and xtype='D') alter table Belrator_PriceType drop constraint " + constraintName + ";");
+               Sqlstr.Append(" ALTER TABLE Belrator_PriceType ADD CONSTRAINT " + constraintName + " DEFAULT '" + j + "' FOR [TypeServices" + j.ToString("00") + "];");
 
            }
            i = stock.ExecuteSql(Sqlstr.ToString());
@@ -158,17 +158,17 @@ namespace AndroidSevice.DAL.千方
 
            sqlstr = "select * from  Belrator_AndroidRecord where REMARKS=0";
 
-           bool T_GoodsTypeData = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_AndroidRecord]", connectstr, EditionName);
-           result = T_GoodsTypeData;
-           if (!T_GoodsTypeData)
+           bool androidRecordOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_AndroidRecord]", connectstr, EditionName);
+           result = androidRecordOk;
+           if (!androidRecordOk)
            {
                return false;
            }
            sqlstr = "select * from  Belrator_AndroidRecordPrintHead";
 
-           bool T_CardTypeData = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_AndroidRecordPrintHead]", connectstr, EditionName);
-           result = T_CardTypeData;
-           if (!T_CardTypeData)
+           bool printHeadOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_AndroidRecordPrintHead]", connectstr, EditionName);
+           result = printHeadOk;
+           if (!printHeadOk)
            {
                return false;
            }
@@ -177,25 +177,25 @@ namespace AndroidSevice.DAL.千方
            {
                sqlstr = "select * from  Belrator_DealersCard";
 
-               bool T_ShopKeeper = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersCard]", connectstr, EditionName);
-               result = T_ShopKeeper;
-               if (!T_ShopKeeper)
+               bool dealersCardOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersCard]", connectstr, EditionName);
+               result = dealersCardOk;
+               if (!dealersCardOk)
                {
                    return false;
                }
                sqlstr = "select * from  Belrator_DealersCashRecord";
 
-               bool T_ShopDataSetKeeper = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersCashRecord]", connectstr, EditionName);
-               result = T_ShopDataSetKeeper;
-               if (!T_ShopDataSetKeeper)
+               bool cashRecordOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersCashRecord]", connectstr, EditionName);
+               result = cashRecordOk;
+               if (!cashRecordOk)
                {
                    return false;
                }
                sqlstr = "select * from  Belrator_DealersConsumeRecord";
 
-               bool T_ShopDataGoodKeeper = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersConsumeRecord]", connectstr, EditionName);
-               result = T_ShopDataGoodKeeper;
-               if (!T_ShopDataGoodKeeper)
+               bool consumeRecordOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_DealersConsumeRecord]", connectstr, EditionName);
+               result = consumeRecordOk;
+               if (!consumeRecordOk)
                {
                    return false;
                }
@@ -267,9 +267,9 @@ namespace AndroidSevice.DAL.千方
 
            sqlstr = "select * from  Belrator_PriceType";
 
-           bool SysInfo = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_PriceType]", connectstr, EditionName);
-           result = SysInfo;
-           if (!SysInfo)
+           bool priceTypeOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_PriceType]", connectstr, EditionName);
+           result = priceTypeOk;
+           if (!priceTypeOk)
            {
                result = false;
            }
@@ -278,15 +278,15 @@ namespace AndroidSevice.DAL.千方
 
                sqlstr = "select * from  Belrator_STOPService";
 
-               bool SysInfo2 = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_STOPService]", connectstr, EditionName);
-               result = SysInfo2;
-               if (!SysInfo2)
+               bool stopServiceOk = SQLiteFill.SQLiteDataFill(stock, sqlstr, "[Belrator_STOPService]", connectstr, EditionName);
+               result = stopServiceOk;
+               if (!stopServiceOk)
                {
                    result = false;
                }
                else
                {
-                   result = SysInfo;
+                   result = priceTypeOk;
                }
            }
            return result;

@@ -17,9 +17,9 @@ namespace AndroidSevice.DAL
             DataTable dt = new DataTable(); dt.Clear();
 		    if (UserId == "超级用户admin")
 		    {
-		        string totalcountsql11 = @"select count(*) from wl_order a inner join wl_User on a.ZXDXR=wl_User.Pid
+		        string totalcountsql = @"select count(*) from wl_order a inner join wl_User on a.ZXDXR=wl_User.Pid
   	                        inner join phzy_pDistribution on phzy_pDistribution.pid=a.PWDXKF left join wl_store q on a.Pustoreid=q.pid where 1=1 and a.PBDEnterprise = 1 and a.Pisdelete=0 and " + sqlWhere + "";
-		        recordCount = int.Parse(stock.Query(totalcountsql11).Tables[0].Rows[0][0].ToString());
+		        recordCount = int.Parse(stock.Query(totalcountsql).Tables[0].Rows[0][0].ToString());
 
                 //获取当前登录账号的归属企业
                 string UserEnterpriseNameSql = " select PBDEnterprise from wl_user where Pid='" + EscapeSqlText(UserId) + "'";
@@ -84,7 +84,7 @@ namespace AndroidSevice.DAL
 		    {
 		        string SjQxSql;
 		        string SjQxSqlbak;
-		        string stoetotype = yingyeBYlb();
+		        string countDSFilter = yingyeBYlb();
 		        SjQxSql = "select ShujuQuanxian from wl_User where pid='" + EscapeSqlText(UserId) + "'";
 		        SjQxSqlbak = "select PData from d_Data where d_data.PTypeNo=4 and d_data.PHierarchy=" + stock.sqltoname(SjQxSql, 0) + "";
 		        string SjQxParid = stock.sqltoname(SjQxSqlbak, 0);
@@ -149,7 +149,7 @@ namespace AndroidSevice.DAL
                 strSql = strSql.Replace("#PSaofangjian#", "a.PSaofangjian");
                 strSql = strSql.Replace("#strJionSql#", "" + strJionSql + "");
 		        strSql = strSql.Replace("#PHandoverCode#", "a.PHandoverCode");
-		        strSql = strSql.Replace("#CountDS#", "" + stoetotype + "");
+		        strSql = strSql.Replace("#CountDS#", "" + countDSFilter + "");
             }
 
 		    switch (EditionName)
@@ -300,7 +300,7 @@ namespace AndroidSevice.DAL
 		
             DataTable dtTable = stock.Query(strSql).Tables[0];
 
-            List<Powers> list9 = new List<Powers>();
+            List<Powers> list = new List<Powers>();
 		    for (int j = 0; j < dtTable.Rows.Count; j++)
 		    {
 		        Powers model = new Powers();
@@ -317,9 +317,9 @@ namespace AndroidSevice.DAL
 		        else
 		            model.PZT = "";
 
-		        list9.Add(model);
+		        list.Add(model);
 		    }
-		    return list9;
+		    return list;
 		}
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace AndroidSevice.DAL
         /// </summary>
         public string GetBillcode(Maticsoft.DBUtility.DbHelperSQL stock, string editionname, string billnumberid)
         {
-            string Success = "";
+            string BillCode = "";
             string strSql = "";
             switch (editionname)
             {
@@ -73,8 +73,8 @@ namespace AndroidSevice.DAL
             }
             DataTable dtBillcode = strSql == "" ? null : stock.Query(strSql).Tables[0];
             if (dtBillcode != null && dtBillcode.Rows.Count > 0)
-                Success = dtBillcode.Rows[0][0].ToString();
-            return Success;
+                BillCode = dtBillcode.Rows[0][0].ToString();
+            return BillCode;
         }
         #endregion
 

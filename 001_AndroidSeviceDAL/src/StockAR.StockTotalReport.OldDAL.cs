@@ -90,7 +90,7 @@ namespace AndroidSevice.DAL
                     // The count query replaces dt, so its single row is the row every later step
                     // fills in.
                     sb.Append(@"select count(*) as GoodsNumber from(select DISTINCT GUID from ICStockBill  where FManagerType=1 " + str2 + " " + str);
-                    dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dt = stock.Query(sb.ToString()).Tables[0];
                     // Added if missing so the later assignment by name always finds the column.
                     if (!dt.Columns.Contains("GoodsNumber"))
                     { dt.Columns.Add("GoodsNumber", Type.GetType("System.String")); }
@@ -112,7 +112,7 @@ namespace AndroidSevice.DAL
                                                      left outer join
                                                     (select interid,FID as baseid from POOrderEntryclose )as b
                                                     on  a.goodsid=b.interid  where b.interid is null)");
-                    dtCount = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtCount = stock.Query(sb.ToString()).Tables[0];
                     // When the pending-entry count returns a row, it overwrites the GoodsNumber
                     // from the first query in every row of dt.
                     if (dtCount.Rows.Count > 0)
@@ -137,7 +137,7 @@ namespace AndroidSevice.DAL
                         str2 = @"(s.Finish = '1' or s.UserID = '" + loginSql + @"') and";
                     sb.Append(@"select quantity,FSourceQty,goodsid from (select quantity,FSourceQty,interid as goodsid,RelationStatus,Finish from POOrderEntry where InterID in (select interid from POOrder where CheckDate is not null) )as s
                                  where " + str2 + @" FSourceQty != '' and FMapNumber = 'NONE' ");
-                    dtQty = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtQty = stock.Query(sb.ToString()).Tables[0];
                     // Only the first returned entry is used: column 0 (quantity) becomes
                     // FUnsendQty and column 1 (FSourceQty) becomes ReceiveQty.
                     if (dtQty.Rows.Count > 0)
@@ -221,7 +221,7 @@ namespace AndroidSevice.DAL
                     sb.Append(@" select count(*) as GoodsNumber from ICStockBill B");
                     sb.Append(@" where B.FManagerType=1 " + str6 + (string.IsNullOrEmpty(KTypeID_) ? "" : @" and B.FDCStockID in(" + KTypeID_ + @")") + @" and B.FStatus=3");
                     sb.Append(@") as t");
-                    dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dt = stock.Query(sb.ToString()).Tables[0];
                     if (!dt.Columns.Contains("GoodsNumber"))
                     { dt.Columns.Add("GoodsNumber", Type.GetType("System.String")); }
                     sb = new StringBuilder();
@@ -249,7 +249,7 @@ namespace AndroidSevice.DAL
                     // The StockARMode value is read, but every outcome, including a missing row,
                     // appends the same query. The mode therefore does not change GoodsCount.
                     string strSql = @"select Value from SysConfig where Name = 'StockARMode'";
-                    DataTable dtConfig = (DataTable)stock.Query(strSql).Tables[0];
+                    DataTable dtConfig = stock.Query(strSql).Tables[0];
                     if (dtConfig.Rows.Count > 0)
                     {
                         if (dtConfig.Rows[0][0].ToString() == "")
@@ -283,7 +283,7 @@ namespace AndroidSevice.DAL
                         sb.Append(@"select distinct a.FMaterialID from POOrderEntry a join POOrder b on (a.InterID = b.InterID)");
                         sb.Append(@" where " + str7 + @" " + str8 + @") as t");
                     }
-                    dtCount = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtCount = stock.Query(sb.ToString()).Tables[0];
                     if (dtCount.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -325,7 +325,7 @@ namespace AndroidSevice.DAL
                     sb.Append(@" and (" + str2 + @")");
                     sb.Append(@" and a.FSourceQty != ''");
                     sb.Append(@" and a.FMapNumber = 'NONE'");
-                    dtQty = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtQty = stock.Query(sb.ToString()).Tables[0];
                     // With no matching rows the two columns stay DBNull rather than "0".
                     if (dtQty.Rows.Count > 0)
                     {
@@ -381,7 +381,7 @@ namespace AndroidSevice.DAL
                         if (KTypeID_.ToString() != "")
                             str = @" and B.KTypeID in(" + KTypeID_ + ")";
                         sb.Append(@"select count(*) as GoodsNumber from(select DISTINCT GUID from ICStockBill  where FManagerType=1 " + str2 + @" " + str + strType);
-                        dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dt = stock.Query(sb.ToString()).Tables[0];
                         if (!dt.Columns.Contains("GoodsNumber"))
                         { dt.Columns.Add("GoodsNumber", Type.GetType("System.String")); }
                         sb = new StringBuilder();
@@ -397,7 +397,7 @@ namespace AndroidSevice.DAL
                         // unmapped, and have no row in POOrderEntryClose.
                         sb.Append(@" select count(*) from (select quantity ,rbnid as goodsid,UserID,Qty,FMapNumber from POOrderEntry where InterID in (select interid from POOrder where status!=2 and CheckDate is not null))as s
 where " + str2 + @"    Qty != '' and FMapNumber = 'NONE' and goodsid not in (select rbnId as goodsid from POOrderEntryClose)");
-                        dtCount = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dtCount = stock.Query(sb.ToString()).Tables[0];
                         if (dtCount.Rows.Count > 0)
                         {
                             foreach (DataRow dr in dt.Rows)
@@ -434,7 +434,7 @@ where " + str2 + @"    Qty != '' and FMapNumber = 'NONE' and goodsid not in (sel
                         sb.Append(@" and FMapNumber = 'NONE'");
                         sb.Append(@" union all select sum(a.quantity) FUnsendQty,sum(FSourceQty) ReceiveQty from POOrderEntry a join POOrder on (POOrder.interid = a.interid) where status = '1'");
                         sb.Append(@" and a.Qty != ''" + str);
-                        dtQty = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dtQty = stock.Query(sb.ToString()).Tables[0];
                         if (dtQty.Rows.Count > 0)
                         {
                             foreach (DataRow dr in dt.Rows)
@@ -467,7 +467,7 @@ where " + str2 + @"    Qty != '' and FMapNumber = 'NONE' and goodsid not in (sel
                     if (KTypeID_.ToString() != "")
                         str = @" and B.KTypeID in(" + KTypeID_ + ")";
                     sb.Append(@"select count(*) as GoodsNumber from(select DISTINCT GUID from ICStockBill  where FManagerType=1 " + str2 + " " + str);
-                    dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dt = stock.Query(sb.ToString()).Tables[0];
                     if (!dt.Columns.Contains("GoodsNumber"))
                     { dt.Columns.Add("GoodsNumber", Type.GetType("System.String")); }
                     sb = new StringBuilder();
@@ -489,7 +489,7 @@ on a.resficeg=b.secnId where b.secnId is null
 								inner join 
 								(select gnilwod as resficeg  from POOrderEntryclose)as d 
 								on  c.resficeg=d.resficeg ");
-                    dtCount = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtCount = stock.Query(sb.ToString()).Tables[0];
                     if (dtCount.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -511,7 +511,7 @@ on a.resficeg=b.secnId where b.secnId is null
                         str2 = @"(s.Finish = '1' or s.UserID = '" + loginSql + @"') and";
                     sb.Append(@"select quantity,FSourceQty,goodsid from (select quantity,FSourceQty,interid as goodsid,RelationStatus,Finish from POOrderEntry where InterID in (select interid from POOrder where CheckDate is not null) )as s
                                  where " + str2 + @" FSourceQty != '' and FMapNumber = 'NONE' ");
-                    dtQty = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                    dtQty = stock.Query(sb.ToString()).Tables[0];
                     if (dtQty.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -539,7 +539,7 @@ on a.resficeg=b.secnId where b.secnId is null
                         if (KTypeID_.ToString() != "")
                             str = @" and B.KTypeID in(" + KTypeID_ + ")";
                         sb.Append(@"select count(*) as GoodsNumber from(select DISTINCT GUID from ICStockBill  where FManagerType=1 " + str2 + @" " + str + strType);
-                        dt = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dt = stock.Query(sb.ToString()).Tables[0];
                         if (!dt.Columns.Contains("GoodsNumber"))
                         { dt.Columns.Add("GoodsNumber", Type.GetType("System.String")); }
                         sb = new StringBuilder();
@@ -555,7 +555,7 @@ on a.resficeg=b.secnId where b.secnId is null
                         // bill at FStepStatus 3.
                         sb.Append(@" select count(*) from (select quantity ,rbnid as goodsid,UserID,Qty,FMapNumber from POOrderEntry where InterID in (select interid from POOrder where status!=2 and CheckDate is not null))as s
 where " + str2 + @"    Qty != '' and FMapNumber = 'NONE' and goodsid not in (select FSourceEntryID as goodsid from POOrderStepDisposalBill where FStepStatus=3)");
-                        dtCount = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dtCount = stock.Query(sb.ToString()).Tables[0];
                         if (dtCount.Rows.Count > 0)
                         {
                             foreach (DataRow dr in dt.Rows)
@@ -585,7 +585,7 @@ where " + str2 + @"    Qty != '' and FMapNumber = 'NONE' and goodsid not in (sel
                         sb.Append(@" and FMapNumber = 'NONE'");
                         sb.Append(@" union all select sum(a.quantity) FUnsendQty,sum(FSourceQty) ReceiveQty from POOrderEntry a join POOrder on (POOrder.interid = a.interid) where status = '1'");
                         sb.Append(@" and a.Qty != ''" + str);
-                        dtQty = (DataTable)stock.Query(sb.ToString()).Tables[0];
+                        dtQty = stock.Query(sb.ToString()).Tables[0];
                         if (dtQty.Rows.Count > 0)
                         {
                             foreach (DataRow dr in dt.Rows)

@@ -180,7 +180,7 @@ namespace AndroidSevice.DAL
                     ENum = "0";
                     string st1 = "";
                     string st3 = "";
-                    string sql = "";
+                    string condition = "";
                     if (PNum == "0")
                     {
                         st1 = "where (dtDate>= '" + LoginID + "') ";
@@ -206,10 +206,10 @@ namespace AndroidSevice.DAL
                         st3 = " AS  t WHERE LoginID < '" + LoginID + "' ORDER BY LoginID ASC ";
                     }
                     if (type == "0")
-                        sql = "and (dtDate >='" + StartTime + "' and dtDate<='" + EndTime + "')";
+                        condition = "and (dtDate >='" + StartTime + "' and dtDate<='" + EndTime + "')";
                     else
-                        sql = "and (dtDate >='" + StartTime + "' and dtDate<='" + EndTime + "')";
-                    if (stypeid != "") sql += " and BetType='" + stypeid + "'";
+                        condition = "and (dtDate >='" + StartTime + "' and dtDate<='" + EndTime + "')";
+                    if (stypeid != "") condition += " and BetType='" + stypeid + "'";
                     strSql.Append("SELECT a.LoginID,a.UserName,a.parentagent,a.agent,a.vise,a.stock,a.Open_Time,(ok+ISNULL(okHistory,0)) AS ok,(ChildAgentMoney+ISNULL(ChildAgentMoneyHistory,0)) AS ChildAgentMoney,(ChildAgentProfit+ISNULL(ChildAgentProfitHistory,0)) AS ChildAgentProfit,(VisitorGelt+ISNULL(VisitorGleltHistory,0)) AS VisitorGelt,(VisitorProfit+ISNULL(VisitorProfitHistory,0)) AS VisitorProfit,(Gelt+ISNULL(GeltHistory,0)) AS Gelt,(jur+ISNULL(jurHistory,0)) AS jur,(Financing+ISNULL(FinancingHistory,0)) AS Financing,(InOutCash+ISNULL(InOutCashHistory,0)) AS InOutCash ");
                     strSql.Append(" FROM ( ");
                     strSql.Append("SELECT LoginID,UserName,parentagent,agent,vise,stock,Open_Time, ");
@@ -225,7 +225,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("SUM(InOutCash) AS InOutCash ");
                     strSql.Append("FROM T_BettingCenter WITH (nolock) ");
                     strSql.Append(" " + st1 + "");
-                    strSql.Append(" " + sql + "");
+                    strSql.Append(" " + condition + "");
                     strSql.Append("GROUP BY LoginID,UserName,parentagent,agent,vise,stock,Open_Time  ");
                     strSql.Append("  ");
                     strSql.Append("  ");
@@ -244,16 +244,16 @@ namespace AndroidSevice.DAL
                     strSql.Append("SUM(InOutCash) AS InOutCashHistory ");
                     strSql.Append("FROM  T_BettingCenterHistory with(nolock) ");
                     strSql.Append(" " + st1 + "");
-                    strSql.Append(" " + sql + "");
+                    strSql.Append(" " + condition + "");
                     strSql.Append("GROUP BY LoginID,UserName,parentagent,agent,vise,stock,Open_Time  ");
                     strSql.Append(") b ON a.LoginID=b.LoginID");
                     break;
                 default:
                     break;
             }
-            DataTable ds = new DataTable();
-            ds = stock.sql_table(strSql.ToString(), ds);    //填充数据
-            return ds;
+            DataTable dt = new DataTable();
+            dt = stock.sql_table(strSql.ToString(), dt);    //填充数据
+            return dt;
         }
     }
 }

@@ -17,15 +17,15 @@ namespace AndroidSevice.DAL.分销
         {
             bool bl = false; 
             StringBuilder strSql = new StringBuilder();
-            int I = -1;
+            int rows = -1;
             string str="";
             bl = false; 
             strSql.Length = 0;
             // The where 1=1 clause deletes every price type row before the fixed set is inserted
             // again.
             strSql.Append("delete PriceType  where 1=1");
-            I= stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows= stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -37,8 +37,8 @@ namespace AndroidSevice.DAL.分销
                     strSql.Length = 0;
                     strSql.Append("insert into PriceType (PropID,PropertyCaption");
                     strSql.Append(")values(" + i + ",N'售价" + i + ".')");
-                     I = stock.ExecuteSql(strSql.ToString());
-                    if (I < 0)
+                     rows = stock.ExecuteSql(strSql.ToString());
+                    if (rows < 0)
                     {
                         return bl;
                     }
@@ -47,8 +47,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Length = 0;
             strSql.Append("delete from [Properties]");
             strSql.Append(" where ParentPropID = 200");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -68,8 +68,8 @@ namespace AndroidSevice.DAL.分销
                 }
                 strSql.Append("delete from [Properties]");
                 strSql.Append(" where PropID = '" + str + "' and ParentPropID = 200 and PropID <> '" + i + "' and PropType <> " + i + "");
-                I= stock.ExecuteSql(strSql.ToString());
-                if (I < 0)
+                rows= stock.ExecuteSql(strSql.ToString());
+                if (rows < 0)
                 {
                     return bl;
                 }
@@ -83,16 +83,16 @@ namespace AndroidSevice.DAL.分销
             strSql.Append(" where PropID between 21 and 27 and ParentPropID = 200 ");
             strSql.Append("delete from [Properties]");
             strSql.Append(" where PropID between 21 and 27 and ParentPropID = 100");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
             strSql.Length = 0;
             // Only rows whose PropID equals their own FormulaProp column get PropType 1.
             strSql.Append("update [Properties] set PropType = 1 where PropID = FormulaProp");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -107,7 +107,7 @@ namespace AndroidSevice.DAL.分销
         {
             bool bl = false;
             StringBuilder strSql = new StringBuilder();
-            int I = -1;
+            int rows = -1;
             bl = false;
             strSql.Length = 0;
             strSql.Append("update BasicInfoData set EndDate = '30001231',");
@@ -115,8 +115,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption2 = '0|0|0',");
             strSql.Append("DataOption3 = '0|0|0',");
             strSql.Append("DataOption4 = '1|1' where BasicID = 1");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -126,8 +126,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption2 = '0|0|0',");
             strSql.Append("DataOption3 = '0|0|0',");
             strSql.Append("DataOption4 = '1|1' where BasicID = 2");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -144,8 +144,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption3 = '8|10|10',");
             strSql.Append("DataOption4 = '2|10'");
             strSql.Append(" where BasicID = 3");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -154,8 +154,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption1 = '0|0|0',DataOption2 = '0|0|0',");
             strSql.Append("DataOption3 = '0|0|0',");
             strSql.Append("DataOption4 = '1|1' where BasicID = 4");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -169,8 +169,8 @@ namespace AndroidSevice.DAL.分销
                 strSql.Append("DataOption2 = '0|0|0',");
                 strSql.Append("DataOption3 = '0|0|0',");
                 strSql.Append("DataOption4 = '1|1' where ParentBasicID = " + i + "");
-                I = stock.ExecuteSql(strSql.ToString());
-                if (I < 0)
+                rows = stock.ExecuteSql(strSql.ToString());
+                if (rows < 0)
                 {
                     return bl;
                 }
@@ -181,8 +181,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption2 = '0|0|0',");
             strSql.Append("DataOption3 = '0|0|0',");
             strSql.Append("DataOption4 = '1|1' where BasicID = 5");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -196,8 +196,8 @@ namespace AndroidSevice.DAL.分销
                 strSql.Append("DataOption2 = '0|0|0',");
                 strSql.Append("DataOption3 = '0|0|0',");
                 strSql.Append("DataOption4 = '1|1' where ParentBasicID = " + i + "");
-                I = stock.ExecuteSql(strSql.ToString());
-                if (I < 0)
+                rows = stock.ExecuteSql(strSql.ToString());
+                if (rows < 0)
                 {
                     return bl;
                 }
@@ -220,8 +220,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append("DataOption2 = '0|0|0',");
             strSql.Append("DataOption3 = '0|0|0',");
             strSql.Append("DataOption4 = '1|1' where ParentBasicID = 100");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -235,8 +235,8 @@ namespace AndroidSevice.DAL.分销
             strSql.Append(" where BasicID not in(select BasicID from " + tableName + "");
             strSql.Append(" where ParentBasicID=4) and ParentBasicID = 4"); 
             strSql.Append(" and PropState = 1");
-            I = stock.ExecuteSql(strSql.ToString());
-            if (I < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return bl;
             }
@@ -249,8 +249,8 @@ namespace AndroidSevice.DAL.分销
         /// </summary>
         public static bool SQLServerReadToSQLite_ERPV3II82(DbHelperSQL stock, bool[] BasicInfoType, string connectstr, string EditionName)
         {
-            // i holds the page count as a float so that a partial last page can be detected.
-            float i = 0;
+            // pages holds the page count as a float so that a partial last page can be detected.
+            float pages = 0;
             string strSql = "";
             bool bl;
             strSql = "truncate table ERPA8Top82BasicInfoData";
@@ -296,12 +296,12 @@ namespace AndroidSevice.DAL.分销
             {
                 // Rounds the page count up. For 2500 rows, 2.5 is not equal to 2, so there are 3
                 // pages. For 2000 rows there are exactly 2.
-                i = cc / 1000f;
-                if ((int)i != cc / 1000f)
+                pages = cc / 1000f;
+                if ((int)pages != cc / 1000f)
                 {
-                    i = i + 1;
+                    pages = pages + 1;
                 }
-                for (int ii = 0; ii < (int)i; ii++)
+                for (int ii = 0; ii < (int)pages; ii++)
                 {
                     int startRow = ii * 1000;
                     // ROW_NUMBER starts at 1, so page 0 takes rows 1 to 1000 and page 1 takes rows
@@ -329,12 +329,12 @@ namespace AndroidSevice.DAL.分销
             }
             else
             {
-                i = cityTotal / 1000f;
-                if ((int)i != cityTotal / 1000f)
+                pages = cityTotal / 1000f;
+                if ((int)pages != cityTotal / 1000f)
                 {
-                    i = i + 1;
+                    pages = pages + 1;
                 }
-                for (int ii = 0; ii < (int)i; ii++)
+                for (int ii = 0; ii < (int)pages; ii++)
                 {
                     int startRow = ii * 1000;
                     strSql = "select top 1000 * from (select ROW_NUMBER() over (order by (select 1)) AS Row,* from Cities where 1=1) as beetle where Row>" + startRow + " order by Row";

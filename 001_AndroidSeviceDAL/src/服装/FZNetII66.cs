@@ -16,7 +16,7 @@ namespace AndroidSevice.DAL.服装
        public static bool Belrator_PriceType_FZNetII66(Maticsoft.DBUtility.DbHelperSQL stock)
        {
            bool flag = false;
-           int ia = -1;
+           int rows = -1;
            StringBuilder sb = new StringBuilder();
            sb.Append("if col_length('tz_goodsunit','SalePrice') is null BEGIN ");
            sb.Append("ALTER TABLE TZ_GoodsUnit ADD SalePrice money; ");
@@ -28,10 +28,10 @@ namespace AndroidSevice.DAL.服装
            // one slot. Price1 50 and Price2 40 become SalePrice 50 and Price1 40, with Price2 to
            // Price4 set to 0.
            sb.Append("EXEC('UPDATE [TZ_GoodsUnit] SET SalePrice=isnull(Price1,0),Price1=isnull(Price2,0),Price2=0,Price3=0,Price4=0'); END ");
-           ia = stock.ExecuteSql(sb.ToString());
+           rows = stock.ExecuteSql(sb.ToString());
            // A negative count from ExecuteSql is treated as failure and ends the method before the
            // later steps.
-           if (ia < 0) return flag;
+           if (rows < 0) return flag;
            
            /***完成表名：条码表 免扫码内容更改 假如实施没有按照标准规范更改表结构字段部分仅修复售价问题***/
            sb.Length = 0;
@@ -39,13 +39,13 @@ namespace AndroidSevice.DAL.服装
            // either way and the statement can run again.
            sb.Append("if col_length('tz_goodsunituni','SalePrice') is null ALTER TABLE TZ_GoodsUnitUni ADD SalePrice money ");
            sb.Append(" ELSE ALTER TABLE TZ_GoodsUnitUni ALTER COLUMN SalePrice money ");
-           ia = stock.ExecuteSql(sb.ToString());
-           if (ia < 0) return flag;
+           rows = stock.ExecuteSql(sb.ToString());
+           if (rows < 0) return flag;
            /**保障唯一性**/
            sb.Length = 0;
            sb.Append("if not exists(select * from   sysobjects where name='Belrator_PriceType')  EXEC('create table Belrator_PriceType(unin_id int identity(1,1),PriceText nvarchar(255))'); ");
-           ia = stock.ExecuteSql(sb.ToString());
-           if (ia < 0) return flag;
+           rows = stock.ExecuteSql(sb.ToString());
+           if (rows < 0) return flag;
 
            /**保障唯一性**/
            sb = new StringBuilder();
@@ -67,7 +67,7 @@ namespace AndroidSevice.DAL.服装
        public static bool Belrator_BasicInfoData_FZNetII66(Maticsoft.DBUtility.DbHelperSQL stock, int PriceSaleType)
        {
            bool flag = false;
-           int ia = -1;
+           int rows = -1;
            StringBuilder sb = new StringBuilder();
            sb.Append("if not exists(select * from TZ_BasicInfoData where FileName='TZ_IsPaging') BEGIN INSERT INTO TZ_BasicInfoData(FileName,[Status],LastUpdateDate) ");
            sb.Append("VALUES('TZ_IsPaging',1,'"+DateTime.Now.ToString("yyyyMMdd")+"') END ");
@@ -85,8 +85,8 @@ namespace AndroidSevice.DAL.服装
            sb.Append("if (select count(*) from SYSOBJECTS where name='TZ_CreateBill')=0 update TZ_BasicInfoData set status=0 where  filename='TZ_CreateBill' ");
            sb.Append("if (select count(*) from SYSOBJECTS where name='TZ_GoodsUnitUni')=0 update TZ_BasicInfoData set status=0 where  filename='TZ_GoodsUnitUni' ");
            sb.Append("if (select count(*) from SYSOBJECTS where name='TZ_CustomBarUni')=0 update TZ_BasicInfoData set status=0 where  filename='TZ_CustomBarUni'");
-           ia = stock.ExecuteSql(sb.ToString());
-           if (ia < 0) return flag;
+           rows = stock.ExecuteSql(sb.ToString());
+           if (rows < 0) return flag;
            
            // A false result here returns false without undoing the status batch already applied.
            if (!stock.sql_table_run("HH,HH_II,TOP101,ZLG_G,ZLG_G,ZLG_HY"))//店铺类型

@@ -20,10 +20,10 @@ namespace AndroidSevice.DAL.财贸
         /// </summary>
         public static bool Belrator_PriceType_CMBV111(DbHelperSQL stock)
         {
-            int num;
+            int rows;
             bool returnstate = false;
             StringBuilder sb = new StringBuilder();
-            num = -1;
+            rows = -1;
             returnstate = false;
             sb.Append("create table bas_pricetype(");
             sb.Append("ipricetypeid int,");
@@ -44,9 +44,9 @@ namespace AndroidSevice.DAL.财贸
             sb.Append(")");
             sb.Append("update bas_pricetype set ");
             sb.Append("isyn= 0 ");
-            num = stock.ExecuteSql(sb.ToString());
+            rows = stock.ExecuteSql(sb.ToString());
             // A negative result is treated as failure, and VACUUM is then never run.
-            if (num < 0)
+            if (rows < 0)
             {
                 return returnstate;
             }
@@ -55,8 +55,8 @@ namespace AndroidSevice.DAL.财贸
                 // Clears the builder so the next statement is not appended to the previous batch.
                 sb.Length = 0;
                 sb.Append("VACUUM");
-                num = stock.ExecuteSql(sb.ToString());
-                if (num < 0)
+                rows = stock.ExecuteSql(sb.ToString());
+                if (rows < 0)
                 {
                     return returnstate;
                 }
@@ -69,7 +69,7 @@ namespace AndroidSevice.DAL.财贸
         public static bool Belrator_BasicInfoData_CMBV111(DbHelperSQL stock)
         {
             bool returnstate = false;
-            int num = -1;
+            int rows = -1;
             StringBuilder sb = new StringBuilder();
             #region 同步数据至临时表
             sb.Append("update  ");
@@ -80,8 +80,8 @@ namespace AndroidSevice.DAL.财贸
             sb.Append("(select cinvcode, min(cgroupitemcode) as citemcode from inv_combarcode_ex group by cinvcode) b  ");
             sb.Append("on a.cinvcode=b.cinvcode left join s_comunit c on '00.1'=c.ccomunitcode  ");
             sb.Append("set cpkgunitname='箱', cpkgunitcode='00.1',cpkgrate=q ");
-            num = stock.ExecuteSql(sb.ToString());
-            if (num < 0)
+            rows = stock.ExecuteSql(sb.ToString());
+            if (rows < 0)
             {
                 return returnstate;
             }
@@ -89,8 +89,8 @@ namespace AndroidSevice.DAL.财贸
             // With no WHERE clause this sets the package unit and cpkgrate on every row of
             // bas_invbasdata, so it runs after the joined update above.
             sb.Append("update bas_invbasdata set cpkgunitname='箱', cpkgunitcode='00.1',cpkgrate=fxscoefficient ");
-            num = stock.ExecuteSql(sb.ToString());
-            if (num < 0)
+            rows = stock.ExecuteSql(sb.ToString());
+            if (rows < 0)
             {
                 return returnstate;
             }
@@ -129,8 +129,8 @@ namespace AndroidSevice.DAL.财贸
             sb.Append("nplanedprice= '0' ,");
             sb.Append("ilist= 0");
             sb.Append("");
-            num = stock.ExecuteSql(sb.ToString());
-            if (num < 0)
+            rows = stock.ExecuteSql(sb.ToString());
+            if (rows < 0)
             {
                 return returnstate;
             }

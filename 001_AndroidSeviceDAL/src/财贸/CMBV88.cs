@@ -22,7 +22,7 @@ namespace AndroidSevice.DAL.财贸
             // Each statement runs only if the previous one gave a non-negative result. On the
             // first negative one the method returns false and leaves the table and any rows
             // already inserted in place.
-            int a = -1;
+            int rows = -1;
             bool b = false;
             StringBuilder strSql = new StringBuilder();
             // There is no existence check, so the table must be absent from the server database
@@ -31,8 +31,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(");
             strSql.Append("TypeID int,");
             strSql.Append("TypeName nvarchar(20))");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -44,8 +44,8 @@ namespace AndroidSevice.DAL.财贸
                 // The three price types and their IDs 0, 1 and 2 are fixed here, and each one
                 // needs its own insert step.
                 strSql.Append("insert into pricetype values(0,'销售价')");
-                a = stock.ExecuteSql(strSql.ToString());
-                if (a < 0)
+                rows = stock.ExecuteSql(strSql.ToString());
+                if (rows < 0)
                 {
                     return b;
                 }
@@ -53,8 +53,8 @@ namespace AndroidSevice.DAL.财贸
                 {
                     strSql.Length = 0;
                     strSql.Append("insert into pricetype values(1,'会员价')");
-                    a = stock.ExecuteSql(strSql.ToString());
-                    if (a<0)
+                    rows = stock.ExecuteSql(strSql.ToString());
+                    if (rows<0)
                     {
                         return b;
                     }
@@ -62,8 +62,8 @@ namespace AndroidSevice.DAL.财贸
                     {
                         strSql.Length = 0;
                         strSql.Append("insert into pricetype values(2,'批发价1')");
-                        a = stock.ExecuteSql(strSql.ToString());
-                        if (a < 0)
+                        rows = stock.ExecuteSql(strSql.ToString());
+                        if (rows < 0)
                         {
                             return b;
                         }
@@ -82,7 +82,7 @@ namespace AndroidSevice.DAL.财贸
         {
             // Same early-return rule as the price type table: the first negative result ends the
             // method with whatever rows were already inserted.
-            int a = -1;
+            int rows = -1;
             bool b = false;
             StringBuilder strSql = new StringBuilder();
             // No existence check here either, so basicinfodata must be absent beforehand.
@@ -93,8 +93,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("Type nvarchar(50),");
             strSql.Append("ServiceTel nvarchar(100),");
             strSql.Append("membermessage nvarchar(50))");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -108,8 +108,8 @@ namespace AndroidSevice.DAL.财贸
             // ltrim strips leading spaces only, so trailing spaces stay in the copied values.
             strSql.Append("select ltrim(Code) ,ltrim(CodeName),ltrim(Type),ltrim(ServiceTel),ltrim(Remark) ");
             strSql.Append(" from CMBV88存储过程");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }            
@@ -119,8 +119,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(GoodsID),ltrim(GoodsName),'-9','','' ");
             strSql.Append("from V_商盟V88货品档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }            
@@ -130,8 +130,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(ID),ltrim(Name),'-9','','' ");
             strSql.Append("from norrorix_恒顺货品档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }            
@@ -141,8 +141,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(ID),ltrim(Name),'-8','','' ");
             strSql.Append("from norrorix_恒顺部门档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -152,8 +152,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(ID),ltrim(Name),'-7','',ltrim(Remark) ");
             strSql.Append("from norrorix_恒顺职员档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -165,8 +165,8 @@ namespace AndroidSevice.DAL.财贸
             // customer rows reuse the shared column layout with different meanings.
             strSql.Append("select ltrim(ID),ltrim(Name),ltrim(TypeID),ltrim(Addr),ltrim(Tel) ");
             strSql.Append("from norrorix_恒顺客户档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -176,8 +176,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(ID),ltrim(Name),'-9','',ltrim(State) ");
             strSql.Append("from norrorix_财汇通货品档案");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -187,8 +187,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(Code),ltrim(CodeName),'-3',ltrim(ServiceTel),'' ");
             strSql.Append("from CMBV88_Promotion_Item");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }
@@ -198,8 +198,8 @@ namespace AndroidSevice.DAL.财贸
             strSql.Append("(Code,CodeName,Type,ServiceTel,membermessage) ");
             strSql.Append("select ltrim(Code),ltrim(CodeName),'-4',ltrim(ServiceTel),'' ");
             strSql.Append("from CMBV88_Lossdeal");
-            a = stock.ExecuteSql(strSql.ToString());
-            if (a < 0)
+            rows = stock.ExecuteSql(strSql.ToString());
+            if (rows < 0)
             {
                 return b;
             }

@@ -39,12 +39,12 @@ namespace AndroidSevice.DAL.辉煌
             }
 
             s.Length = 0;
-            string L = "";
+            string columnName = "";
             // Adds PriceName1 to PriceName3 in a single batch.
             for (int i = 1; i < 4; i++)
             {
-                L = "PriceName" + i;
-                s.Append("ALTER TABLE [Cfg_PriceType1] here ADD [" + L + "] nvarchar(20) NULL");
+                columnName = "PriceName" + i;
+                s.Append("ALTER TABLE [Cfg_PriceType1] here ADD [" + columnName + "] nvarchar(20) NULL");
                 s.Append(" CONSTRAINT [DF_Cfg_PriceType1_here1" + i + "] here DEFAULT (here1" + i + ")");
             }
 

@@ -173,7 +173,7 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT state FROM Belrator_BillIndex_CardHead");
             strSql.Append(" where BillNumberID='" + SqlText(BillNumberID) + "';");
-            DataTable dt = (DataTable)stock.Query(strSql.ToString()).Tables[0];
+            DataTable dt = stock.Query(strSql.ToString()).Tables[0];
 
             string state = "";
             if (dt.Rows.Count > 0) {
@@ -718,12 +718,12 @@ namespace AndroidSevice.DAL
 
         public string GetDtypeId(DbHelperSQL stock, string typeid)
         {
-            string userId = string.Empty;
+            string dtypeId = string.Empty;
             string strSql1 = "select Parentid from Base_Employee where typeid='" + SqlText(typeid) + "'";
-            DataTable DT = (DataTable)stock.Query(strSql1).Tables[0];
+            DataTable DT = stock.Query(strSql1).Tables[0];
             if (DT.Rows.Count > 0)
-                userId = DT.Rows[0][0].ToString();
-            return userId;
+                dtypeId = DT.Rows[0][0].ToString();
+            return dtypeId;
         }
 
         #endregion  BasicMethod

@@ -21,19 +21,19 @@ namespace AndroidSevice.DAL
         /// </summary>
         public bool AddBtypeSign(DbHelperSQL stock, string EtypeId, string BtypeId, string BetweenTime, string LeaveAddress)
         {
-            bool count = false;
+            bool result = false;
             StringBuilder strSql = new StringBuilder();
             strSql.Append(FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34876) + SqlText(BetweenTime) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34880) + SqlText(LeaveAddress) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34884) + System.DateTime.Now.ToString() + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34888) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34896) + SqlText(EtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(34892) + SqlText(BtypeId) + FVnF7pUvoMVo5JJIXC.HxLAHLRy47(5992));
             int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
-                count = true;
+                result = true;
             }
             else
             {
-                count = false;
+                result = false;
             }
-            return count;
+            return result;
         }
         /// <summary>
         /// 签到查询

@@ -107,7 +107,7 @@ namespace AndroidSevice.DAL {
                         dt = stock.Query(strSql).Tables[0];
                         recordCount = int.Parse(dt.Rows[0][0].ToString());
                         strSql = "SELECT  *  \r\n                     FROM    ( Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid   " + strPZT + "\r\n                        where " + sqlWhere + " ) vl\r\n                            WHERE   row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "";
-                        return exuteBySQL(stock.Query(strSql).Tables[0]);
+                        return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                     }
                     else {
                         string sqlqx = "select Value1 from Quatenor_Z_SystemTable where Para='acceier' and Value1='" + UserId + "';";
@@ -119,7 +119,7 @@ namespace AndroidSevice.DAL {
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = @"SELECT  *  
                      FROM    ( Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + " ) vl\r\n                            WHERE   row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                             else {
                                 strSql = "Select count(*)as Purschasers From (\r\n                            Select Count(*) as Purschasers from 13_Sys_PartnerInfo P \r\n                            Union All \r\n                            Select Count(*) from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where Parid ='" + UserId + "'\r\n                            Union All\r\n                            Select Count(*) from 13_Sys_PartnerInfo C \r\n                            left join 13_Sys_PartnerInfo P on C.ParId = P.Parid " + strPZT + " \r\n                            where   C.Parid='" + UserId + "' ) cd\r\n                            where " + sqlWhere + " ";
@@ -127,7 +127,7 @@ namespace AndroidSevice.DAL {
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = @"SELECT  *  
                      FROM    (Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                          where " + sqlWhere + "\r\n                            union\r\n                            Select distinct row_number() over( " + strIsalls + " ORDER BY " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where Parid ='" + UserId + "'\r\n                            union\r\n                            Select distinct row_number() over( " + strIsalls + "ORDER BY " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid\r\n                            where C.Parid='" + UserId + "') vl\r\n                            WHERE  " + sqlWhere + "  and  row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "  \r\n                           ";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                         }
                         else if (name == "JxsM") {
@@ -137,7 +137,7 @@ namespace AndroidSevice.DAL {
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = @"SELECT  *  
                     FROM    (Select distinct row_number() over ( " + strIsalls + " ORDER BY   " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select distinct row_number() over ( ORDER BY    " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where C." + strPusercodeWhere + "='" + name + "' \r\n                           ) vl\r\n                           WHERE   row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                             else {
                                 strSql = "Select count(*)as Purschasers  from (\r\n                              Select Count(*) as Purschasers from 13_Sys_PartnerInfo P  " + strPZT + "\r\n                              Union All\r\n                              Select Count(*) from 13_Sys_PartnerInfo C " + strPZT + "\r\n                              where " + strPusercodeWhere + "='" + name + "'\r\n                              Union All\r\n                              Select Count(*) from 13_Sys_PartnerInfo C \r\n                              left join 13_Sys_PartnerInfo P on C.ParId = P.Parid " + strPZT + " \r\n                              where C.Parid='" + UserId + "') cd\r\n                              where " + sqlWhere + " ";
@@ -145,7 +145,7 @@ namespace AndroidSevice.DAL {
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = @"SELECT  *  
                    FROM    ( Select distinct row_number() over ( " + strIsalls + " ORDER BY   " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select distinct row_number() over ( " + strIsalls + " ORDER BY   " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where " + strPusercodeWhere + "='" + name + "'\r\n                            union\r\n                            Select distinct row_number() over ( " + strIsalls + " ORDER BY   " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where C.Parid='" + UserId + "' ) vl\r\n                            WHERE  " + sqlWhere + " and   row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "\r\n                          ";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                         }
                         else {
@@ -166,7 +166,7 @@ namespace AndroidSevice.DAL {
                             recordCount = int.Parse(dt.Rows[0][0].ToString());
                             strSql = @"SELECT  *  
                      FROM    (Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where " + strPusercodeWhere + "='" + name + "'\r\n                            union\r\n                            Select distinct row_number() over ( " + strIsalls + " ORDER BY    " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where C.Parid='" + UserId + "' and " + strPusercodeWhere + "='" + name + "') vl\r\n                            WHERE " + sqlWhere + "  and  row1 between " + pageSize + " * (" + pIndex + "-1) + 1 and " + pageSize + " * " + pIndex + "";
-                            return exuteBySQL(stock.Query(strSql).Tables[0]);
+                            return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                         }
                     }
 
@@ -180,7 +180,7 @@ namespace AndroidSevice.DAL {
                         dt = stock.Query(strSql).Tables[0];
                         recordCount = int.Parse(dt.Rows[0][0].ToString());
                         strSql = "select " + strIsalls + " * from(Select distinct row_number() over ( ORDER BY    " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + ") cd where row1 > " + pageSize * (pIndex - 1) + "";
-                        return exuteBySQL(stock.Query(strSql).Tables[0]);
+                        return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                     }
                     else {
                         string sqlqx = "select Value1 from Quatenor_Z_SystemTable where Para='acceier' and Value1='" + UserId + "';";
@@ -191,14 +191,14 @@ namespace AndroidSevice.DAL {
                                 dt = stock.Query(strSql).Tables[0];
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = "select " + strIsalls + " * from(Select distinct  row_number() over ( ORDER BY    " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + ") cd where row1 > " + pageSize * (pIndex - 1) + "";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                             else {
                                 strSql = "Select Count(*) as Purschasers from 13_Sys_PartnerInfo P \r\n                            Union All \r\n                            Select Count(*) from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where Parid='" + UserId + "'\r\n                            Union All\r\n                            Select Count(*) from 13_Sys_PartnerInfo C \r\n                            left join 13_Sys_PartnerInfo P on C.ParId = P.Parid " + strPZT + " \r\n                            where    C.Parid='" + UserId + "'";
                                 dt = stock.Query(strSql).Tables[0];
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = "select " + strIsalls + " * from(Select distinct row_number() over ( ORDER BY    " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                          where " + sqlWhere + "\r\n                            union\r\n                            Select Distinct row_number() over( ORDER BY " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where Parid ='" + UserId + "'\r\n                            union\r\n                            Select Distinct row_number() over( ORDER BY " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid\r\n                            where  C.Parid='" + UserId + "'\r\n                            ) cd where row1 > " + pageSize * (pIndex - 1) + "";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                         }
                         else if (name == "JxsM") {
@@ -207,14 +207,14 @@ namespace AndroidSevice.DAL {
                                 dt = stock.Query(strSql).Tables[0];
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = "select " + strIsalls + " * from(Select distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select Distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where C." + strPusercodeWhere + "='" + name + "'\r\n                             ) cd where row1 > " + pageSize * (pIndex - 1) + "";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                             else {
                                 strSql = "Select Count(*) as Purschasers  from (\r\n                            Select Count(*) from 13_Sys_PartnerInfo P  " + strPZT + "\r\n                            Union All\r\n                            Select Count(*) from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where " + strPusercodeWhere + "='" + name + "'\r\n                            Union All\r\n                            Select Count(*) from 13_Sys_PartnerInfo C \r\n                            left join 13_Sys_PartnerInfo P on C.ParId = P.Parid " + strPZT + " \r\n                            where C.Parid='" + UserId + "' ) cd\r\n                            where " + sqlWhere + " ";
                                 dt = stock.Query(strSql).Tables[0];
                                 recordCount = int.Parse(dt.Rows[0][0].ToString());
                                 strSql = "select " + strIsalls + " * from(Select  distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                        left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select Distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,c.* from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where " + strPusercodeWhere + "='" + name + "'\r\n                            union\r\n                            Select Distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where  C.Parid='" + UserId + "' ) cd where row1 > " + pageSize * (pIndex - 1) + "\r\n                          ";
-                                return exuteBySQL(stock.Query(strSql).Tables[0]);
+                                return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                             }
                         }
                         else {
@@ -225,7 +225,7 @@ namespace AndroidSevice.DAL {
                             dt = stock.Query(strSql).Tables[0];
                             recordCount = int.Parse(dt.Rows[0][0].ToString());
                             strSql = "select " + strIsalls + " * from(Select distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,p.*  from 13_Sys_PartnerInfo P\r\n                            left join 13_Sys_PartnerInfo C on c.ParId = p.Parid " + strPZT + "\r\n                        where " + sqlWhere + "\r\n                            union\r\n                            Select  distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,c.*  from 13_Sys_PartnerInfo C " + strPZT + "\r\n                            where " + strPusercodeWhere + "='" + name + "'\r\n                            union\r\n                            Select Distinct row_number() over ( ORDER BY   " + strSonnumWhere + " ) as row1,p.* from 13_Sys_PartnerInfo C\r\n                            left join 13_Sys_PartnerInfo P on c.ParId = p.Parid " + strPZT + "\r\n                            where  C.Parid='" + UserId + "' ) cd where row1 > " + pageSize * (pIndex - 1) + "";
-                            return exuteBySQL(stock.Query(strSql).Tables[0]);
+                            return ToDealersPowersList(stock.Query(strSql).Tables[0]);
                         }
                     }
             }

@@ -58,8 +58,8 @@ namespace AndroidSevice.DAL
                     str0 = "and CM_TypeID in (select distinct CM_TypeID from CM_CarType where CM_XiaoSJCBM='999999')";
                 }
             }
-            string editionname = EditionName;
-            switch (editionname)
+            switch (EditionName)
+
             {
                 case "KehuAndroidKeyandQ3DMSInterface":
                 case "KehuLorneniaCandleQ3DMSInterface":
@@ -485,13 +485,13 @@ namespace AndroidSevice.DAL
                     break;
             }
             dt = stock.Query(strdata).Tables[0];
-            return exuteBySQL(dt);
+            return ToDealersPowersList(dt);
         }
 
         /// <summary>
         /// 行转为 DealersPowers 列表
         /// </summary>
-        private List<DealersPowers> exuteBySQL(DataTable dt)
+        private List<DealersPowers> ToDealersPowersList(DataTable dt)
         {
             List<DealersPowers> mlist = new List<DealersPowers>();
             for (int i = 0; i < dt.Rows.Count; i++)

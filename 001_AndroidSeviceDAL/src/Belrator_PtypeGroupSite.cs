@@ -185,40 +185,40 @@ namespace AndroidSevice.DAL
 
            if (!string.IsNullOrEmpty(checkid))
            {
-               string[] abc = checkid.Split(',');
+               string[] items = checkid.Split(',');
 
-               string fileid = string.Empty;
+               string strWhere = string.Empty;
                switch (EditionName)
                {
                    case "KindCode":
-                       foreach (string ids in abc)
+                       foreach (string item in items)
                        {
-                           string[] ab = ids.Split(':');
+                           string[] parts = item.Split(':');
 
-                           if (ab[1] == "false")
-                               fileid += "and kindid != '" + SafeSql(ab[0]) + "' ";
+                           if (parts[1] == "false")
+                               strWhere += "and kindid != '" + SafeSql(parts[0]) + "' ";
                            else
-                               fileid += "and kindid = '" + SafeSql(ab[0]) + "'";
+                               strWhere += "and kindid = '" + SafeSql(parts[0]) + "'";
                        }
-                       fileid = fileid.TrimEnd();
+                       strWhere = strWhere.TrimEnd();
 
                        strSql.Append("select p.ID,K.KindCode as Code,K.KindName as Name,case when p.[TypeID] ='' or p.[TypeID] is null then 0 else 1 end as IsCheck from (select  * from ERP_T_Ptype pt WHERE PtypeIDInKind in(select ID from ERP_T_PtypeKind where IsStop=0"
-                        + fileid +"))p left join ERP_T_PtypeKind K on p.PtypeIDInKind=K.[ID]");
+                        + strWhere +"))p left join ERP_T_PtypeKind K on p.PtypeIDInKind=K.[ID]");
 
                        break;
                    case "TypeCode":
-                       foreach (string ids in abc)
+                       foreach (string item in items)
                        {
-                           string[] ab = ids.Split(':');
+                           string[] parts = item.Split(':');
 
-                           if (ab[1] == "false")
-                               fileid += "and typeid != '" + SafeSql(ab[0]) + "' ";
+                           if (parts[1] == "false")
+                               strWhere += "and typeid != '" + SafeSql(parts[0]) + "' ";
                            else
-                               fileid += "and typeid = '" + SafeSql(ab[0]) + "'";
+                               strWhere += "and typeid = '" + SafeSql(parts[0]) + "'";
                        }
-                       fileid = fileid.TrimEnd();
+                       strWhere = strWhere.TrimEnd();
                        strSql.Append("select p.ID,K.TypeCode as Code,K.TypeName as Name,case when p.[TypeID] ='' or p.[TypeID] is null then 0 else 1 end as IsCheck from (select  * from ERP_T_Ptype pt WHERE PtypeIDInType in(select ID from ERP_T_PtypeType where IsStop=0"
-                        +fileid+"))p left join ERP_T_PtypeType K on p.PtypeIDInType=K.[ID]");
+                        +strWhere+"))p left join ERP_T_PtypeType K on p.PtypeIDInType=K.[ID]");
                        break;
                }
            }

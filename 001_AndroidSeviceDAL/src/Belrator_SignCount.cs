@@ -133,9 +133,8 @@ namespace AndroidSevice.DAL
             stringBuilder.Append("select count(Nub) as ordercount from Belrator_SignCount");
             stringBuilder.Append(" where SomeID='" + SafeSql(SomeID) + "' and EmployeeID='" + SafeSql(EmployeeID) + "'  and time='" + SafeSql(Time) + "'");
             object single = stock.IntGetCounts(stringBuilder.ToString());
-            bool flag = single == null;
             int result;
-            if (flag)
+            if (single == null)
             {
                 result = 0;
             }
@@ -157,9 +156,9 @@ namespace AndroidSevice.DAL
             stringBuilder.Append("obligate='" + SafeSql(obligate) + "'");
             stringBuilder.Append(" where EmployeeID='" + SafeSql(EmployeeID) + "' and time='" + SafeSql(Time) + "'");
             object obj = stock.ExecuteSql(stringBuilder.ToString());
-            bool flag = (int)obj <= 0;
             bool result;
-            if (flag)
+            if ((int)obj <= 0)
+
             {
                 result = false;
             }
@@ -661,21 +660,21 @@ namespace AndroidSevice.DAL
             string[] tabs = tab.Split(new char[] { '-' });
             int year = Int32.Parse(tabs[0]);
             int months = Int32.Parse(tabs[1]);
-            int i = System.Threading.Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(year, months);
+            int daysInMonth = System.Threading.Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(year, months);
             //判断月份天数情况
-            if (i == 30)
+            if (daysInMonth == 30)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
                 strDate = "ll,mm";
             }
-            else if (i == 29)
+            else if (daysInMonth == 29)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
                 strDate = "ll";
             }
-            else if (i == 31)
+            else if (daysInMonth == 31)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
@@ -700,7 +699,7 @@ namespace AndroidSevice.DAL
             }
             strSqlCheck = new System.Text.StringBuilder();
             strSqlCheck.Append("");
-            for (int k = 1; k <= i; k++)
+            for (int k = 1; k <= daysInMonth; k++)
             {
                 strSqlCheck.Append("update Belrator_Attendance set obligate3=null where Status='0' and  time>='2018-09-01' and day(time)=" + k + ";");
             }
@@ -714,18 +713,18 @@ namespace AndroidSevice.DAL
                 int count4 = 0;//严重迟到次数
                 int count5 = 0;//旷工次数
                 double count6 = 0;//请假天数
-                int count7 = 1;//循环周期数据
-                while (count7 <= i)
+                int day = 1;//循环周期数据
+                while (day <= daysInMonth)
                 {
                     string strcount = "";
-                    if (count7 < 10)
-                        strcount = "0" + count7;
+                    if (day < 10)
+                        strcount = "0" + day;
                     else
-                        strcount = count7.ToString();
+                        strcount = day.ToString();
                     string ed =ifdatecount(stock, month+"-"+strcount);
                     if (!ed.Contains(strcount))
                     {
-                        if (new DateTime(year, months, count7) > DateTime.Today)
+                        if (new DateTime(year, months, day) > DateTime.Today)
                         {
                             dt1.Rows[po][strcount] = "";//未到天数
                         }
@@ -819,16 +818,16 @@ namespace AndroidSevice.DAL
                             }
                         }
                     }
-                    count7++;
+                    day++;
                 }
 
                 if (dt1.Rows[po]["EmployeeID"].ToString().Trim() != "")
                 {
-                    if (i == 30)
+                    if (daysInMonth == 30)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "','" + dt1.Rows[po]["30"].ToString().Trim() + "'";
-                    else if (i == 29)
+                    else if (daysInMonth == 29)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "'";
-                    else if (i == 31)
+                    else if (daysInMonth == 31)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "','" + dt1.Rows[po]["30"].ToString().Trim() + "','" + dt1.Rows[po]["31"].ToString().Trim() + "'";
                     strSqlCheck = new System.Text.StringBuilder();
                     if (string.IsNullOrEmpty(strDate))
@@ -883,21 +882,21 @@ namespace AndroidSevice.DAL
             string[] tabs = tab.Split(new char[] { '-' });
             int year = Int32.Parse(tabs[0]);
             int months = Int32.Parse(tabs[1]);
-            int i = System.Threading.Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(year, months);
+            int daysInMonth = System.Threading.Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(year, months);
             //判断月份天数情况
-            if (i == 30)
+            if (daysInMonth == 30)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
                 strDate = "ll,mm";
             }
-            else if (i == 29)
+            else if (daysInMonth == 29)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
                 strDate = "ll";
             }
-            else if (i == 31)
+            else if (daysInMonth == 31)
             {
                 strBeginNode = "SBTime";
                 strENode = "EBTime";
@@ -922,7 +921,7 @@ namespace AndroidSevice.DAL
             }
             strSqlCheck = new System.Text.StringBuilder();
             strSqlCheck.Append("");
-            for (int k = 1; k <= i; k++)
+            for (int k = 1; k <= daysInMonth; k++)
             {
                 strSqlCheck.Append("update Belrator_Attendance set obligate3=null where Status='0' and  time>='2018-09-01' and day(time)=" + k + ";");
             }
@@ -936,18 +935,18 @@ namespace AndroidSevice.DAL
                 int count4 = 0;//严重迟到次数
                 int count5 = 0;//旷工次数
                 double count6 = 0;//请假天数
-                int count7 = 1;//循环周期数据
-                while (count7 <= i)
+                int day = 1;//循环周期数据
+                while (day <= daysInMonth)
                 {
                     string strcount = "";
-                    if (count7 < 10)
-                        strcount = "0" + count7;
+                    if (day < 10)
+                        strcount = "0" + day;
                     else
-                        strcount = count7.ToString();
+                        strcount = day.ToString();
                     string ed = ifdatecount(stock, month + "-" + strcount);
                     if (!ed.Contains(strcount))
                     {
-                        if (new DateTime(year, months, count7) > DateTime.Today)
+                        if (new DateTime(year, months, day) > DateTime.Today)
                         {
                             dt1.Rows[po][strcount] = "";//未到天数
                         }
@@ -1041,16 +1040,16 @@ namespace AndroidSevice.DAL
                             }
                         }
                     }
-                    count7++;
+                    day++;
                 }
 
                 if (dt1.Rows[po]["EmployeeID"].ToString().Trim() != "")
                 {
-                    if (i == 30)
+                    if (daysInMonth == 30)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "','" + dt1.Rows[po]["30"].ToString().Trim() + "'";
-                    else if (i == 29)
+                    else if (daysInMonth == 29)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "'";
-                    else if (i == 31)
+                    else if (daysInMonth == 31)
                         strDayValues = "'" + dt1.Rows[po]["29"].ToString().Trim() + "','" + dt1.Rows[po]["30"].ToString().Trim() + "','" + dt1.Rows[po]["31"].ToString().Trim() + "'";
                     strSqlCheck = new System.Text.StringBuilder();
                     if (string.IsNullOrEmpty(strDate))

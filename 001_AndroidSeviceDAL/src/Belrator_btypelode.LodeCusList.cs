@@ -16,7 +16,7 @@ namespace AndroidSevice.DAL
         public DataTable GetLodeCusList(DbHelperSQL stock, string lode, string editionname)
         {
 
-            string str = "";
+            string sql = "";
             // A null route becomes empty, and each single quote is doubled so the value stays
             // inside the SQL literal (O'Neil becomes O''Neil).
             string safeLode = (lode ?? "").Replace("'", "''");
@@ -62,20 +62,20 @@ namespace AndroidSevice.DAL
                     // Every branch lists only customers whose CBFLAG is null or empty. This branch
                     // compares CBCUSNO without ISNULL, so an empty route never matches a null
                     // CBCUSNO.
-                    str = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_Customers WHERE		ISNULL(CBFLAG,'') = '' AND  (CBCUSNO = '" + safeLode + "')";
+                    sql = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_Customers WHERE		ISNULL(CBFLAG,'') = '' AND  (CBCUSNO = '" + safeLode + "')";
                     break;
                 case "ykt_j":
                 case "b_HLL_j":
                     // Both sides go through ISNULL, so an empty route lists every unflagged
                     // customer whose CBUSER is null or empty.
-                    str = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_Customers WHERE		ISNULL(CBFLAG,'') = '' and ISNULL(CBUSER,'') ='" + safeLode + "'";
+                    sql = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_Customers WHERE		ISNULL(CBFLAG,'') = '' and ISNULL(CBUSER,'') ='" + safeLode + "'";
                     break;
                 default:
-                    str = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_CUSTOMERS WHERE		ISNULL(CBFLAG,'') = '' and ISNULL(CBMEMO,'') ='" + safeLode + "'";
+                    sql = "SELECT CLOGINUSER as Id, CBDESCRIPTION  as Name FROM dbo.ZD_CUSTOMERS WHERE		ISNULL(CBFLAG,'') = '' and ISNULL(CBMEMO,'') ='" + safeLode + "'";
                     break;
             }
             // Only the first result table is returned.
-            DataTable DataTable = stock.Query(str).Tables[0];
+            DataTable DataTable = stock.Query(sql).Tables[0];
             return DataTable;
         }
         #endregion 根据路线获取该路线下客户

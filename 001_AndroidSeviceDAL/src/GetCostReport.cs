@@ -20,7 +20,7 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             // Collects the parameters that BuildInList creates for every comma list. They are
-            // joined with the date and login parameters at 285. Each list needs its own prefix so
+            // joined with the date and login parameters after the switch. Each list needs its own prefix so
             // the parameter names do not collide.
             List<SqlParameter> inParameters = new List<SqlParameter>();
 
@@ -201,7 +201,7 @@ namespace AndroidSevice.DAL
                         strSql.Append(" left join (select Case When Num_Second>0 Then (RoUnit*Num_Second) else 0 End AS Num_Second_,AutoID from v_TradeWater ) as v_TradeWater On a.AutoID= v_TradeWater.AutoID where 1=1   ");
                         strSql.Append("and OrderDate >= @startDate and OrderDate <= @endDate " + SameFunc.FomatSearch(SqlBillRight) + " ");
                         // Unlike the detail branch, the subtotal is also limited to the type id
-                        // read at 135.
+                        // read by the ArchivesBillType lookup above.
                         strSql.Append(" and classid in (" + FrameworkClass.SaleOut.Substring(0, FrameworkClass.SaleOut.Length - 1) + ") and buytype in (" + FrameworkClass.SaleInvo.Substring(0, FrameworkClass.SaleInvo.Length - 1) + ") and Ctype_id in (" + ATypeID + ") ");
                         strSql.Append(Etypeid);
                         // The derived table lets one ORDER BY cover both branches. The subtotal
@@ -219,7 +219,7 @@ namespace AndroidSevice.DAL
 
                         string ATypeID = "4202,4206,4207,4220,4214,4215,42157,42156,42152,1674,42067,42069,42076,1570,1573,1574,1575,1576,1577,42107,42108,42109,4224,42128,13160,42132,4205,1579,42169,20137,42251,4225";
 
-                        // This default is used only for the detail filter at 256. ATypeID keeps
+                        // This default is used only for the detail filter below. ATypeID keeps
                         // its own default for the lookup and the subtotal.
                         if (ATypeID_ == "")
                             ATypeID_ = "4202,4206,4207,4220,4214,4215,42157,42156,42152,1674,42067,42069,42076,1570,1573,1574,1575,1576,1577,42107,42108,42109,4224,42128,13160,42132,4205,1579,42169,20137,42251,4225";
@@ -310,7 +310,8 @@ namespace AndroidSevice.DAL
                         strSql.Append("and OrderDate >= @startDate and OrderDate <= @endDate " + SameFunc.FomatSearch(SqlBillRight) + " ");
                         strSql.Append(Btypeid);
                         strSql.Append(Etypeid);
-                        // The subtotal uses ATypeID from the lookup at 221, not the caller's list,
+                        // The subtotal uses ATypeID from the ArchivesBillType lookup above, not the caller's list,
+
                         // so the two branches can cover different types.
                         strSql.Append(" and classid =" + ke_type + " and buytype in (" + FrameworkClass.SaleInvo.Substring(0, FrameworkClass.SaleInvo.Length - 1) + ") and Ctype_id in (" + ATypeID + ")  ");
                         strSql.Append(") AS zz ");

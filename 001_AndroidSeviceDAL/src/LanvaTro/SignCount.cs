@@ -24,23 +24,23 @@ namespace LanvaTro
         public DataTable GetEmpSelect(DbHelperSQL stock)
         {
             DataTable dt = new DataTable();
-            string strWhere = "SELECT distinct [Department] FROM [Employee]";
-           return stock.sql_table(strWhere, dt);
+            string strSql = "SELECT distinct [Department] FROM [Employee]";
+           return stock.sql_table(strSql, dt);
         }
 
         public DataTable GetQIanCount(DbHelperSQL stock,string starttime, string endtime, string employeeid)
         { DataTable dt = new DataTable();
-        StringBuilder strWhere=new StringBuilder();
-        strWhere.Append("select y.* from (");
-       strWhere.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
-       strWhere.Append("FROM [QianCount]  ");
+        StringBuilder strSql=new StringBuilder();
+        strSql.Append("select y.* from (");
+       strSql.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
+       strSql.Append("FROM [QianCount]  ");
         string[] p ={"where Time BETWEEN '",SqlText(starttime),"' AND '",SqlText(endtime),"'"};
-				strWhere.Append(string.Concat(p));
-				if (employeeid.Length>0) strWhere.Append(" AND EmployeeID in ("+SqlInList(employeeid)+")");
-       strWhere.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
-      strWhere.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID ");
-        strWhere.Append(") y group by y.[Nub],y.[EmployeeID],y.[EmployeeName],y.[DepartmentID],y.[DepartmentName],y.[Time],y.[IP],y.[GPS],y.[Obligate1],y.[Obligate2],y.[Obligate3],y.[Obligate4],y.[Obligate5],y.[Obligate6],y.[H5Count] ,y.H5CountHeji order by y.H5CountHeji desc");
-			  return stock.sql_table(strWhere.ToString(),dt);
+				strSql.Append(string.Concat(p));
+				if (employeeid.Length>0) strSql.Append(" AND EmployeeID in ("+SqlInList(employeeid)+")");
+       strSql.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
+      strSql.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID ");
+        strSql.Append(") y group by y.[Nub],y.[EmployeeID],y.[EmployeeName],y.[DepartmentID],y.[DepartmentName],y.[Time],y.[IP],y.[GPS],y.[Obligate1],y.[Obligate2],y.[Obligate3],y.[Obligate4],y.[Obligate5],y.[Obligate6],y.[H5Count] ,y.H5CountHeji order by y.H5CountHeji desc");
+			  return stock.sql_table(strSql.ToString(),dt);
         }
         #region  ExtensionMethod
         /// <summary>
@@ -49,8 +49,8 @@ namespace LanvaTro
         public DataTable GetExcelQIanCount(DbHelperSQL stock,string where, string order)
         {
 
-            string strWhere = "SELECT *  FROM [QianCount] " + where + " ";
-            return stock.Query(strWhere).Tables[0];
+            string strSql = "SELECT *  FROM [QianCount] " + where + " ";
+            return stock.Query(strSql).Tables[0];
         }
 
 
@@ -95,16 +95,16 @@ namespace LanvaTro
         public DataTable GetendQIanCount(DbHelperSQL stock,string starttime, string endtime, string employeeid)
         {
             DataTable dt = new DataTable();
-            StringBuilder strWhere = new StringBuilder();
-            strWhere.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
-            strWhere.Append("FROM [QianCount]  ");
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
+            strSql.Append("FROM [QianCount]  ");
             string[] p ={"where Time BETWEEN '",SqlText(starttime),"' AND '",SqlText(endtime),"'"};
-            strWhere.Append(string.Concat(p));
+            strSql.Append(string.Concat(p));
          
-            if (employeeid.Length > 0) strWhere.Append(" AND EmployeeID in (" + SqlInList(employeeid) + ")");
-            strWhere.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
-            strWhere.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID");
-            return stock.sql_table(strWhere.ToString(), dt);
+            if (employeeid.Length > 0) strSql.Append(" AND EmployeeID in (" + SqlInList(employeeid) + ")");
+            strSql.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
+            strSql.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID");
+            return stock.sql_table(strSql.ToString(), dt);
         }
 
 
@@ -114,8 +114,8 @@ namespace LanvaTro
         public DataTable GetCustom(DbHelperSQL stock,string where)
         {
             DataTable dt = new DataTable();
-            string strWhere = "SELECT * FROM [Custom]" + where;
-           return stock.sql_table(strWhere, dt);
+            string strSql = "SELECT * FROM [Custom]" + where;
+           return stock.sql_table(strSql, dt);
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace LanvaTro
         public DataTable GetPtype(DbHelperSQL stock,string where)
         {
             DataTable dt = new DataTable();
-            string strWhere = "select * from Ptype  " + where;
-            return stock.sql_table(strWhere, dt);
+            string strSql = "select * from Ptype  " + where;
+            return stock.sql_table(strSql, dt);
         }
 
         /// <summary>
@@ -134,18 +134,18 @@ namespace LanvaTro
         public DataTable GetTable(DbHelperSQL stock, string starttime, string endtime, string employeeid)
         {
             DataTable dt = new DataTable();
-            StringBuilder strWhere = new StringBuilder();
-            strWhere.Append("select y.* from (");
-            strWhere.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
-            strWhere.Append("FROM [QianCount]  ");
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select y.* from (");
+            strSql.Append("SELECT x.[Nub],x.[EmployeeID],x.[EmployeeName],x.[DepartmentID],x.[DepartmentName],x.[Time],x.[IP],x.[GPS],x.[Obligate1],x.[Obligate2],x.[Obligate3],x.[Obligate4],x.[Obligate5],x.[Obligate6],x.[H5Count],z.H5CountHeji FROM ( SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6],dbo.F_AwayPlugCount(EmployeeID) AS H5Count ");
+            strSql.Append("FROM [QianCount]  ");
             string[] p = { "where Time BETWEEN '", SqlText(starttime), "' AND '", SqlText(endtime), "'" };
-            strWhere.Append(string.Concat(p));
+            strSql.Append(string.Concat(p));
 
-            if (employeeid.Length > 0) strWhere.Append(" AND EmployeeID in (" + SqlInList(employeeid) + ")");
-            strWhere.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
-            strWhere.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID ");
-            strWhere.Append(") y group by y.[Nub],y.[EmployeeID],y.[EmployeeName],y.[DepartmentID],y.[DepartmentName],y.[Time],y.[IP],y.[GPS],y.[Obligate1],y.[Obligate2],y.[Obligate3],y.[Obligate4],y.[Obligate5],y.[Obligate6],y.[H5Count] ,y.H5CountHeji order by y.H5CountHeji desc");
-            return stock.sql_table(strWhere.ToString(), dt);
+            if (employeeid.Length > 0) strSql.Append(" AND EmployeeID in (" + SqlInList(employeeid) + ")");
+            strSql.Append(" ) x left JOIN ( SELECT employeeID,count(EmployeeID) as H5CountHeji FROM dbo.QianCount Where Obligate2 like '%H5签到%'");
+            strSql.Append("  group by employeeID) z  on x.EmployeeID=z.EmployeeID ");
+            strSql.Append(") y group by y.[Nub],y.[EmployeeID],y.[EmployeeName],y.[DepartmentID],y.[DepartmentName],y.[Time],y.[IP],y.[GPS],y.[Obligate1],y.[Obligate2],y.[Obligate3],y.[Obligate4],y.[Obligate5],y.[Obligate6],y.[H5Count] ,y.H5CountHeji order by y.H5CountHeji desc");
+            return stock.sql_table(strSql.ToString(), dt);
         }
         #endregion  ExtensionMethod
 

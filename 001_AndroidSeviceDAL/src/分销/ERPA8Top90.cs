@@ -16,13 +16,13 @@ namespace AndroidSevice.DAL.分销
         /// </summary>
         public static bool Belrator_PriceType_ERPV3II90(string editionname, Maticsoft.DBUtility.DbHelperSQL stock)
         {
-            int num = -1;
+            int rows = -1;
             bool result = false;
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(2992));
-            num = stock.ExecuteSql(stringBuilder.ToString());
+            rows = stock.ExecuteSql(stringBuilder.ToString());
 
-            if (num < 0)
+            if (rows < 0)
                 return result;
 
             string text = "";
@@ -39,9 +39,9 @@ namespace AndroidSevice.DAL.分销
                 text = ((i >= 10) ? (YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3000) + i) : (YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(2996) + i));
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3004));
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3008) + text + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(7412) + i + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(7204) + i + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3020));
-                num = stock.ExecuteSql(stringBuilder.ToString());
+                rows = stock.ExecuteSql(stringBuilder.ToString());
 
-                if (num < 0)
+                if (rows < 0)
                     return result;
             }
 
@@ -53,9 +53,9 @@ namespace AndroidSevice.DAL.分销
                 stringBuilder.Length = 0;
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3024));
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3028) + j + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3032) + j + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3036) + j + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3020));
-                num = stock.ExecuteSql(stringBuilder.ToString());
+                rows = stock.ExecuteSql(stringBuilder.ToString());
 
-                if (num < 0)
+                if (rows < 0)
                     return result;
             }
 
@@ -71,9 +71,9 @@ namespace AndroidSevice.DAL.分销
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14332));
             }
 
-            num = stock.ExecuteSql(stringBuilder.ToString());
+            rows = stock.ExecuteSql(stringBuilder.ToString());
 
-            if (num < 0)
+            if (rows < 0)
                 return result;
 
             stringBuilder.Length = 0;
@@ -83,16 +83,16 @@ namespace AndroidSevice.DAL.分销
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3048));
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3004));
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3052));
-            num = stock.ExecuteSql(stringBuilder.ToString());
+            rows = stock.ExecuteSql(stringBuilder.ToString());
 
-            if (num < 0)
+            if (rows < 0)
                 return result;
 
             stringBuilder.Length = 0;
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3056));
-            num = stock.ExecuteSql(stringBuilder.ToString());
+            rows = stock.ExecuteSql(stringBuilder.ToString());
 
-            if (num < 0)
+            if (rows < 0)
                 return result;
 
             // This edition list differs from the earlier one, so the two checks are not
@@ -101,9 +101,9 @@ namespace AndroidSevice.DAL.分销
             {
                 stringBuilder.Length = 0;
                 stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14340));
-                num = stock.ExecuteSql(stringBuilder.ToString());
+                rows = stock.ExecuteSql(stringBuilder.ToString());
 
-                if (num < 0)
+                if (rows < 0)
                     return result;
             }
 
@@ -123,7 +123,7 @@ namespace AndroidSevice.DAL.分销
         /// </summary>
         public static bool Belrator_BasicInfoData_ERPV3II90(Maticsoft.DBUtility.DbHelperSQL stock, string name)
         {
-            int num = -1;
+            int rows = -1;
             bool result = false;
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3076));
@@ -134,9 +134,9 @@ namespace AndroidSevice.DAL.分销
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14356));
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3104));
             stringBuilder.Append(YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14360));
-            num = stock.ExecuteSql(stringBuilder.ToString());
+            rows = stock.ExecuteSql(stringBuilder.ToString());
 
-            if (num < 0)
+            if (rows < 0)
                 return result;
 
             new Dictionary<string, object>();
@@ -248,15 +248,15 @@ namespace AndroidSevice.DAL.分销
                     // offsets 0, 1000 and 2000. Exactly 3000 rows gives 3.0, which stays 3 pages.
                     // The comparison is exact only while the count fits in float's exact integer
                     // range, up to 16,777,216.
-                    float num2 = (float)num / 1000f;
+                    float pages = (float)num / 1000f;
 
-                    if ((float)(int)num2 != (float)num / 1000f)
-                        num2 += 1f;
+                    if ((float)(int)pages != (float)num / 1000f)
+                        pages += 1f;
 
-                    for (int i = 0; i < (int)num2; i++)
+                    for (int i = 0; i < (int)pages; i++)
                     {
-                        int num3 = i * 1000;
-                        cmdText = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14396) + num3 + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(7556);
+                        int offset = i * 1000;
+                        cmdText = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14396) + offset + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(7556);
                         result = SQLiteFill.SQLiteDataFill(stock, cmdText, YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(3148), connectstr, EditionName);
 
                         if (!result)
@@ -282,15 +282,15 @@ namespace AndroidSevice.DAL.分销
                 {
                     // Same ceiling as the first paged copy: for example, 1001 rows gives 1.001,
                     // which becomes 2 pages at offsets 0 and 1000.
-                    float num2 = (float)num4 / 1000f;
+                    float pages = (float)num4 / 1000f;
 
-                    if ((float)(int)num2 != (float)num4 / 1000f)
-                        num2 += 1f;
+                    if ((float)(int)pages != (float)num4 / 1000f)
+                        pages += 1f;
 
-                    for (int i = 0; i < (int)num2; i++)
+                    for (int i = 0; i < (int)pages; i++)
                     {
-                        int num3 = i * 1000;
-                        cmdText = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14408) + num3 + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14412);
+                        int offset = i * 1000;
+                        cmdText = YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14408) + offset + YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(14412);
                         result = SQLiteFill.SQLiteDataFill(stock, cmdText, YfpV4gKJXuTjsoXsls.FVnF7pUvoMVo5JJIXC.HxLAHLRy47(8996), connectstr, EditionName);
 
                         if (!result)

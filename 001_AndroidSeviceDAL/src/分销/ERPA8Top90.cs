@@ -248,9 +248,9 @@ namespace AndroidSevice.DAL.分销
                     // offsets 0, 1000 and 2000. Exactly 3000 rows gives 3.0, which stays 3 pages.
                     // The comparison is exact only while the count fits in float's exact integer
                     // range, up to 16,777,216.
-                    float pages = (float)num / 1000f;
+                    float pages = num / 1000f;
 
-                    if ((float)(int)pages != (float)num / 1000f)
+                    if ((int)pages != num / 1000f)
                         pages += 1f;
 
                     for (int i = 0; i < (int)pages; i++)
@@ -282,9 +282,9 @@ namespace AndroidSevice.DAL.分销
                 {
                     // Same ceiling as the first paged copy: for example, 1001 rows gives 1.001,
                     // which becomes 2 pages at offsets 0 and 1000.
-                    float pages = (float)num4 / 1000f;
+                    float pages = num4 / 1000f;
 
-                    if ((float)(int)pages != (float)num4 / 1000f)
+                    if ((int)pages != num4 / 1000f)
                         pages += 1f;
 
                     for (int i = 0; i < (int)pages; i++)

@@ -213,9 +213,8 @@ namespace AndroidSevice.DAL.食品
 			text = ProtectedStrings.Get(38776);
 			// This copy always runs, whatever BasicInfoType holds; if it fails, nothing else is
 			// copied.
-			bool flag = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3124), connectstr, EditionName);
-			result = flag;
-			if (!flag)
+			result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3124), connectstr, EditionName);
+			if (!result)
 			{
 				return false;
 			}
@@ -224,39 +223,34 @@ namespace AndroidSevice.DAL.食品
 			if (BasicInfoType[1])
 			{
 				text = ProtectedStrings.Get(38780);
-				bool flag2 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3140), connectstr, EditionName);
-				result = flag2;
-				if (!flag2)
+				result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3140), connectstr, EditionName);
+				if (!result)
 				{
 					return false;
 				}
 				text = ProtectedStrings.Get(7376);
-				bool flag3 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3148), connectstr, EditionName);
-				result = flag3;
-				if (!flag3)
+				result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3148), connectstr, EditionName);
+				if (!result)
 				{
 					return false;
 				}
 				text = ProtectedStrings.Get(7380);
-				bool flag4 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(7384), connectstr, EditionName);
-				result = flag4;
-				if (!flag4)
+				result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(7384), connectstr, EditionName);
+				if (!result)
 				{
 					return false;
 				}
 				text = ProtectedStrings.Get(7388);
-				bool flag5 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3156), connectstr, EditionName);
-				result = flag5;
-				if (!flag5)
+				result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3156), connectstr, EditionName);
+				if (!result)
 				{
 					return false;
 				}
 				if (BasicInfoType[2])
 				{
 					text = ProtectedStrings.Get(38784);
-					bool flag6 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3164), connectstr, EditionName);
-					result = flag6;
-					if (!flag6)
+					result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3164), connectstr, EditionName);
+					if (!result)
 					{
 						return false;
 					}
@@ -264,9 +258,8 @@ namespace AndroidSevice.DAL.食品
 				if (BasicInfoType[3])
 				{
 					text = ProtectedStrings.Get(38788);
-					bool flag7 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3172), connectstr, EditionName);
-					result = flag7;
-					if (!flag7)
+					result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3172), connectstr, EditionName);
+					if (!result)
 					{
 						return false;
 					}
@@ -274,9 +267,8 @@ namespace AndroidSevice.DAL.食品
 				if (BasicInfoType[4])
 				{
 					text = ProtectedStrings.Get(38792);
-					bool flag8 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3180), connectstr, EditionName);
-					result = flag8;
-					if (!flag8)
+					result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3180), connectstr, EditionName);
+					if (!result)
 					{
 						return false;
 					}
@@ -284,9 +276,8 @@ namespace AndroidSevice.DAL.食品
 				if (BasicInfoType[5])
 				{
 					text = ProtectedStrings.Get(38796);
-					bool flag9 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3188), connectstr, EditionName);
-					result = flag9;
-					if (!flag9)
+					result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3188), connectstr, EditionName);
+					if (!result)
 					{
 						return false;
 					}
@@ -294,9 +285,8 @@ namespace AndroidSevice.DAL.食品
 				if (BasicInfoType[8])
 				{
 					text = ProtectedStrings.Get(38800);
-					bool flag10 = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3196), connectstr, EditionName);
-					result = flag10;
-					if (!flag10)
+					result = SQLiteFill.SQLiteDataFill(stock, text, ProtectedStrings.Get(3196), connectstr, EditionName);
+					if (!result)
 					{
 						return false;
 					}

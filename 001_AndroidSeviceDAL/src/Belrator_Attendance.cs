@@ -100,7 +100,6 @@ namespace AndroidSevice.DAL
             string strezero = "0";
             strezero = stock.sqltoname("select   remark   from tblBelrator_SysConfig", 0);
             // The "0" sentinel is replaced with the default window before it is read back below.
-
             // The same default is written again at the end.
             if (strezero == "0")
             {

@@ -59,7 +59,6 @@ namespace AndroidSevice.DAL
                 }
             }
             switch (EditionName)
-
             {
                 case "KehuAndroidKeyandQ3DMSInterface":
                 case "KehuLorneniaCandleQ3DMSInterface":

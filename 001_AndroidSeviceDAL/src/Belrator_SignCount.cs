@@ -158,7 +158,6 @@ namespace AndroidSevice.DAL
             object obj = stock.ExecuteSql(stringBuilder.ToString());
             bool result;
             if ((int)obj <= 0)
-
             {
                 result = false;
             }

@@ -181,8 +181,7 @@ namespace AndroidSevice.DAL
            string strSelect = string.Format(strPage,null, pageSize, pageSize * (pIndex - 1), wherestr, "", "");
 
            #endregion          
-           DataTable dt1 = stock.Query(strCount)
-.Tables[0];
+           DataTable dt1 = stock.Query(strCount).Tables[0];
            recordCount = int.Parse(dt1.Rows[0][0].ToString());
            return stock.sql_table(strSelect, dt);         
        }

@@ -181,7 +181,6 @@ namespace AndroidSevice.DAL
             // then used for both the count and the page.
             string strRecordCount = "select Model  into [" + tempTable + "] from [dbo].[m_OrderFormDetail_new] where  " + strCategorys;
 
-
             stock.Query(strRecordCount);
             try
             {

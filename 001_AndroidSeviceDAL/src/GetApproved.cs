@@ -14,7 +14,6 @@ namespace AndroidSevice.DAL
         {
             DataTable dt = new DataTable();
             switch (editionname)
-
             {
                 case "单位":
                 if (BillTypeID == "石景山供电物资公司")

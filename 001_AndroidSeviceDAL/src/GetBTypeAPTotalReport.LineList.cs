@@ -183,7 +183,6 @@ namespace AndroidSevice.DAL
                     parts[3] = BTypeID_;
                     parts[4] = "')";
                     sql.Append(string.Concat(parts));
-
                     sql.Append(" ");
                     break;
                 case "Z1":

@@ -17,7 +17,6 @@ namespace AndroidSevice.DAL
             StringBuilder strSql = new StringBuilder();
 
             switch (EditionName)
-
             {
                 //"厨房设备行业(商品非序列号版)"
                 case "厨房设备行业(商品非序列号版)": 

@@ -311,7 +311,6 @@ namespace AndroidSevice.DAL
                         strSql.Append(Btypeid);
                         strSql.Append(Etypeid);
                         // The subtotal uses ATypeID from the ArchivesBillType lookup above, not the caller's list,
-
                         // so the two branches can cover different types.
                         strSql.Append(" and classid =" + ke_type + " and buytype in (" + FrameworkClass.SaleInvo.Substring(0, FrameworkClass.SaleInvo.Length - 1) + ") and Ctype_id in (" + ATypeID + ")  ");
                         strSql.Append(") AS zz ");

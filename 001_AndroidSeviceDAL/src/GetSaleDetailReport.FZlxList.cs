@@ -74,7 +74,6 @@ namespace AndroidSevice.DAL
                         char [] ch = new char[1];
                         ch[0]=',';
 						string[] jj = STypeID_.Split(ch);
-
 						if (jj.Length == 1)
 						{
 							usingexp = " (0 = 0 or ISNULL(b.SendCarriageFlag, '0') = '"+ SqlText(STypeID_) + "') ";

@@ -17,7 +17,6 @@ namespace AndroidSevice.DAL {
 
             Dt = stock.Query(strSql).Tables[0];
             return Dt.Rows[0][0].ToString();
-
         }
 
 

@@ -388,7 +388,6 @@ namespace AndroidSevice.DAL
 			int count = dataSet.Tables[0].Rows.Count;
 			bool result;
 			if (count < 0)
-
 			{
 				result = false;
 			}

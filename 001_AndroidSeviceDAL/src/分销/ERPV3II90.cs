@@ -98,7 +98,6 @@ namespace AndroidSevice.DAL.分销
             if (b < 0) return result;
             // A failure of the Z_ProcedureEdition step also makes the method return false.
             if (!stock.sql_table_run("Z_ProcedureEdition")) return result;
-
             return true;
         }
         /// <summary>

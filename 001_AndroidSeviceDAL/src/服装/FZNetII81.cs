@@ -232,7 +232,6 @@ namespace AndroidSevice.DAL.服装
             if (!(haveinsert = SQLiteFill.SQLiteDataFill(stock, sql_str, "v_Belrator_PriceType", connectstr, EditionName)))
                 return bl;
             return haveinsert;
-
         }
 
     }

@@ -127,7 +127,6 @@ namespace AndroidSevice.DAL.财贸
                     return false;
             }
             if (BasicInfoType[3] == true)
-
             {
                 strSql = GetsqlESheet_SQLite();
                 if (!SQLiteFill.SQLiteDataFill(stock, strSql, TableName, connectstr, EditionName))

@@ -28,8 +28,7 @@ namespace AndroidSevice.DAL
             const string tableName = "Belrator_Basic_Update";
             // The array is built fresh on each call because a SqlParameter can belong to only one
             // command's parameter collection at a time. A null argument leaves its parameter value
-            // null, and SqlClient then does not send that parameter at all, so the procedure sees
-            // it as missing rather than as NULL.
+            // null, which DbHelperSQL sends as DBNull, so the procedure sees NULL.
             IDataParameter[] parameters ={ 
                                    new SqlParameter("@tableName",tableName),
                                    new SqlParameter("@user_id",UserId),

@@ -181,6 +181,11 @@ namespace Maticsoft.DBUtility
             return Fill(dt, Query(SQLString));
         }
 
+        public DataTable sql_table(string SQLString, DataTable dt, SqlParameter[] cmdParms)
+        {
+            return Fill(dt, Query(SQLString, cmdParms));
+        }
+
         private static DataTable Fill(DataTable dt, DataSet ds)
         {
             if (dt == null) dt = new DataTable();

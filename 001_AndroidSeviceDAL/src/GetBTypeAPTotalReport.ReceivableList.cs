@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Data.SqlClient;
 using Maticsoft.DBUtility;//Please add references
 
 namespace AndroidSevice.DAL
@@ -15,6 +16,7 @@ namespace AndroidSevice.DAL
 
             DataTable Uppeterm = new DataTable();//存放初始化表
             StringBuilder strSql = new StringBuilder();
+            SqlParameter[] parameters = { new SqlParameter("@starttime", starttime), new SqlParameter("@endtime", endtime), new SqlParameter("@BTypeID_", BTypeID_), new SqlParameter("@STypeID_", STypeID_) };
 
             switch (EditionName)
             {
@@ -56,8 +58,8 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_NMYingShou_,CMYingShou_CWShouKuan_,CMYingShou_NMZXHK_,CMFuKuan_NMFuKuan_,CMFuKuan_CWFuKuan_,CMYingShout_CWKouKuanJZ_,CMTotal_ClientAmont_, ");
                     strSql.Append(" Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime  + "' and TransactionDate  < '" + endtime  + "'");
-                    strSql.Append(" and BtypeIdFiled_ = " + BTypeID_ + "  ");
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_  ");
                     strSql.Append(" Union all ");
                     strSql.Append(" select BuyOrSell_,BTypeIdFiled_,YWTotal_LastBalance_, ");
                     strSql.Append(" YWYingShou_,YWYingShou_YWTotal_,YWShouKuan_,YWShouKuan_YWYingShouTotal_,YWShouKuanTotal_, ");
@@ -65,10 +67,10 @@ namespace AndroidSevice.DAL
                     strSql.Append(" NMYingShou_,NMFuKuan_,CWShouKuan_,CWFuKuan_,NMZXHK_,CWKouKuanJZ_,CWTotal_ClientAmont_, ");
                     strSql.Append(" CMYingShou_NMYingShou_,CMYingShou_CWShouKuan_,CMYingShou_NMZXHK_,CMFuKuan_NMFuKuan_,CMFuKuan_CWFuKuan_,CMYingShout_CWKouKuanJZ_,CMTotal_ClientAmont_ ,Total_ClientAmont_ Balance  ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where duizhangdate between '" + starttime + "' and '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = " + BTypeID_ + "  ");
-                    strSql.Append(" and zdrbm = " + STypeID_ + "  ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where duizhangdate between @starttime and @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_  ");
+                    strSql.Append(" and zdrbm = @STypeID_  ");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     decimal QiJian = 0;
@@ -127,9 +129,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" NMZXHK_,CWKouKuanJZ_,CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_All ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = " + BTypeID_ + "  ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_  ");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     decimal QiJian1 = 0;
                     decimal jichu1 =0;
@@ -182,9 +184,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CWFuKuan_JZ_,CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CWTotal_ClientAmont_, ");
                     strSql.Append(" CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = " + BTypeID_ + "  ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = @BTypeID_  ");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     break;
@@ -200,9 +202,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = " + BTypeID_ + "  ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = @BTypeID_  ");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     decimal jichu2 = 0;
@@ -235,8 +237,8 @@ namespace AndroidSevice.DAL
                     strSql.Append("CMYingShou_NMYingShou_,CMYingShou_CWShouKuan_,CMYingShou_NMZXHK_,CMFuKuan_NMFuKuan_,CMFuKuan_CWFuKuan_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append("CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ ");
                     strSql.Append("from View_BTypeAPTotal_ ");
-                    strSql.Append("where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'" + BTypeID_);
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append("where TransactionDate  > @starttime and TransactionDate  < @endtime and BtypeIdFiled_ = @BTypeID_");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
 
@@ -270,15 +272,15 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_CWShouKuan_,NMZXHK_,CMYingShou_NMZXHK_,CWKouKuanJZ_,CMYingShout_CWKouKuanJZ_,QCYingShou_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
                     strSql.Append(" and StockId_ in ");
                     strSql.Append(" (select STypeID from T_Stock where TypeId_FK in ");
                     strSql.Append(" (select F_ItemID from t_item where fnumber like ");
-                    strSql.Append(" (select fnumber+'%'  from  t_item where F_ItemID ='" + STypeID_ + "') and FItemClassID=10005)");
+                    strSql.Append(" (select fnumber+'%'  from  t_item where F_ItemID =@STypeID_) and FItemClassID=10005)");
                     strSql.Append(" )");
                     strSql.Append(" ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
 
 
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
@@ -316,9 +318,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     break;
                 //"按往来月统计": 
                 case "按往来月统计":
@@ -334,9 +336,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where FOrganizationDate_  > '" + starttime + "' and FOrganizationDate_  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where FOrganizationDate_  > @starttime and FOrganizationDate_  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     break;
                 
                 case "按商品月统计(带序列号)": 
@@ -358,9 +360,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" CMYingShou_NMZXHK_,CMFuKuan_NMZXHK_,CMYingShout_CWKouKuanJZ_, ");
                     strSql.Append(" CWTotal_ClientAmont_,CMTotal_ClientAmont_,YWTotal_ClientAmont_,Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "' and  YWTotal_ClientAmont_ > 0 ");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_ and  YWTotal_ClientAmont_ > 0 ");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     break;
 
                 case "征讯二期-按明细账统计":
@@ -372,9 +374,9 @@ namespace AndroidSevice.DAL
                     strSql.Append(" GLDVoucher_,GLDVoucher_GLOBALDVoucherTotal_,GLOBALDVoucherTotal_WLLDVoucherTotal_, ");
                     strSql.Append(" All_ClientAmont_,All_WLLDVoucherTotal_,All_GLOBALDVoucherTotal_,Total_ClientAmont_ Balance ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where TransactionDate  > '" + starttime + "' and TransactionDate  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    strSql.Append(" where TransactionDate  > @starttime and TransactionDate  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     break;
                 //按往来余额统计
                 case "征讯二期-按往来月统计":
@@ -387,10 +389,10 @@ namespace AndroidSevice.DAL
                     strSql.Append(" sum(GLOBALDVoucherTotal_WLLDVoucherTotal_) GLOBALDVoucherTotal_WLLDVoucherTotal_, ");
                     strSql.Append(" sum(All_ClientAmont_) All_ClientAmont_,sum(All_WLLDVoucherTotal_) All_WLLDVoucherTotal_,sum(All_GLOBALDVoucherTotal_) All_GLOBALDVoucherTotal_ ");
                     strSql.Append(" from View_BTypeAPTotal_ ");
-                    strSql.Append(" where FOrganizationDate_  > '" + starttime + "' and FOrganizationDate_  < '" + endtime + "'");
-                    strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
+                    strSql.Append(" where FOrganizationDate_  > @starttime and FOrganizationDate_  < @endtime");
+                    strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
                     strSql.Append(" group by BuyOrSell_,BTypeIdFiled_,Convert(varchar(10),FOrganizationDate_,120)+' 00:00:00'");
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     decimal beginTotalAmont = 0, totalAmont = 0;
@@ -399,18 +401,18 @@ namespace AndroidSevice.DAL
                         strSql.Length = 0;
                         //获取往来单位开账余额
                         strSql.Append(" select sum(BegintAmont_) WangLaiLeiAm_ from View_BTypeBeginningBalance_ ");
-                        strSql.Append(" where BtypeIdFiled_ = '" + BTypeID_ + "' and ");
-                        strSql.Append(" TransactionDate<'" + starttime + "'");
+                        strSql.Append(" where BtypeIdFiled_ = @BTypeID_ and ");
+                        strSql.Append(" TransactionDate<@starttime ");
 
                         strSql.Append("and IsNull(BtypeIdFiled_,0) >0 ");
 
-                        DataSet dsYS = stock.Query(strSql.ToString());
+                        DataSet dsYS = stock.Query(strSql.ToString(), parameters);
 
                         //获取往来单位单据余额
                         strSql.Length = 0;
                         strSql.Append(" select isnull(sum(All_ClientAmont_),0) All_ClientAmont_,isnull(sum(Total_ClientAmont_),0) Total_ClientAmont_ from View_BTypeAPTotal_ where ");
-                        strSql.Append(" BtypeIdFiled_ = '" + BTypeID_ + "' and TransactionDate<'" + starttime + "'");
-                        DataSet dsYF = stock.Query(strSql.ToString());
+                        strSql.Append(" BtypeIdFiled_ = @BTypeID_ and TransactionDate<@starttime");
+                        DataSet dsYF = stock.Query(strSql.ToString(), parameters);
                         if (dsYS.Tables[0].Rows[0]["WangLaiLeiAm_"].ToString() != "")
                         {
 
@@ -443,12 +445,12 @@ namespace AndroidSevice.DAL
                     strSql.Append(" sum(GLOBALDVoucherTotal_WLLDVoucherTotal_) GLOBALDVoucherTotal_WLLDVoucherTotal_, ");
                     strSql.Append(" sum(All_ClientAmont_) All_ClientAmont_,sum(All_WLLDVoucherTotal_) All_WLLDVoucherTotal_,sum(All_GLOBALDVoucherTotal_) All_GLOBALDVoucherTotal_ ");
                     strSql.Append(" from View_BTypeAPTotal_  ");
-                    strSql.Append(" where FOrganizationDate_  > '" + starttime + "' and FOrganizationDate_  < '" + endtime + "'");
+                    strSql.Append(" where FOrganizationDate_  > @starttime and FOrganizationDate_  < @endtime");
                     strSql.Append(" and YWTotal_ClientAmont_ > 0 and FRelatedID_ > 0 and BuyOrSell_ in ('1','2')");
-                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
+                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
                     strSql.Append(" group by BuyOrSell_,BTypeIdFiled_,Convert(varchar(10),FOrganizationDate_,120)+' 00:00:00'");
                   
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     break;
@@ -464,13 +466,13 @@ namespace AndroidSevice.DAL
                     strSql.Append(" sum(GLOBALDVoucherTotal_WLLDVoucherTotal_) GLOBALDVoucherTotal_WLLDVoucherTotal_, ");
                     strSql.Append(" sum(All_ClientAmont_) All_ClientAmont_,sum(All_WLLDVoucherTotal_) All_WLLDVoucherTotal_,sum(All_GLOBALDVoucherTotal_) All_GLOBALDVoucherTotal_ ");
                     strSql.Append(" from View_BTypeAPTotal_His_  ");
-                    strSql.Append(" where FOrganizationDate_  > '" + starttime + "' and FOrganizationDate_  < '" + endtime + "'");
+                    strSql.Append(" where FOrganizationDate_  > @starttime and FOrganizationDate_  < @endtime");
                     strSql.Append(" and YWTotal_ClientAmont_ > 0 and FRelatedID_ > 0 and BuyOrSell_ in ('1','2')");
                     
-                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
+                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
                     strSql.Append(" group by BuyOrSell_,BTypeIdFiled_,Convert(varchar(10),FOrganizationDate_,120)+' 00:00:00'");
                   
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     break;
@@ -486,13 +488,13 @@ namespace AndroidSevice.DAL
                     strSql.Append(" sum(GLOBALDVoucherTotal_WLLDVoucherTotal_) GLOBALDVoucherTotal_WLLDVoucherTotal_, ");
                     strSql.Append(" sum(All_ClientAmont_) All_ClientAmont_,sum(All_WLLDVoucherTotal_) All_WLLDVoucherTotal_,sum(All_GLOBALDVoucherTotal_) All_GLOBALDVoucherTotal_ ");
                     strSql.Append(" from View_BTypeAPTotal_His_  ");
-                    strSql.Append(" where FOrganizationDate_  > '" + starttime + "' and FOrganizationDate_  < '" + endtime + "'");
+                    strSql.Append(" where FOrganizationDate_  > @starttime and FOrganizationDate_  < @endtime");
                     strSql.Append(" and YWTotal_ClientAmont_ > 0 and FRelatedID_ > 0 and BuyOrSell_ in ('1','2')");
                     
-                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = '" + BTypeID_ + "'");
+                    if (BTypeID_ != "all") strSql.Append(" and BtypeIdFiled_ = @BTypeID_");
                     strSql.Append(" group by BuyOrSell_,BTypeIdFiled_,Convert(varchar(10),FOrganizationDate_,120)+' 00:00:00'");
                   
-                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm);
+                    Uppeterm = stock.sql_table(strSql.ToString(), Uppeterm, parameters);
                     if (!Uppeterm.Columns.Contains("BeginBalance")) Uppeterm.Columns.Add("BeginBalance", typeof(decimal));
                     if (!Uppeterm.Columns.Contains("Balance")) Uppeterm.Columns.Add("Balance", typeof(decimal));
                     break;

@@ -114,10 +114,16 @@ namespace AndroidSevice.Tests.Jobs
                 .Returns("FBillDate < '2024-01-01'", T("FEnterAmount", R(20m)));
             DataTable dt = new GetBTypeAPTotalReport().GetReceivableList("完善版", stock, "9", "2024-01-01", "2024-02-01", "42");
 
-            Assert.Contains(" and BtypeIdFiled_ = 42  ", stock.Statements[0].Sql);
-            Assert.Contains(" and zdrbm = 9  ", stock.Statements[0].Sql);
+            Assert.Contains(" where TransactionDate  > @starttime and TransactionDate  < @endtime and BtypeIdFiled_ = @BTypeID_  ", stock.Statements[0].Sql);
+            Assert.Contains(" and zdrbm = @STypeID_  ", stock.Statements[0].Sql);
+            Assert.Equal(new object[] { "2024-01-01", "2024-02-01", "42", "9" }, new[] { "@starttime", "@endtime", "@BTypeID_", "@STypeID_" }.Select(n => stock.Statements[0].Parameters[n]));
             Assert.Equal(new[] { 220m, 220m }, dt.Rows.Cast<DataRow>().Select(r => (decimal)r["BeginBalance"]));
             Assert.Equal(new[] { 290m, 260m }, dt.Rows.Cast<DataRow>().Select(r => (decimal)r["Balance"]));
+
+            // the food editions take the unit id as a value, as the other editions do
+            stock = new SqlServerStandIn();
+            new GetBTypeAPTotalReport().GetReceivableList("食品行业-单位余额表-新修订", stock, "9", "2024-01-01", "2024-02-01", "42");
+            Assert.EndsWith("where TransactionDate  > @starttime and TransactionDate  < @endtime and BtypeIdFiled_ = @BTypeID_", stock.Statements[0].Sql);
         }
 
         [Fact]
@@ -264,11 +270,15 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn();
             var report = new GetEmployeeSale();
             report.GetList(stock, "24.0.0.0 [2015年5月22日15点52分]", "1", "", "2024-01-01", "2024-01-31", "", "", "6", "", "u", "p", "3", "k", 0, "e");
-            Assert.Contains("and FUPerc = 3", stock.Last.Sql);
+            Assert.Contains("and FUPerc = @BNum", stock.Last.Sql);
+            Assert.Contains("WHERE sfdate >= @BeginDate and left(sfdate,4) <= @BeginDate", stock.Last.Sql);
+            Assert.Equal(new object[] { "2024-01-01", "3" }, new[] { stock.Last.Parameters["@BeginDate"], stock.Last.Parameters["@BNum"] });
             Assert.Contains("and WLSID = '6060400102'", stock.Last.Sql);
 
             report.GetList(stock, "26.0.1.38 [2015年10月07日13点02分]", "1", "", "2024-01-01", "2024-01-31", "", "", "6", "", "-1", "p", "3", "k", 0, "e");
             Assert.Contains("IUserID = 9999", stock.Last.Sql);
+            Assert.Contains("(ETypeID = @ETypeID)", stock.Last.Sql);
+            Assert.Equal("6", stock.Last.Parameters["@ETypeID"]);
             Assert.Equal(2, stock.Statements.Count);
         }
 

@@ -139,22 +139,22 @@ namespace AndroidSevice.DAL
                     if (BillType == "701") BillType1 = "605";
                     if (database_msg._STypeID != "206015000002")                  /*总公司*/
                     {
-                        string cc = "select count(*) from BillAuditing where OperatorId=" + database_msg._operatorId + " and BillType=" + BillType + " and BillNumberId='" + BillNumberId + "'";
-                        DataTable drc = stock.Query(cc).Tables[0];
+                        string cc = "select count(*) from BillAuditing where OperatorId=" + database_msg._operatorId + " and BillType=@BillType and BillNumberId=@BillNumberId";
+                        DataTable drc = stock.Query(cc, new SqlParameter[] { new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId) }).Tables[0];
                         if (drc.Rows.Count > 0)
                         {
                             state = CMAuditing(stock, BillNumberId, BillType, OperatorId, BillType1);
                         }
                         else
                         {
-                            string cc1 = "SELECT COUNT(*) FROM CM_BillAuditingDefine WHERE BillType=" + BillType + " AND STypeID=" + database_msg._STypeID + "";
-                            DataTable dr = stock.Query(cc1).Tables[0];
+                            string cc1 = "SELECT COUNT(*) FROM CM_BillAuditingDefine WHERE BillType=@BillType AND STypeID=" + database_msg._STypeID + "";
+                            DataTable dr = stock.Query(cc1, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                             if (dr.Rows.Count > 0)
                             {
                                 if (dr.Rows.Count == 1)
                                 {
-                                    string cc2 = "SELECT AuditingFlag FROM CM_BillAuditingDefine WHERE BillType=" + BillType + "";
-                                    DataTable dr1 = stock.Query(cc2).Tables[0];
+                                    string cc2 = "SELECT AuditingFlag FROM CM_BillAuditingDefine WHERE BillType=@BillType";
+                                    DataTable dr1 = stock.Query(cc2, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                                     if (dr1.Rows.Count > 0)
                                     {
                                         if (dr1.Rows[0][0].ToString() == "0")
@@ -163,16 +163,16 @@ namespace AndroidSevice.DAL
                                         }
                                         else
                                         {
-                                            string cc3 = "SELECT DefineID FROM CM_BillAuditingDefine WHERE BillType=" + BillType + " AND STypeID=" + database_msg._STypeID + "";
-                                            DataTable dr2 = stock.Query(cc3).Tables[0];
+                                            string cc3 = "SELECT DefineID FROM CM_BillAuditingDefine WHERE BillType=@BillType AND STypeID=" + database_msg._STypeID + "";
+                                            DataTable dr2 = stock.Query(cc3, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                                             if (dr2.Rows.Count > 0)
                                             {
-                                                string cc4 = "SELECT COUNT(0) FROM CM_BillAuditingLog WHERE BillType=" + BillType + " AND BillNumberid=" + BillNumberId + " AND AuditingUser=" + dr2.Rows[0][0].ToString() + "";
-                                                DataTable drc1 = stock.Query(cc4).Tables[0];
+                                                string cc4 = "SELECT COUNT(0) FROM CM_BillAuditingLog WHERE BillType=@BillType AND BillNumberid=@BillNumberId AND AuditingUser=" + dr2.Rows[0][0].ToString() + "";
+                                                DataTable drc1 = stock.Query(cc4, new SqlParameter[] { new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId) }).Tables[0];
                                                 if (drc1.Rows.Count < 1)
                                                 {
-                                                    string cc5 = "SELECT COUNT(DefineID) FROM CM_BillAuditingDefine WHERE  BillType=" + BillType + " AND STypeID=" + database_msg._STypeID + "";
-                                                    DataTable dr3 = stock.Query(cc5).Tables[0];
+                                                    string cc5 = "SELECT COUNT(DefineID) FROM CM_BillAuditingDefine WHERE  BillType=@BillType AND STypeID=" + database_msg._STypeID + "";
+                                                    DataTable dr3 = stock.Query(cc5, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                                                     if (dr3.Rows.Count > 0)
                                                         if (dr3.Rows[0][0].ToString() == "1")
                                                         {
@@ -180,8 +180,8 @@ namespace AndroidSevice.DAL
                                                         }
                                                         else
                                                         {
-                                                            cc = "select count(*) from CM_BillAuditingLog where OperatorId=" + OperatorId + " and BillType=" + BillType + " and BillNumberid=" + BillNumberId + " AND STypeId=" + STypeID_;
-                                                            DataTable dr4 = stock.Query(cc).Tables[0];
+                                                            cc = "select count(*) from CM_BillAuditingLog where OperatorId=@OperatorId and BillType=@BillType and BillNumberid=@BillNumberId AND STypeId=@STypeID_";
+                                                            DataTable dr4 = stock.Query(cc, new SqlParameter[] { new SqlParameter("@OperatorId", OperatorId), new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId), new SqlParameter("@STypeID_", STypeID_) }).Tables[0];
                                                             if (dr4.Rows.Count > 0)
                                                                 if (dr4.Rows[0][0].ToString() == "1")
                                                                 {
@@ -205,8 +205,8 @@ namespace AndroidSevice.DAL
                                                 }
                                                 if (dr2.Rows.Count == 1)
                                                 {
-                                                    string cc5 = "SELECT COUNT(DefineID) FROM CM_BillAuditingDefine WHERE  BillType=" + BillType + " AND STypeID=" + database_msg._STypeID + "";
-                                                    DataTable dr3 = stock.Query(cc5).Tables[0];
+                                                    string cc5 = "SELECT COUNT(DefineID) FROM CM_BillAuditingDefine WHERE  BillType=@BillType AND STypeID=" + database_msg._STypeID + "";
+                                                    DataTable dr3 = stock.Query(cc5, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                                                     if (dr3.Rows.Count > 0)
                                                     {
                                                         if (dr3.Rows[0][0].ToString() == "1")
@@ -215,8 +215,8 @@ namespace AndroidSevice.DAL
                                                         }
                                                         else
                                                         {
-                                                            cc = "select count(*) from CM_BillAuditingLog where OperatorId=" + OperatorId + " and BillType=" + BillType + " and BillNumberid=" + BillNumberId + " and STypeId=" + STypeID_;
-                                                            DataTable dr4 = stock.Query(cc).Tables[0];
+                                                            cc = "select count(*) from CM_BillAuditingLog where OperatorId=@OperatorId and BillType=@BillType and BillNumberid=@BillNumberId and STypeId=@STypeID_";
+                                                            DataTable dr4 = stock.Query(cc, new SqlParameter[] { new SqlParameter("@OperatorId", OperatorId), new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId), new SqlParameter("@STypeID_", STypeID_) }).Tables[0];
                                                             if (dr4.Rows.Count > 0)
                                                                 if (dr4.Rows[0][0].ToString() == "1")
                                                                 {
@@ -277,27 +277,27 @@ namespace AndroidSevice.DAL
             if (BillType == "13348") txtya = "13352";
             if (BillType == "13348") txtya = "13352";
             if (BillType == "13352") txtya = "13348";
-            string cc12 = "select count(*) from CM_BillAuditingLog where OperatorId=" + OperatorId + " and BillType=" + BillType + " and BillNumberid=" + BillNumberId + "";
-            DataTable dr12 = stock.Query(cc12).Tables[0];
+            string cc12 = "select count(*) from CM_BillAuditingLog where OperatorId=@OperatorId and BillType=@BillType and BillNumberid=@BillNumberId";
+            DataTable dr12 = stock.Query(cc12, new SqlParameter[] { new SqlParameter("@OperatorId", OperatorId), new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId) }).Tables[0];
             if (dr12.Rows.Count > 0)
                 state = CMAuditing(stock, BillNumberId, BillType, OperatorId, txtya);
             else
             {
-                string cc13 = "select count(*) from CM_BillAuditingDefine where BillType=" + BillType + "";
-                DataTable dr13 = stock.Query(cc13).Tables[0];
+                string cc13 = "select count(*) from CM_BillAuditingDefine where BillType=@BillType";
+                DataTable dr13 = stock.Query(cc13, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                 if (dr13.Rows.Count > 0)
                 {
                     if (dr13.Rows.Count >= 1)
                     {
-                        string cc14 = "select AuditingFlag from CM_BillAuditingDefine where BillType=" + BillType + "";
-                        DataTable dr14 = stock.Query(cc14).Tables[0];
+                        string cc14 = "select AuditingFlag from CM_BillAuditingDefine where BillType=@BillType";
+                        DataTable dr14 = stock.Query(cc14, new SqlParameter[] { new SqlParameter("@BillType", BillType) }).Tables[0];
                         if (dr14.Rows.Count > 0)
                             if (dr14.Rows[0][0].ToString() == "0")
                                 state = CMAuditing(stock, BillNumberId, BillType, OperatorId, txtya);
                             else
                             {
-                                string cc15 = "select count(*) from CM_BillAuditingDefine where BillType=" + BillType + " and OperatorId=" + OperatorId + " and STypeId=" + STypeID_ + "";
-                                DataTable dr15 = stock.Query(cc15).Tables[0];
+                                string cc15 = "select count(*) from CM_BillAuditingDefine where BillType=@BillType and OperatorId=@OperatorId and STypeId=@STypeID_";
+                                DataTable dr15 = stock.Query(cc15, new SqlParameter[] { new SqlParameter("@BillType", BillType), new SqlParameter("@OperatorId", OperatorId), new SqlParameter("@STypeID_", STypeID_) }).Tables[0];
                                 if (dr15.Rows.Count > 0)
                                     if (dr15.Rows[0][0].ToString() == "1")
                                         state = CMAuditing(stock, BillNumberId, BillType, OperatorId, txtya);

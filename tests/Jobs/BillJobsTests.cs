@@ -315,7 +315,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("CM_Auditing", s[0].Sql);
             Assert.Equal(CommandType.StoredProcedure, s[0].Type);
             Assert.Equal("104", s[0].Parameters["@BillType"]);
-            Assert.Equal("select count(*) from CM_BillAuditingLog where OperatorId=7 and BillType=104 and BillNumberid=55", s[1].Sql);
+            Assert.Equal("select count(*) from CM_BillAuditingLog where OperatorId=@OperatorId and BillType=@BillType and BillNumberid=@BillNumberId", s[1].Sql);
+            Assert.Equal(new object[] { "7", "104", "55" }, new[] { s[1].Parameters["@OperatorId"], s[1].Parameters["@BillType"], s[1].Parameters["@BillNumberId"] });
             Assert.Equal("102", s[2].Sql);
             Assert.Equal("D", s[2].Parameters["@DataFlag"].ToString());
             Assert.Equal("XR_CMBillAuditingLog", s[3].Sql);
@@ -331,12 +332,12 @@ namespace AndroidSevice.Tests.Jobs
             new GetAudit().IsAudit(stock, "S1", "要货申请单", "7", "55", "003");
             Assert.Equal("CM_Auditing2", stock.Statements[0].Sql);
             Assert.Equal("803", stock.Statements[0].Parameters["@BillType"]);
-            Assert.Contains("and BillType=801 and", stock.Statements[1].Sql);
+            Assert.Equal("801", stock.Statements[1].Parameters["@BillType"]);
 
             stock = new SqlServerStandIn();
             new GetAudit().IsAudit(stock, "S1", "要货申请单", "7", "55", "005");
             Assert.Equal("801", stock.Statements[0].Parameters["@BillType"]);
-            Assert.Contains("and BillType=803 and", stock.Statements[1].Sql);
+            Assert.Equal("803", stock.Statements[1].Parameters["@BillType"]);
         }
 
         [Fact]

@@ -50,11 +50,11 @@ namespace AndroidSevice.DAL
 
         public bool DeleteandUpdate(DbHelperSQL stock, string _LoginID, string FromID)
         {
-            string SqlStr = "delete from " + "[Belrator_Dealers]" + " WHERE OperID = " + _LoginID + "";
-            SqlStr = SqlStr + " " + "UPDATE Belrator_DealersUser SET IsBelratorMobile_DealersRelease = " + _LoginID + "" + " WHERE " + "OperID" + " = " + FromID + "";
+            string SqlStr = "delete from " + "[Belrator_Dealers]" + " WHERE OperID = @LoginID";
+            SqlStr = SqlStr + " " + "UPDATE Belrator_DealersUser SET IsBelratorMobile_DealersRelease = @LoginID" + " WHERE " + "OperID" + " = @FromID";
             try
             {
-                if (stock.ExecuteSql(SqlStr.ToString()) > 0)
+                if (stock.ExecuteSql(SqlStr.ToString(), new SqlParameter[] { new SqlParameter("@LoginID", _LoginID), new SqlParameter("@FromID", FromID) }) > 0)
                     return true;
                 else
                     return false;
@@ -67,10 +67,10 @@ namespace AndroidSevice.DAL
 
         public bool DeleteandUpdateInfo(DbHelperSQL stock, string _LoginID, string FromID)
         {
-            string SqlStr = "delete from [Belrator_DealersInformation](rowlock) WHERE LoginID = " + _LoginID + " DELETE FROM [Belrator_DealersContactWay](rowlock) WHERE LoginID = " + _LoginID + " DELETE FROM [Belrator_DealersBank](rowlock) WHERE LoginID = " + _LoginID + " DELETE FROM [Belrator_DealersCustomerService](rowlock) WHERE LoginID = " + _LoginID + " INSERT INTO [Belrator_DealersInformation](rowlock) (LoginID,IsManage,DataTime,FromID,Integral) VALUES(" + _LoginID + ",'否','" + System.DateTime.Now.ToString() + "'," + FromID + ", 0) INSERT INTO [Belrator_DealersBank](rowlock) (LoginID,DataTime,FromID) VALUES(" + _LoginID + ",'" + System.DateTime.Now.ToString() + "'," + FromID + ") INSERT INTO [Belrator_DealersContactWay](rowlock) (LoginID,DataTime,FromID) VALUES(" + _LoginID + ",'" + System.DateTime.Now.ToString() + "'," + FromID + ") INSERT INTO [Belrator_DealersCustomerService](rowlock) (LoginID,DataTime,FromID) VALUES(" + _LoginID + ",'" + System.DateTime.Now.ToString() + "'," + FromID + ")";
+            string SqlStr = "delete from [Belrator_DealersInformation](rowlock) WHERE LoginID = @LoginID DELETE FROM [Belrator_DealersContactWay](rowlock) WHERE LoginID = @LoginID DELETE FROM [Belrator_DealersBank](rowlock) WHERE LoginID = @LoginID DELETE FROM [Belrator_DealersCustomerService](rowlock) WHERE LoginID = @LoginID INSERT INTO [Belrator_DealersInformation](rowlock) (LoginID,IsManage,DataTime,FromID,Integral) VALUES(@LoginID,'否','" + System.DateTime.Now.ToString() + "',@FromID, 0) INSERT INTO [Belrator_DealersBank](rowlock) (LoginID,DataTime,FromID) VALUES(@LoginID,'" + System.DateTime.Now.ToString() + "',@FromID) INSERT INTO [Belrator_DealersContactWay](rowlock) (LoginID,DataTime,FromID) VALUES(@LoginID,'" + System.DateTime.Now.ToString() + "',@FromID) INSERT INTO [Belrator_DealersCustomerService](rowlock) (LoginID,DataTime,FromID) VALUES(@LoginID,'" + System.DateTime.Now.ToString() + "',@FromID)";
             try
             {
-                if (stock.ExecuteSql(SqlStr.ToString()) > 0)
+                if (stock.ExecuteSql(SqlStr.ToString(), new SqlParameter[] { new SqlParameter("@LoginID", _LoginID), new SqlParameter("@FromID", FromID) }) > 0)
                     return true;
                 else
                     return false;
@@ -83,11 +83,11 @@ namespace AndroidSevice.DAL
 
         public bool DeleteandUpdatePrice(DbHelperSQL stock, string _LoginID, string FromID)
         {
-            string SqlStr = "delete from " + "[Belrator_Dealers]" + " WHERE OperID = " + _LoginID + "";
-            SqlStr = SqlStr + " UPDATE Belrator_DealersUser SET IsBelratorMobile_ProductRelease = " + _LoginID + " WHERE " + "OperID" + " = " + FromID + "";
+            string SqlStr = "delete from " + "[Belrator_Dealers]" + " WHERE OperID = @LoginID";
+            SqlStr = SqlStr + " UPDATE Belrator_DealersUser SET IsBelratorMobile_ProductRelease = @LoginID WHERE " + "OperID" + " = @FromID";
             try
             {
-                if (stock.ExecuteSql(SqlStr.ToString()) > 0)
+                if (stock.ExecuteSql(SqlStr.ToString(), new SqlParameter[] { new SqlParameter("@LoginID", _LoginID), new SqlParameter("@FromID", FromID) }) > 0)
                     return true;
                 else
                     return false;

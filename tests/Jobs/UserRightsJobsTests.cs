@@ -175,13 +175,15 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn();
             var dal = new Belrator_DealersUser();
             Assert.True(dal.DeleteandUpdate(stock, "12", "3"));
-            Assert.Equal("delete from [Belrator_Dealers] WHERE OperID = 12 UPDATE Belrator_DealersUser SET IsBelratorMobile_DealersRelease = 12 WHERE OperID = 3", stock.Last.Sql);
+            Assert.Equal("delete from [Belrator_Dealers] WHERE OperID = @LoginID UPDATE Belrator_DealersUser SET IsBelratorMobile_DealersRelease = @LoginID WHERE OperID = @FromID", stock.Last.Sql);
+            Assert.Equal(new object[] { "12", "3" }, new[] { stock.Last.Parameters["@LoginID"], stock.Last.Parameters["@FromID"] });
             Assert.True(dal.DeleteandUpdatePrice(stock, "12", "3"));
-            Assert.EndsWith("UPDATE Belrator_DealersUser SET IsBelratorMobile_ProductRelease = 12 WHERE OperID = 3", stock.Last.Sql);
+            Assert.EndsWith("UPDATE Belrator_DealersUser SET IsBelratorMobile_ProductRelease = @LoginID WHERE OperID = @FromID", stock.Last.Sql);
 
             Assert.False(dal.DeleteandUpdateInfo(stock.Affects("Belrator_DealersInformation", 0), "12", "3"));
-            Assert.StartsWith("delete from [Belrator_DealersInformation](rowlock) WHERE LoginID = 12 DELETE FROM [Belrator_DealersContactWay]", stock.Last.Sql);
-            Assert.Contains("INSERT INTO [Belrator_DealersCustomerService](rowlock) (LoginID,DataTime,FromID) VALUES(12,'", stock.Last.Sql);
+            Assert.StartsWith("delete from [Belrator_DealersInformation](rowlock) WHERE LoginID = @LoginID DELETE FROM [Belrator_DealersContactWay]", stock.Last.Sql);
+            Assert.Contains("INSERT INTO [Belrator_DealersCustomerService](rowlock) (LoginID,DataTime,FromID) VALUES(@LoginID,'", stock.Last.Sql);
+            Assert.Equal("3", stock.Last.Parameters["@FromID"]);
         }
 
         // ---------------------------------------------------------------- Belrator_Powers

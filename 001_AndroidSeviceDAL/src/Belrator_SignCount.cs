@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Text;
 
 namespace AndroidSevice.DAL
@@ -447,8 +448,8 @@ namespace AndroidSevice.DAL
         public bool ifdate(Maticsoft.DBUtility.DbHelperSQL stock, string weeks)
         {
             bool result = false;
-            string strSql = "SELECT datename(dw," + weeks + ")";
-            DataTable dt = stock.Query(strSql).Tables[0];
+            string strSql = "SELECT datename(dw,@weeks)";
+            DataTable dt = stock.Query(strSql, new SqlParameter[] { new SqlParameter("@weeks", weeks) }).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 if (dt.Rows[0][0].ToString() == "0")
@@ -479,8 +480,8 @@ namespace AndroidSevice.DAL
         public bool ifdatejiaban(Maticsoft.DBUtility.DbHelperSQL stock, string weeks)
         {
             bool result = false;
-            string strSql = "SELECT datename(dw," + weeks + "-1)";
-            DataTable dt = stock.Query(strSql).Tables[0];
+            string strSql = "SELECT datename(dw,cast(@weeks as datetime)-1)";
+            DataTable dt = stock.Query(strSql, new SqlParameter[] { new SqlParameter("@weeks", weeks) }).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 if (dt.Rows[0][0].ToString() == "0")

@@ -454,14 +454,17 @@ namespace AndroidSevice.Tests.Jobs
             var dal = new Belrator_SignCount();
             var stock = new SqlServerStandIn()
                 .Returns("SELECT week FROM", Table("week", new object[] { "1,2,3,4,5" }))
-                .Returns("datename(dw,'2021-05-01')", Table("d", new object[] { "0" }))
+                .Returns("datename(dw,@weeks)", Table("d", new object[] { "0" }))
                 .Returns("MOUTH = '2021-05-01'", Table("days", new object[] { "01" }, new object[] { DBNull.Value }))
                 .Returns("MonsInterval", Table("MonsInterval", new object[] { "7" }));
 
             Assert.False(dal.ifweeks(stock, "6"));
-            Assert.False(dal.ifdate(stock, "'2021-05-01'"));
+            Assert.False(dal.ifdate(stock, "2021-05-01"));
+            Assert.Equal("2021-05-01", stock.Last.Parameters["@weeks"]);
             Assert.Equal(",01,", dal.ifdatecount(stock, "2021-05-01"));
             Assert.Equal("7", dal.GetZHOUQI(stock));
+            Assert.True(dal.ifdatejiaban(stock.Returns(null, Table("d", new object[] { "Friday" })), "2021-05-01"));
+            Assert.Equal("SELECT datename(dw,cast(@weeks as datetime)-1)", stock.Last.Sql);
 
             var empty = new SqlServerStandIn();
             Assert.True(dal.ifweeks(empty, "6"));

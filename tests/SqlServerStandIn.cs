@@ -113,7 +113,9 @@ namespace AndroidSevice.Tests
             Answer answer = Take(Record(connection, sql, type, parameters));
             WriteOutputs(parameters);
             DataSet ds = new DataSet();
-            ds.Tables.Add(answer != null && answer.Table != null ? answer.Table.Copy() : new DataTable());
+            // a statement answered with a row count (a delete, say) gives no result set, as on the server
+            if (answer == null || !answer.Rows.HasValue)
+                ds.Tables.Add(answer != null && answer.Table != null ? answer.Table.Copy() : new DataTable());
             return ds;
         }
 

@@ -35,7 +35,7 @@ namespace AndroidSevice.DAL
 
 
 
-            condition = condition + "and companyname='" + "公司' and FORMAT(createtime,'yyyy-mm-dd')>='" + EscapeSqlLiteral(stardate) + "' and FORMAT(createtime,'yyyy-mm-dd')<='" + EscapeSqlLiteral(enddate) + "'";
+            condition = condition + "and companyname='" + "公司' and FORMAT(createtime,'yyyy-MM-dd')>='" + EscapeSqlLiteral(stardate) + "' and FORMAT(createtime,'yyyy-MM-dd')<='" + EscapeSqlLiteral(enddate) + "'";
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             string sqlCount = string.Empty;
             switch (editionname)
@@ -46,7 +46,7 @@ namespace AndroidSevice.DAL
                     strSql.Append("select top " + pageSize + " [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4,[6]infovalue2,[7]infovalue5,[8]customerId,[9]infovalue6 ,ROW_NUMBER() OVER(" + order + ") AS N from ");
                     strSql.Append("(");
                     strSql.Append("select [0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14] ");
-                    strSql.Append(" from(select *  from [sap图片表]  " + condition + ")");
+                    strSql.Append(" from(select *  from [sap图片表]  where 1=1 " + condition + ")");
                     strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]) " + ") d" + ")T where ");
                     strSql.Append(" N> " + pageSize * (pIndex - 1));
                     strSql.Append("");
@@ -62,7 +62,7 @@ namespace AndroidSevice.DAL
                         + ",[10]invoiceData ,[11]InvoiceDataCode ,[12]InvoiceDataNumber ,[13]InvoiceDataAmount ,[14]invoiceJson, ROW_NUMBER() OVER(" + order + ") AS N from ");
                     strSql.Append("(");
                     strSql.Append("select [0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]");
-                    strSql.Append(" from(select *  from [发票图片表] " + condition + ")");
+                    strSql.Append(" from(select *  from [发票图片表] where 1=1 " + condition + ")");
                     strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14] " + ") d" + ")T where ");
                     strSql.Append(" N> " + pageSize * (pIndex - 1));
                     strSql.Append("");

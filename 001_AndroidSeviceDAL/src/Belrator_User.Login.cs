@@ -153,14 +153,16 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from Belrator_IPrestrictedUser where UserViewPeriodOfValidity<getdate()  ");
-            return stock.Query(strSql.ToString()).Tables[0];
+            DataSet ds = stock.Query(strSql.ToString());
+            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 
         public DataTable Belrator_UserLimitTypeByhoutai(DbHelperSQL stock)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from Belrator_IPrestrictedUser where UserManagementPeriodOfValidity<getdate()  ");
-            return stock.Query(strSql.ToString()).Tables[0];
+            DataSet ds = stock.Query(strSql.ToString());
+            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 
         /// <summary>

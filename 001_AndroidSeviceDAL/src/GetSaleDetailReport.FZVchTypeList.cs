@@ -150,7 +150,8 @@ namespace AndroidSevice.DAL
                     }
                 }
             }
-            dataTable = stock.sql_table(builder.ToString(), dataTable);
+            if (builder != null && builder.Length > 0)
+                dataTable = stock.sql_table(builder.ToString(), dataTable);
             return dataTable;
         }
 

@@ -521,7 +521,7 @@ namespace AndroidSevice.Tests.Jobs
             var dal = new LanvaTro.SignCount();
             var stock = new SqlServerStandIn()
                 .Returns("F_AwayPlugCount", Table("Nub,EmployeeID,H5CountHeji", new object[] { 1, "E1", 4 }))
-                .Returns("@@rowcount", Table("recordCount", new object[] { 23 }));
+                .Returns("count(*) as recordCount", Table("recordCount", new object[] { 23 }));
             DataTable top = dal.GetQIanCount(stock, "2021-05-01", "2021-05-31'", "7, 'O''Neil'");
             Assert.Contains("where Time BETWEEN '2021-05-01' AND '2021-05-31''' AND EmployeeID in (7,'O''Neil')", stock.Last.Sql);
             Assert.Equal(4, top.Rows[0]["H5CountHeji"]);
@@ -529,6 +529,7 @@ namespace AndroidSevice.Tests.Jobs
             int count = 0;
             dal.GetQIanCount(stock, "where EmployeeID='E1'", 10, 3, ref count, "");
             Assert.Equal(23, count);
+            Assert.Contains("FROM [QianCount] where EmployeeID='E1' ) counted", stock.Statements[stock.Statements.Count - 2].Sql);
             Assert.EndsWith("WHERE (Nub NOT IN ( SELECT top 20 Nub FROM [QianCount]  order by [Nub] ))", stock.Last.Sql);
         }
 

@@ -370,7 +370,7 @@ namespace AndroidSevice.Tests.Jobs
             var stock = new SqlServerStandIn().Returns(null, T("Vchcode", R("V1")));
             var report = new GetSaleDetailReport();
             Assert.Null(report.GetFZVchTypeList("标准版", stock, "2024-01-01", "2024-01-31", "", "", "", "", "", "", "1", "2"));
-            Assert.Throws<NullReferenceException>(() => report.GetFZVchTypeListDetail("标准版", stock, "V1", "P1"));
+            Assert.Null(report.GetFZVchTypeListDetail("标准版", stock, "V1", "P1"));
             Assert.Empty(stock.Statements);
         }
 

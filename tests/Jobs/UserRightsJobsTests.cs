@@ -36,6 +36,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(2, count);
             Assert.Contains("WHERE P.PZT=1", stock.Statements[0].Sql);
             Assert.Contains("row1 between 20 * (2-1) + 1 and 20 * 2", stock.Last.Sql);
+            Assert.Matches(@"WHERE P\.PZT=1\s+and 1=1 \) vl", stock.Last.Sql);
             Assert.Equal(new[] { "停用", "启用" }, list.Select(p => p.PZT));
             Assert.Equal(new[] { "S1", "U1", "T1", "C1", "甲" }, new[] { list[0].Psonnum, list[0].Pusercode, list[0].Ptypeid, list[0].Pcode, list[0].PfullName });
 
@@ -559,7 +560,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.True(dal.isDealersStop(stock.Returns("topiclock", T("loginid,topiclock", R("d1", "0"))), "d1"));
             Assert.Equal("update ydb_kkuser set topiclock=dbo.getpw(topiclock) where loginid='d1'", stock.Last.Sql);
 
-            dal.Belrator_UserLimitTypeByhoutai(stock);
+            Assert.Empty(dal.Belrator_UserLimitTypeByhoutai(stock.Affects("delete from Belrator_IPrestrictedUser", 2)).Rows);
             Assert.Equal("delete from Belrator_IPrestrictedUser where UserManagementPeriodOfValidity<getdate()  ", stock.Last.Sql);
         }
 
@@ -604,7 +605,7 @@ namespace AndroidSevice.Tests.Jobs
 
             stock = new SqlServerStandIn().Returns("pivot", T("id", R("2"))).Returns("COUNT(*)", T("n", R(1)));
             new Belrator_User().GetData(stock, "发票", "", "", "", "2024-01-01", "2024-01-31", "", 10, 1, ref count, "order by id");
-            Assert.Contains("from [发票图片表] and companyname='公司'", stock.Statements[0].Sql);
+            Assert.Contains("from [发票图片表] where 1=1 and companyname='公司' and FORMAT(createtime,'yyyy-MM-dd')>='2024-01-01'", stock.Statements[0].Sql);
         }
 
         [Fact]

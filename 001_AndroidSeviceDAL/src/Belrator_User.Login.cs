@@ -153,16 +153,14 @@ namespace AndroidSevice.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from Belrator_IPrestrictedUser where UserViewPeriodOfValidity<getdate()  ");
-            DataSet ds = stock.Query(strSql.ToString());
-            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+            return stock.sql_table(strSql.ToString(), new DataTable());
         }
 
         public DataTable Belrator_UserLimitTypeByhoutai(DbHelperSQL stock)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from Belrator_IPrestrictedUser where UserManagementPeriodOfValidity<getdate()  ");
-            DataSet ds = stock.Query(strSql.ToString());
-            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+            return stock.sql_table(strSql.ToString(), new DataTable());
         }
 
         /// <summary>

@@ -43,11 +43,11 @@ namespace AndroidSevice.DAL
                 case "SAP报账":
                     if (!string.IsNullOrEmpty(customerId))
                         condition += " and customerId='" + EscapeSqlLiteral(customerId) + "' ";
-                    strSql.Append("select top " + pageSize + " [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4,[6]infovalue2,[7]infovalue5,[8]customerId,[9]infovalue6 ,ROW_NUMBER() OVER(" + order + ") AS N from ");
+                    strSql.Append("select top " + pageSize + " * from (select [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4,[6]infovalue2,[7]infovalue5,[8]customerId,[9]infovalue6 ,ROW_NUMBER() OVER(" + order + ") AS N from ");
                     strSql.Append("(");
                     strSql.Append("select [0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14] ");
                     strSql.Append(" from(select *  from [sap图片表]  where 1=1 " + condition + ")");
-                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]) " + ") d" + ")T where ");
+                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]) " + ") d" + ")T) P where ");
                     strSql.Append(" N> " + pageSize * (pIndex - 1));
                     strSql.Append("");
                     strSql.Append("");
@@ -58,12 +58,12 @@ namespace AndroidSevice.DAL
                 case "发票":
                     if (!string.IsNullOrEmpty(customerId))
                         condition += " and customerId='" + EscapeSqlLiteral(customerId) + "' ";
-                    strSql.Append("select top " + pageSize + " [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4,[6]infovalue2,[7]infovalue5,[8]customerId,[9]infovalue6 "
+                    strSql.Append("select top " + pageSize + " * from (select [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4,[6]infovalue2,[7]infovalue5,[8]customerId,[9]infovalue6 "
                         + ",[10]invoiceData ,[11]InvoiceDataCode ,[12]InvoiceDataNumber ,[13]InvoiceDataAmount ,[14]invoiceJson, ROW_NUMBER() OVER(" + order + ") AS N from ");
                     strSql.Append("(");
                     strSql.Append("select [0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]");
                     strSql.Append(" from(select *  from [发票图片表] where 1=1 " + condition + ")");
-                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14] " + ") d" + ")T where ");
+                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9],[10],[11],[12],[13],[14]) " + ") d" + ")T) P where ");
                     strSql.Append(" N> " + pageSize * (pIndex - 1));
                     strSql.Append("");
                     strSql.Append("");
@@ -74,12 +74,12 @@ namespace AndroidSevice.DAL
                 default:
                     if (!string.IsNullOrEmpty(customerId))
                         condition += " and customerId='" + EscapeSqlLiteral(customerId) + "' ";
-                    strSql.Append("select top " + pageSize + " [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4 "
+                    strSql.Append("select top " + pageSize + " * from (select [0]id,[1]companyname,[2]infovalue,[3]infotype,[4]infovalue3,[5]infovalue4 "
                         + ",[6]infovalue2,[7]infovalue5 ,[8]customerId,[9]infovalue6,ROW_NUMBER() OVER(" + order + ") AS N from ");
                     strSql.Append("(");
                     strSql.Append("select [0],[1],[2],[3],[4],[5],[6],[7],[8],[9]  ");
                     strSql.Append(" from(select *  from [图片表] where infovalue='公司'" + condition + ")");
-                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9] " + ") d" + ")T where ");
+                    strSql.Append(" as T pivot (max( " + "infocontent) for infoname in([0],[1],[2],[3],[4],[5],[6],[7],[8],[9]) " + ") d" + ")T) P where ");
                     strSql.Append(" N> " + pageSize * (pIndex - 1));
                     strSql.Append("");
                     strSql.Append("");

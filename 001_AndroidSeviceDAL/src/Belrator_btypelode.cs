@@ -236,6 +236,7 @@ namespace AndroidSevice.DAL
             if (lodeid.Trim() != "") w1 += " a.lodeid = '" + SqlText(lodeid.Trim()) + "' ";
             if (bid.Trim() != "") w1 += (w1 == "" ? "" : " and ") + " a.busid = '" + SqlText(bid) + "' ";
             if (eid.Trim() != "") w1 += (w1 == "" ? "" : " and ") + " a.EditionType = '" + SqlText(eid) + "' ";
+            if (w1 == "") w1 = " 1=1 ";
 
 
             DataTable dt = new DataTable();

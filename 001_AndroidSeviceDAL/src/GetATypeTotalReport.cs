@@ -157,8 +157,8 @@ namespace AndroidSevice.DAL
                           }
                       }
                       string TypeString = "";
-                      if (STypeID_.ToString().Trim()=="")
-                          TypeString = "and sys_goods_Typeid='" + STypeID_ + "'";
+                      if ((STypeID_ ?? "").Trim()=="")
+                          TypeString = "";
                       else
                       {
                           string[] STypeID = STypeID_.Split(',');

@@ -190,7 +190,7 @@ namespace AndroidSevice.DAL
         /// </summary>
         public string VipCardRecharge(DbHelperSQL stock, string EditionName,string CardNO, string ETypeID_, string STypeID_, string PayAtypeID_, string PayMoney,string Preferential, string Comment, string LoginID, string BillCode)
         {
-            string StrResult = "SUCCEED";
+            string StrResult = "";
             Dictionary<string, Object> ht = new Dictionary<string, Object>();
             DataTable dt = new DataTable();
 

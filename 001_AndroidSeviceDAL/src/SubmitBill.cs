@@ -189,8 +189,7 @@ namespace AndroidSevice.DAL
         public bool IsAuditingBill(DbHelperSQL stock, string OperatorETypeID, string BillIndexType, string showReasonMx)
         {
             string strSql = "";
-            // These are used only for the status update when auditing reports something other than
-            // "success".
+            // These are used only for the status update when auditing reports "success".
             IDataParameter[] parameters1 = new IDataParameter[2];
             parameters1[0] = new SqlParameter("@OperatorETypeID", OperatorETypeID);
             parameters1[1] = new SqlParameter("@BillIndexType", BillIndexType);
@@ -208,11 +207,11 @@ namespace AndroidSevice.DAL
             parameters[3] = new SqlParameter("@showReasonMx", showReasonMx);
             DataTable dt1 = new DataTable();
             dt1 = stock.RunProcedure("ERP.SUBMITBILL.pro_PHInnAuditingBill", parameters, dt1);
-            // No result rows count as success. An info value of "success" returns false, and any
-            // other info runs the status update and returns its outcome.
+            // No result rows count as success. An info value of "success" runs the status update
+            // and returns its outcome, and any other info returns false.
             if (dt1.Rows.Count > 0)
             {
-                if (dt1.Rows[0]["info"].ToString() != "success")
+                if (dt1.Rows[0]["info"].ToString() == "success")
                 {
                     if (stock.IsRunProcedure("ERP.SUBMITBILL.pro_PHBillNUpStatus", parameters1))
                         return true;

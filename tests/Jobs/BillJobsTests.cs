@@ -409,7 +409,7 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("100", exec.Parameters["@CashMoney"]);
             Assert.Equal("BB01", exec.Parameters["@BillingCode"]);
 
-            Assert.Equal("SUCCEED", dal.VipCardRecharge(stock, "EX-POSV10", "C-88", "E1", "S1", "A1", "100", "2", "", "L1", "BB02"));
+            Assert.Equal("", dal.VipCardRecharge(stock, "EX-POSV10", "C-88", "E1", "S1", "A1", "100", "2", "", "L1", "BB02"));
             Assert.Single(stock.Statements);
         }
 
@@ -536,11 +536,11 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J270_AuditBill_InfoOtherThanSuccessRunsStatusUpdate()
+        public void J270_AuditBill_SuccessRunsStatusUpdate_OtherInfoFails()
         {
             var stock = new SqlServerStandIn()
                 .Returns("pro_PHInnLoadNumber", One("BillNumberID", "BN-8"))
-                .Returns("pro_PHInnAuditingBill", One("info", "库存不足"));
+                .Returns("pro_PHInnAuditingBill", One("info", "success"));
             var dal = new SubmitBill();
             Assert.True(dal.IsAuditingBill(stock, "E1", "Incident", "1"));
             var s = stock.Statements;
@@ -553,7 +553,7 @@ namespace AndroidSevice.Tests.Jobs
 
             stock = new SqlServerStandIn()
                 .Returns("pro_PHInnLoadAuditTime", One("BillNumberID", "BN-9"))
-                .Returns("pro_PHInnAuditingBill", One("info", "success"));
+                .Returns("pro_PHInnAuditingBill", One("info", "库存不足"));
             Assert.False(dal.IsAuditingBill(stock, "E1", "Sale", "0"));
             Assert.Equal(2, stock.Statements.Count);
         }

@@ -205,6 +205,8 @@ namespace AndroidSevice.Tests.Jobs
 
             dal.GetBLodeTable(stock, "L1", "B1", "E1", "985");
             Assert.EndsWith("a.lodeid = 'L1'  and  a.busid = 'B1'  and  a.EditionType = 'E1' ORDER BY b.PrdModelCode", stock.Last.Sql);
+            dal.GetBLodeTable(stock, "", "", "", "1000");
+            Assert.EndsWith("a.prdmodelid = b.PrdModelID where  1=1 ORDER BY b.PrdModelCode", stock.Last.Sql);
         }
 
         [Fact]
@@ -332,7 +334,7 @@ namespace AndroidSevice.Tests.Jobs
             DataTable rows = dal.WGetExcelEmBaiCusDetailById(stock, "CPW_1538", "B'1", "2021-01-01", "2021-01-31");
 
             Assert.Equal("drop TABLE Belrator_ExcelTo", stock.Statements[1].Sql);
-            Assert.StartsWith("create TABLE Belrator_ExcelTo(id  [bigint] NOT NULL COMMENT 'id',", stock.Statements[2].Sql);
+            Assert.StartsWith("create TABLE Belrator_ExcelTo(id  [bigint] NOT NULL /* id */,orderid  [bigint] NOT NULL /* 生产订单 */,", stock.Statements[2].Sql);
             Assert.EndsWith("tlst1) and Belrator_barcodeinstore.Billcode = 'B''1' and (Belrator_barcodeinstore.Cportindate BETWEEN '2021-01-01' and '2021-01-31')", stock.Statements[3].Sql);
             Assert.Equal(9L, rows.Rows[0]["orderid"]);
 
@@ -530,7 +532,7 @@ namespace AndroidSevice.Tests.Jobs
             dal.GetQIanCount(stock, "where EmployeeID='E1'", 10, 3, ref count, "");
             Assert.Equal(23, count);
             Assert.Contains("FROM [QianCount] where EmployeeID='E1' ) counted", stock.Statements[stock.Statements.Count - 2].Sql);
-            Assert.EndsWith("WHERE (Nub NOT IN ( SELECT top 20 Nub FROM [QianCount]  order by [Nub] ))", stock.Last.Sql);
+            Assert.EndsWith("FROM [QianCount] where EmployeeID='E1' ) filtered WHERE (Nub NOT IN ( SELECT top 20 Nub FROM (SELECT [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6]  FROM [QianCount] where EmployeeID='E1' ) skipped  order by [Nub] ))", stock.Last.Sql);
         }
 
         [Fact]

@@ -247,7 +247,7 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void J147_ERPA8Top82_PagesPriceListAndSkipsAllWithoutPriceListFlag()
+        public void J147_ERPA8Top82_PagesPriceListAndSkipsOnlyItWithoutPriceListFlag()
         {
             var stock = new SqlServerStandIn()
                 .Returns("COUNT(1) from PriceListDetail", SqlServerStandIn.Table("n", new object[] { 1500 }))
@@ -259,9 +259,11 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(15, stock.Statements.Count);
             Assert.Equal("truncate table ERPA8Top82MarkOptions", stock.Last.Sql);
 
-            var noPriceList = new SqlServerStandIn();
+            var noPriceList = new SqlServerStandIn().Returns("COUNT(1) from Cities", SqlServerStandIn.Table("n", new object[] { 5 }));
             Assert.True(Export(c => ERPA8Top82.SQLServerReadToSQLite_ERPV3II82(noPriceList, new bool[11], c, "x")));
-            Assert.Equal(2, noPriceList.Statements.Count);
+            Assert.DoesNotContain(noPriceList.Statements, s => s.Sql.Contains("PriceListDetail"));
+            Assert.Equal("select * from Cities", noPriceList.Statements[3].Sql);
+            Assert.Equal("truncate table ERPA8Top82CompanyInfo", noPriceList.Last.Sql);
             ExportStopsAt((s, c) => ERPA8Top82.SQLServerReadToSQLite_ERPV3II82(s, new bool[11], c, "x"), "ERPA8Top82EditionProcPrice", 2);
         }
 
@@ -356,12 +358,13 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(10, stock.Statements.Count);
             Assert.Equal("select top 500 WarehouseID as WHID,WarehouseTX as WHName from Warehouse", stock.Last.Sql);
 
-            // Without slot 1 only the stamp runs, whatever the other slots say.
+            // Without slot 1 the vouchers are skipped and the other slots still run.
             bool[] sets = AllSets();
             sets[1] = false;
-            var stampOnly = new SqlServerStandIn();
-            Assert.True(Export(c => ERPV3II82.SQLServerReadToSQLite_ERPV3II82(stampOnly, sets, c, "x")));
-            Assert.Single(stampOnly.Statements);
+            var noVouchers = new SqlServerStandIn();
+            Assert.True(Export(c => ERPV3II82.SQLServerReadToSQLite_ERPV3II82(noVouchers, sets, c, "x")));
+            Assert.Equal(6, noVouchers.Statements.Count);
+            Assert.Equal("select * from SYS_USER", noVouchers.Statements[1].Sql);
             ExportStopsAt((s, c) => ERPV3II82.SQLServerReadToSQLite_ERPV3II82(s, AllSets(), c, "x"), "from Voucher_Code where VchCode<=0", 5);
         }
 

@@ -28,6 +28,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains(" and (sys_goods_Typeid='A' or sys_goods_Typeid='B' or sys_goods_Typeid='C') order by sys_Goods_Type.sys_Goods_ID desc", stock.Last.Sql);
             Assert.Contains("sys_User_Id='u''1'", stock.Last.Sql);
             Assert.Equal("T1", list.Rows[0]["TypeID"]);
+            new GetATypeTotalReport().GetList(Config.version.Clothing_Entry, stock, "1", null, "", "2", "u1");
+            Assert.Contains("GROUP BY Sys_Goods_Type.sys_Goods_Id)  order by", stock.Last.Sql);
 
             new GetATypeTotalReport().GetDetailList("核算专业版", stock, "2024-01-01", "2024-01-31", "", "", "1001", "admin");
             Assert.Contains("BETWEEN '2024-01-01' AND  '2024-01-31'", stock.Last.Sql);

@@ -600,7 +600,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("公司", dt.Rows[0]["companyname"]);
             Assert.Contains("from [图片表] where infovalue='公司'and infovalue7='u1' and webuploadresult='已上传'and companyname='公司'", stock.Statements[0].Sql);
             Assert.Contains("<='2024-01-31' and customerId='C9' )", stock.Statements[0].Sql);
-            Assert.Contains("N> 10", stock.Statements[0].Sql);
+            Assert.StartsWith("select top 10 * from (select [0]id,", stock.Statements[0].Sql);
+            Assert.Contains("[8],[9]) ) d)T) P where  N> 10", stock.Statements[0].Sql);
             Assert.StartsWith("select COUNT(*)  from t_ispaydiary  where 1=1 and infovalue7='u1'", stock.Last.Sql);
 
             stock = new SqlServerStandIn().Returns("pivot", T("id", R("2"))).Returns("COUNT(*)", T("n", R(1)));

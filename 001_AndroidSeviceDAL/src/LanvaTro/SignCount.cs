@@ -84,7 +84,7 @@ namespace LanvaTro
             string sql1 = "SELECT count(*) as recordCount FROM (" + sql + ") counted";
             DataTable dat = stock.Query(sql1).Tables[0];
             recordCount = int.Parse(dat.Rows[0][0].ToString());
-            sql1 = "SELECT top " + pageSize + " [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6]  FROM [QianCount] WHERE (Nub NOT IN ( SELECT top " + (pageSize * (pIndex - 1)) + " Nub FROM [QianCount]  order by [Nub] ))";
+            sql1 = "SELECT top " + pageSize + " [Nub],[EmployeeID],[EmployeeName],[DepartmentID],[DepartmentName],[Time],[IP],[GPS],[Obligate1],[Obligate2],[Obligate3],[Obligate4],[Obligate5],[Obligate6]  FROM (" + sql + ") filtered WHERE (Nub NOT IN ( SELECT top " + (pageSize * (pIndex - 1)) + " Nub FROM (" + sql + ") skipped  order by [Nub] ))";
             return stock.Query(sql1.ToString()).Tables[0];
         }
 

@@ -265,52 +265,49 @@ namespace AndroidSevice.DAL.分销
             {
                 return false;
             }
-            // When the price list flag is off, the method returns true here. Cities, class
-            // attributes, companies, staff, materials, products and mnemonics are then all skipped
-            // as well.
-            if (!BasicInfoType[(int)ERPA8Top82BasicInfoType.价格单])
+            // The price list details are copied only when the price list flag is set.
+            if (BasicInfoType[(int)ERPA8Top82BasicInfoType.价格单])
             {
-                return bl;
-            }
-            strSql = "truncate table ERPA8Top82PriceListDetail";
-            bl = SQLiteFill.SQLiteDataFill(stock, strSql, "PriceListDetail", connectstr, EditionName);
-            if (!bl)
-            {
-                return false;
-            }
-            strSql = "select COUNT(1) from PriceListDetail";
-            string ccCount = stock.sqltoname(strSql, 0);
-            // A count that is not numeric makes Convert.ToInt32 throw instead of returning false.
-            int cc = Convert.ToInt32(ccCount);
-            // Fewer than 1000 rows are copied with a single select.
-            if (cc < 1000)
-            {
-                strSql = "select * from PriceListDetail";
-                bl = SQLiteFill.SQLiteDataFill(stock, strSql, "ERPA8Top82PriceListDetail", connectstr, EditionName);
+                strSql = "truncate table ERPA8Top82PriceListDetail";
+                bl = SQLiteFill.SQLiteDataFill(stock, strSql, "PriceListDetail", connectstr, EditionName);
                 if (!bl)
                 {
                     return false;
                 }
-            }
-            else
-            {
-                // Rounds the page count up. For 2500 rows, 2.5 is not equal to 2, so there are 3
-                // pages. For 2000 rows there are exactly 2.
-                pages = cc / 1000f;
-                if ((int)pages != cc / 1000f)
+                strSql = "select COUNT(1) from PriceListDetail";
+                string ccCount = stock.sqltoname(strSql, 0);
+                // A count that is not numeric makes Convert.ToInt32 throw instead of returning false.
+                int cc = Convert.ToInt32(ccCount);
+                // Fewer than 1000 rows are copied with a single select.
+                if (cc < 1000)
                 {
-                    pages = pages + 1;
-                }
-                for (int ii = 0; ii < (int)pages; ii++)
-                {
-                    int startRow = ii * 1000;
-                    // ROW_NUMBER starts at 1, so page 0 takes rows 1 to 1000 and page 1 takes rows
-                    // 1001 to 2000.
-                    strSql = "select top 1000 * from (select ROW_NUMBER() over (order by Date) AS Row,* from PriceListDetail where 1=1) as beetle where Row>" + startRow + " order by Row";
+                    strSql = "select * from PriceListDetail";
                     bl = SQLiteFill.SQLiteDataFill(stock, strSql, "ERPA8Top82PriceListDetail", connectstr, EditionName);
                     if (!bl)
                     {
                         return false;
+                    }
+                }
+                else
+                {
+                    // Rounds the page count up. For 2500 rows, 2.5 is not equal to 2, so there are 3
+                    // pages. For 2000 rows there are exactly 2.
+                    pages = cc / 1000f;
+                    if ((int)pages != cc / 1000f)
+                    {
+                        pages = pages + 1;
+                    }
+                    for (int ii = 0; ii < (int)pages; ii++)
+                    {
+                        int startRow = ii * 1000;
+                        // ROW_NUMBER starts at 1, so page 0 takes rows 1 to 1000 and page 1 takes rows
+                        // 1001 to 2000.
+                        strSql = "select top 1000 * from (select ROW_NUMBER() over (order by Date) AS Row,* from PriceListDetail where 1=1) as beetle where Row>" + startRow + " order by Row";
+                        bl = SQLiteFill.SQLiteDataFill(stock, strSql, "ERPA8Top82PriceListDetail", connectstr, EditionName);
+                        if (!bl)
+                        {
+                            return false;
+                        }
                     }
                 }
             }
@@ -352,8 +349,7 @@ namespace AndroidSevice.DAL.分销
                 return false;
             }
             // Brands, staff, materials, products and mnemonics are copied only when their flag is
-            // set. Class attributes and company info are copied whenever the price list flag is
-            // on.
+            // set. Class attributes and company info are always copied.
             if (BasicInfoType[(int)ERPA8Top82BasicInfoType.项目品牌])
             {
                 strSql = "truncate table ERPA8Top82CompanyBrand";

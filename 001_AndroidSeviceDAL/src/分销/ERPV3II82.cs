@@ -225,36 +225,36 @@ namespace AndroidSevice.DAL.分销
             bool ok=SQLiteFill.SQLiteDataFill(stock,strSql,"Belrator_Voucher",  connectstr,  EditionName);
             flag = ok;
             if (!ok) return false;
-            // When flag 1 is false, the method returns true right after the timestamp step and
-            // skips every later group, even those whose flags are set.
-            if (!BasicInfoType[1]) return flag;
-
-            // This and the next query both fill Belrator_Voucher: first the codes at or below 0,
-            // then the matching voucher types.
-            strSql = "select VchCode, VchCodeDesc,SrialLength,scType from Voucher where VchCode<=0 ";
-            ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_Voucher", connectstr, EditionName);
-            flag = ok;
-            if (!ok) return false;
-            // Codes 9, 10, 36, 16, 11, 12 and 35 get fixed display names, and any other code keeps
-            // VchCodeDesc. Only codes with a Bill_Code ending in "-8" and scType 0, 8 or NULL are
-            // taken, and codes 18 and 19 are left out.
-            strSql = " select t.VchCode,case  t.VchCode when 9 then '客户订单' when 10 then '客户出库单' when 36 then " +
-                "  '客户退货单' when 16 then '物料需求计划' when 11 then '供应商订单' when 12 then '供应商入库单' when 35 then" +
-                "  '供应商退货单' else t.VchCodeDesc end as VchCodeDesc,SrialLength,scType from  Voucher t where VchCode in( select VchCode from Voucher_Code where Bill_Code like '%-%-8' and isnull(scType,0) in(0,8) )" +
-                "   and  VchCode not in(18,19) ";
-            ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_Voucher", connectstr, EditionName);
-            flag = ok;
-            if (!ok) return false;
-            // This uses the same filter as the voucher query above, so codes and types stay
-            // matched.
-            strSql = "select VchCode,VchFaceCode,ChildOrder,VchCodeDesc from Voucher_Code where Bill_Code like  '%-%-8' and isnull(scType,0) in(0,8) and VchCode not in(18,19) ";
-            ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_VoucherCode", connectstr, EditionName);
-            flag = ok;
-            if (!ok) return false;
-            strSql = "select VchCode,VchFaceCode,ChildOrder,VchCodeDesc from Voucher_Code where VchCode<=0 ";
-            ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_VoucherCode", connectstr, EditionName);
-            flag = ok;
-            if (!ok) return false;
+            // The voucher tables are copied only when flag 1 is set.
+            if (BasicInfoType[1])
+            {
+                // This and the next query both fill Belrator_Voucher: first the codes at or below 0,
+                // then the matching voucher types.
+                strSql = "select VchCode, VchCodeDesc,SrialLength,scType from Voucher where VchCode<=0 ";
+                ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_Voucher", connectstr, EditionName);
+                flag = ok;
+                if (!ok) return false;
+                // Codes 9, 10, 36, 16, 11, 12 and 35 get fixed display names, and any other code keeps
+                // VchCodeDesc. Only codes with a Bill_Code ending in "-8" and scType 0, 8 or NULL are
+                // taken, and codes 18 and 19 are left out.
+                strSql = " select t.VchCode,case  t.VchCode when 9 then '客户订单' when 10 then '客户出库单' when 36 then " +
+                    "  '客户退货单' when 16 then '物料需求计划' when 11 then '供应商订单' when 12 then '供应商入库单' when 35 then" +
+                    "  '供应商退货单' else t.VchCodeDesc end as VchCodeDesc,SrialLength,scType from  Voucher t where VchCode in( select VchCode from Voucher_Code where Bill_Code like '%-%-8' and isnull(scType,0) in(0,8) )" +
+                    "   and  VchCode not in(18,19) ";
+                ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_Voucher", connectstr, EditionName);
+                flag = ok;
+                if (!ok) return false;
+                // This uses the same filter as the voucher query above, so codes and types stay
+                // matched.
+                strSql = "select VchCode,VchFaceCode,ChildOrder,VchCodeDesc from Voucher_Code where Bill_Code like  '%-%-8' and isnull(scType,0) in(0,8) and VchCode not in(18,19) ";
+                ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_VoucherCode", connectstr, EditionName);
+                flag = ok;
+                if (!ok) return false;
+                strSql = "select VchCode,VchFaceCode,ChildOrder,VchCodeDesc from Voucher_Code where VchCode<=0 ";
+                ok = SQLiteFill.SQLiteDataFill(stock, strSql, "Belrator_VoucherCode", connectstr, EditionName);
+                flag = ok;
+                if (!ok) return false;
+            }
 
             // SYS_USER
             if (BasicInfoType[2])

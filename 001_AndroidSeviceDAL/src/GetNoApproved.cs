@@ -259,9 +259,9 @@ namespace AndroidSevice.DAL
 
                             DataTable dt3 = stock.Query(strSql).Tables[0];
 
-                            // Stores the first column, GID. This expects at least one SO_Step2 row
-                            // for the FormalCode, and an empty result throws here.
-                            dr["IFInspect"] = dt3.Rows[0][0].ToString();
+                            // Stores the first column, GID. A FormalCode with no SO_Step2 row keeps
+                            // IFInspect as returned or empty.
+                            if (dt3.Rows.Count > 0) dr["IFInspect"] = dt3.Rows[0][0].ToString();
                         }
                     }
 

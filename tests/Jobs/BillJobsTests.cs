@@ -344,7 +344,7 @@ namespace AndroidSevice.Tests.Jobs
         public void J189_UnapprovedDocs_6767FixesFiltersAndMarksPickAndInspection()
         {
             var stock = new SqlServerStandIn()
-                .Returns("Proc_WMS_IsNoAudSO_6767_Toatal", SqlServerStandIn.Table("GID_,FormalCode", new object[] { "G'1", "F-9" }))
+                .Returns("Proc_WMS_IsNoAudSO_6767_Toatal", SqlServerStandIn.Table("GID_,FormalCode", new object[] { "G'1", "F-9" }, new object[] { "G2", "F-10" }))
                 .Returns("select sum(", One("Qty", 3))
                 .Returns("AUDITSTATUS='20'", One("CCqty", 2))
                 .Returns("AUDITSTATUS='00'", One("CCqty", 1))
@@ -358,7 +358,8 @@ namespace AndroidSevice.Tests.Jobs
             Assert.EndsWith("and S02.GID='G''1'", stock.Statements[1].Sql);
             Assert.Equal("2", docs.Rows[0]["IfPickAndCheckt"]);
             Assert.Equal("S2-1", docs.Rows[0]["IFInspect"]);
-            Assert.Equal("select GID,Operator,* from  SO_Step2 where FormalCode='F-9'", stock.Last.Sql);
+            Assert.Equal("select GID,Operator,* from  SO_Step2 where FormalCode='F-9'", stock.Statements[4].Sql);
+            Assert.Equal(DBNull.Value, docs.Rows[1]["IFInspect"]);
         }
 
         [Fact]

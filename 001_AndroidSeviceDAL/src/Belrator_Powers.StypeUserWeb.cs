@@ -176,9 +176,14 @@ namespace AndroidSevice.DAL
             {
                 if (UserId == "1")//判断是否是admin
                 {
-                    sql = "select " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
+                    string admin_paging_sql = "select count(*) from " + sql_paging_tablename + " where " + sql_paging_tj +
+" and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField + ")";
+                    DataTable admin_data = stock.Query(admin_paging_sql).Tables[0];
+                    recordCount = int.Parse(admin_data.Rows[0][0].ToString());
+                    sql = string.Format("select top {0} " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
 " and ID in (select a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
-") order by " + sql_paging_orderField;
+") and ID not in (select top {1} a.ID from " + sql_paging_tablename + " as a where a.Pusercode='" + userCode + "'" + sql_paging_ConditionField +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
                 }
                 else
                 {
@@ -186,15 +191,25 @@ namespace AndroidSevice.DAL
                     string groupName = stock.sqltoname(sonSql, 0);
                     if (groupName == "1")
                     {
-                        sql = "select " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
+                        string paging_sql = "select count(*) from " + sql_paging_tablename + " where " + sql_paging_tj +
+" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + ")";
+                        DataTable data = stock.Query(paging_sql).Tables[0];
+                        recordCount = int.Parse(data.Rows[0][0].ToString());
+                        sql = string.Format("select top {0} " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
 " and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-") order by " + sql_paging_orderField;
+") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
                     }
                     else if (groupName == "老师")
                     {
-                        sql = "select " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
+                        string paging_sql = "select count(*) from " + sql_paging_tablename + " where " + sql_paging_tj +
+" and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField + ")";
+                        DataTable data = stock.Query(paging_sql).Tables[0];
+                        recordCount = int.Parse(data.Rows[0][0].ToString());
+                        sql = string.Format("select top {0} " + sql_paging_selectField + ", " + sql_paging_orderField + " from " + sql_paging_tablename + " where " + sql_paging_tj +
 " and ID in (select a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
-") order by " + sql_paging_orderField;
+") and ID not in (select top {1} a.ID from Powers as a where a.Ptypeid=1" + sql_paging_ConditionField +
+" order by {2}) order by {2}", pageSize, (pageSize * (pIndex - 1)), sql_paging_orderField);
                     }
                     else
                     {

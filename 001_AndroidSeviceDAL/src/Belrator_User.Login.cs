@@ -229,13 +229,11 @@ namespace AndroidSevice.DAL
             else
             {
                 if (dt.Rows[0]["closed"].ToString() == "demo09")
-                    Sql = @"update Belrator_User set Belrator_User.closed=dbo.getpw(closed) where loginid='" + safeLoginid + "'";
+                    return false;
                 else if (dt.Rows[0]["closed"].ToString() == "0")
-                    Sql = @"update Belrator_User set Belrator_User.closed=dbo.getpw(closed) where loginid='" + safeLoginid + "'";
+                    return false;
             }
-            int num = stock.ExecuteSql(Sql.ToString());
-            if (num > 0) return true;
-            return false;
+            return true;
 
         }
 
@@ -256,13 +254,11 @@ namespace AndroidSevice.DAL
             else
             {
                 if (dt.Rows[0]["topiclock"].ToString() == "demo09")
-                    Sql = @"update ydb_kkuser set topiclock=dbo.getpw(topiclock) where loginid='" + safeLoginid + "'";
+                    return false;
                 else if (dt.Rows[0]["topiclock"].ToString() == "0")
-                    Sql = @"update ydb_kkuser set topiclock=dbo.getpw(topiclock) where loginid='" + safeLoginid + "'";
+                    return false;
             }
-            int num = stock.ExecuteSql(Sql.ToString());
-            if (num > 0) return true;
-            return false;
+            return true;
 
         }
 

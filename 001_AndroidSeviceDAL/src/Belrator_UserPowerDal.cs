@@ -432,9 +432,9 @@ namespace AndroidSevice.DAL
         {
             int nResult = 0;
             string sql1 = string.Empty;
-            // At most two seal rows are read, so only the counts of one and two lead to a write
-            // below. With no rows at all, no branch matches, nothing is written and 0 is returned.
-            string sql = "select top 2  imageByte,indexnum from WHDeputySeal";
+            // At most three seal rows are read, so three or more stored rows take the three-seal
+            // branch. With no rows at all, no branch matches, nothing is written and 0 is returned.
+            string sql = "select top 3  imageByte,indexnum from WHDeputySeal";
             DataTable dt = stock.Query(sql).Tables[0];
 
             // With one row stored, imagenum and indexnum pick the target. 1 writes the WIprint

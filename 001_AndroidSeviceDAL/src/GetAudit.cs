@@ -279,7 +279,7 @@ namespace AndroidSevice.DAL
             if (BillType == "13352") txtya = "13348";
             string cc12 = "select count(*) from CM_BillAuditingLog where OperatorId=@OperatorId and BillType=@BillType and BillNumberid=@BillNumberId";
             DataTable dr12 = stock.Query(cc12, new SqlParameter[] { new SqlParameter("@OperatorId", OperatorId), new SqlParameter("@BillType", BillType), new SqlParameter("@BillNumberId", BillNumberId) }).Tables[0];
-            if (dr12.Rows.Count > 0)
+            if (dr12.Rows.Count > 0 && dr12.Rows[0][0].ToString() != "0")
                 state = CMAuditing(stock, BillNumberId, BillType, OperatorId, txtya);
             else
             {

@@ -88,7 +88,7 @@ namespace AndroidSevice.DAL
 			strSql.Append(" values (");
 			strSql.Append(strSql2.ToString().Remove(strSql2.Length - 1));
 			strSql.Append(")");
-			strSql.Append(";select LAST_INSERT_ROWID()");
+			strSql.Append(";select @@IDENTITY");
 			object obj = stock.GetSingle(strSql.ToString());
 			if (obj == null)
 			{
@@ -330,22 +330,22 @@ namespace AndroidSevice.DAL
 		public DataSet GetListByPage(DbHelperSQL stock, string strWhere, string orderby, int startIndex, int endIndex)
 		{
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("SELECT * FROM PTypeUnit ");
+			strSql.Append("SELECT * FROM ( SELECT ROW_NUMBER() OVER (");
 			if(!string.IsNullOrEmpty(orderby.Trim()))
 			{
-				strSql.Append(" ORDER BY " + orderby );
+				strSql.Append("order by T." + orderby );
 			}
 			else
 			{
-				strSql.Append(" ");
+				strSql.Append("order by T.Num desc");
 			}
-			strSql.Append("T LIMIT ");
+			strSql.Append(")AS Row, T.* from PTypeUnit T ");
 			if(!string.IsNullOrEmpty(strWhere.Trim()))
 			{
 				strSql.Append(" WHERE " + strWhere);
 			}
-			strSql.Append(" order by T.Num desc ");
-			strSql.AppendFormat("  LIMIT {0} , {1}", startIndex, endIndex);
+			strSql.Append(" ) TT");
+			strSql.AppendFormat(" WHERE TT.Row between {0} and {1}", startIndex, endIndex);
 			return stock.Query(strSql.ToString());
 		}
 

@@ -323,6 +323,10 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal("900", s[3].Parameters["@operatorId"]);
             Assert.Equal("7", s[3].Parameters["@AuditingUser"]);
             Assert.Equal(4, s.Count);
+
+            var unlogged = new SqlServerStandIn().Returns("from CM_BillAuditingLog", One("n", 0));
+            new GetAudit().IsAudit(unlogged, "S1", "采购入库单", "7", "55", "104");
+            Assert.DoesNotContain(unlogged.Statements, x => x.Sql == "102");
         }
 
         [Fact]

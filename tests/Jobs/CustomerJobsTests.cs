@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using AndroidSevice.Common;
 using AndroidSevice.DAL;
-using Maticsoft.DBUtility;
 using Xunit;
 
 namespace AndroidSevice.Tests.Jobs
@@ -557,26 +555,15 @@ namespace AndroidSevice.Tests.Jobs
         }
 
         [Fact]
-        public void SignInRecordDelete_RunsOnTheLocalSqliteFile()
+        public void SignInRecordDelete_RunsOnTheGivenDatabase()
         {
-            string saved = DbHelperSQLite.connectionString;
-            string file = PackageJobsTests.LocalCopy();
-            try
-            {
-                DbHelperSQLite.ExecuteSql("insert into [QianCount] ([Nub],[EmployeeID]) values (1,'a'),(2,'b'),(3,'c'),(4,'d')");
-                var stock = new SqlServerStandIn();
-                var dal = new LanvaTro.SignCount();
-                Assert.True(dal.Delete(stock, 2));
-                Assert.False(dal.Delete(stock, 2));
-                Assert.True(dal.DeleteList(stock, "1,'3'"));
-                Assert.Equal("d", DbHelperSQLite.GetSingle("select group_concat(EmployeeID) from [QianCount]"));
-                Assert.Empty(stock.Statements);
-            }
-            finally
-            {
-                DbHelperSQLite.connectionString = saved;
-                File.Delete(file);
-            }
+            var stock = new SqlServerStandIn().Affects("delete from [QianCount]", 0);
+            var dal = new LanvaTro.SignCount();
+            Assert.False(dal.Delete(stock, 2));
+            Assert.True(dal.Delete(stock, 2));
+            Assert.Equal("delete from [QianCount]  where [Nub]=2", stock.Last.Sql);
+            Assert.True(dal.DeleteList(stock, "1,'3'"));
+            Assert.Equal("delete from [QianCount] where [Nub] in (1,'3')  ", stock.Last.Sql);
         }
 
         [Fact]

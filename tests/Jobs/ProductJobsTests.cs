@@ -386,9 +386,9 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(4, dal.GetMaxId(stock));
             Assert.Equal("select max(Num)+1 from PTypeUnit", stock.Last.Sql);
 
-            stock.Returns("LAST_INSERT_ROWID", Count(4));
+            stock.Returns("@@IDENTITY", Count(4));
             Assert.Equal(4, dal.Add(stock, new M.PTypeUnit { PTypeID_ = "P1", UnitName = "箱'", UnitRate = "12" }));
-            Assert.Equal("insert into PTypeUnit(PTypeID_,UnitName,UnitRate ) values ('P1','箱''','12');select LAST_INSERT_ROWID()", stock.Last.Sql);
+            Assert.Equal("insert into PTypeUnit(PTypeID_,UnitName,UnitRate ) values ('P1','箱''','12');select @@IDENTITY", stock.Last.Sql);
 
             stock.Returns("from PTypeUnit", Row("PTypeID_,UnitID_,UnitNum,UnitName,UnitRate,RateType,IsDefault,Comment", "PTypeID_=P1;UnitName=箱;UnitRate=12"));
             M.PTypeUnit read = dal.GetModel(stock, 4);
@@ -399,6 +399,9 @@ namespace AndroidSevice.Tests.Jobs
             stock.Affects("delete", 0);
             Assert.False(dal.Delete(stock, 4));
             Assert.Equal("delete from PTypeUnit  where Num=4", stock.Last.Sql);
+
+            dal.GetListByPage(stock, "PTypeID_='P1'", "", 11, 20);
+            Assert.Equal("SELECT * FROM ( SELECT ROW_NUMBER() OVER (order by T.Num desc)AS Row, T.* from PTypeUnit T  WHERE PTypeID_='P1' ) TT WHERE TT.Row between 11 and 20", stock.Last.Sql);
         }
 
         [Fact]

@@ -349,9 +349,11 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Contains("and isnull(a.Parid,'')='' and 1=1) and ID not in", stock.Statements[1].Sql);
             Assert.Equal(new[] { "文件夹", "文件" }, list.Select(p => p.PZT));
 
-            stock = new SqlServerStandIn().Returns("order by ZId", rows);
-            list = dal.GetFZStypeUserWeb(stock, "账号管理", 20, 1, ref count, "7", "1", "");
-            Assert.Equal("select *, ZId from Powers where Ptypeid=1 and ID in (select a.ID from Powers as a where a.Pusercode='1' and a.Parid='7') order by ZId", stock.Statements.Single().Sql);
+            stock = new SqlServerStandIn().Returns("select count(*)", T("n", R(3))).Returns("order by ZId", rows);
+            list = dal.GetFZStypeUserWeb(stock, "账号管理", 20, 2, ref count, "7", "1", "");
+            Assert.Equal(3, count);
+            Assert.Equal("select count(*) from Powers where Ptypeid=1 and ID in (select a.ID from Powers as a where a.Pusercode='1' and a.Parid='7')", stock.Statements[0].Sql);
+            Assert.Equal("select top 20 *, ZId from Powers where Ptypeid=1 and ID in (select a.ID from Powers as a where a.Pusercode='1' and a.Parid='7') and ID not in (select top 20 a.ID from Powers as a where a.Pusercode='1' and a.Parid='7' order by ZId) order by ZId", stock.Last.Sql);
             Assert.Equal(new[] { "账号", "账号表" }, list.Select(p => p.PfullName));
 
             stock = new SqlServerStandIn();
@@ -557,8 +559,10 @@ namespace AndroidSevice.Tests.Jobs
             Assert.False(dal.isStop(none, "nobody"));
             Assert.Single(none.Statements);
 
-            Assert.True(dal.isDealersStop(stock.Returns("topiclock", T("loginid,topiclock", R("d1", "0"))), "d1"));
-            Assert.Equal("update ydb_kkuser set topiclock=dbo.getpw(topiclock) where loginid='d1'", stock.Last.Sql);
+            var open = new SqlServerStandIn().Returns("topiclock", T("loginid,topiclock", R("d1", "0")));
+            Assert.False(dal.isDealersStop(open, "d1"));
+            Assert.Single(open.Statements);
+            Assert.True(dal.isDealersStop(new SqlServerStandIn().Returns("topiclock", T("loginid,topiclock", R("d2", "1"))), "d2"));
 
             Assert.Empty(dal.Belrator_UserLimitTypeByhoutai(stock.Affects("delete from Belrator_IPrestrictedUser", 2)).Rows);
             Assert.Equal("delete from Belrator_IPrestrictedUser where UserManagementPeriodOfValidity<getdate()  ", stock.Last.Sql);
@@ -831,11 +835,11 @@ namespace AndroidSevice.Tests.Jobs
         public void J113_SealImages_OneStoredSealWritesTheWIprintRow()
         {
             byte[] seal = { 1, 2, 3 };
-            var stock = new SqlServerStandIn().Returns("select top 2", T("imageByte,indexnum", R("x", "WSprint")));
+            var stock = new SqlServerStandIn().Returns("select top 3", T("imageByte,indexnum", R("x", "WSprint")));
             var dal = new Belrator_UserPowerDal();
             Assert.Equal(1, dal.UpdateSeal(stock, seal, "WSprint", 1));
             Assert.Equal(new[] {
-                "select top 2  imageByte,indexnum from WHDeputySeal",
+                "select top 3  imageByte,indexnum from WHDeputySeal",
                 "select top 1  imageByte,indexnum from WHDeputySeal where indexnum='WIprint'",
                 "insert WHDeputySeal(imageByte,indexnum)values(@images,'WIprint')",
                 "update WHDeputySeal set imageByte=@images where indexnum='WIprint'" }, stock.Statements.Select(s => s.Sql));
@@ -843,6 +847,9 @@ namespace AndroidSevice.Tests.Jobs
             Assert.Equal(seal, stock.Last.Parameters["@images"]);
 
             Assert.Equal(0, dal.UpdateSeal(new SqlServerStandIn(), seal, "WSprint", 1));
+            var three = new SqlServerStandIn().Returns("select top 3", T("imageByte,indexnum", R("x", "WSprint"), R("y", "WIprint"), R("z", "WPIprint")));
+            Assert.Equal(1, dal.UpdateSeal(three, seal, "WSprint", 1));
+            Assert.Equal("insert WHDeputySeal(imageByte,indexnum)values(@images,'WIprint')", three.Last.Sql);
             Assert.False(dal.IfExists(new SqlServerStandIn()));
             Assert.True(dal.IfExists(new SqlServerStandIn().Returns(null, T("imageByte", R("x")))));
         }

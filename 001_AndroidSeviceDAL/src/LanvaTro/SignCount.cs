@@ -372,7 +372,7 @@ namespace LanvaTro
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from [QianCount] ");
             strSql.Append(" where [Nub]=" + Nub + "");
-            int rows = Maticsoft.DBUtility.DbHelperSQLite.ExecuteSql(strSql.ToString());
+            int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
                 return true;
@@ -388,7 +388,7 @@ namespace LanvaTro
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from [QianCount] ");
             strSql.Append("where [Nub] in (" + SqlInList(Nublist) + ")  ");
-            int rows = Maticsoft.DBUtility.DbHelperSQLite.ExecuteSql(strSql.ToString());
+            int rows = stock.ExecuteSql(strSql.ToString());
             if (rows > 0)
             {
                 return true;
